@@ -1,0 +1,505 @@
+namespace Growthanalyzer.Service.Database
+{
+    using Growthanalyzer.Converters;
+    using Growthanalyzer.DataType.Enumerations;
+    using Growthanalyzer.Service.Database.Interface;
+    using Growthanalyzer.Service.Settings;
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+
+    /// <summary>
+    /// File Service Class
+    /// </summary>
+    public class FileService : IFileService
+    {
+        /// <summary>
+        /// Codes in the first setting column that name what an exit does; DISABLE and TIMER exits
+        /// get no sensor value or thresholds.
+        /// </summary>
+        private const string EXIT_DISABLE = "0";
+        private const string EXIT_SENSOR_ONE_HEAT = "1";
+        private const string EXIT_SENSOR_ONE_COOL = "2";
+        private const string EXIT_SENSOR_TWO_HUMIDIFY = "3";
+        private const string EXIT_SENSOR_TWO_DEHUMIDIFY = "4";
+        private const string EXIT_SENSOR_THREE_HEAT = "5";
+        private const string EXIT_SENSOR_THREE_COOL = "6";
+        private const string EXIT_TIMER = "7";
+
+        private List<string> fanDataMeasures;
+        private List<string> exitDataMeasures;
+        private string settingFile;
+        private string dataFile;
+
+        /// <summary>
+        /// Gets a value indicating whether the Is Write Data
+        /// </summary>
+        public bool IsWriteData { get; private set; }
+
+        /// <summary>
+        /// Gets a value indicating whether the Is Write Errors
+        /// </summary>
+        public bool IsWriteErrors { get; private set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FileService"/> class
+        /// And Sets the base values
+        /// </summary>
+        /// <param name="setting">Settings File</param>
+        /// <param name="data">Data File</param>
+        public FileService(string setting, string data)
+        {
+            this.fanDataMeasures = new List<string>();
+            this.exitDataMeasures = new List<string>();
+
+            this.settingFile = setting;
+            this.dataFile = data;
+        }
+
+        /// <summary>
+        /// Create New Database
+        /// </summary>
+        /// <param name="databaseName">Name of database</param>
+        public void CreateNewDatabase(string databaseName)
+        {
+            // The logger and settings exports are split into fan lines and exit lines before
+            // anything is written.
+            this.SeparateTheData();
+            if (this.fanDataMeasures.Count > 0)
+            {
+                var pathToInfo = @"C:\Growthanalyzer\Databases\" + databaseName + ".CSV";
+                // Create then Close makes an empty file; the StreamWriter then overwrites any
+                // existing file of this name.
+                File.Create(pathToInfo).Close();
+
+                using (StreamWriter fanWriter = new StreamWriter(pathToInfo))
+                {
+                    for (int i = 0; i < this.fanDataMeasures.Count; i++)
+                    {
+                        fanWriter.WriteLine(this.fanDataMeasures[i]);
+                    }
+                }
+            }
+
+            if (this.exitDataMeasures.Count > 0)
+            {
+                var pathToExitInfo = @"C:\Growthanalyzer\Databases\Exit" + databaseName + ".CSV";
+                File.Create(pathToExitInfo).Close();
+
+                using (StreamWriter fanWriter = new StreamWriter(pathToExitInfo))
+                {
+                    for (int i = 0; i < this.exitDataMeasures.Count; i++)
+                    {
+                        fanWriter.WriteLine(this.exitDataMeasures[i]);
+                    }
+                }
+            }
+
+            // Time settings are saved only when fan data exists, since they are read from the
+            // first and last fan lines.
+            if (this.fanDataMeasures.Count > 0)
+            {
+                this.SaveTimesInSettingsFile(databaseName);
+                this.IsWriteData = true;
+            }
+            else
+            {
+                this.IsWriteData = false;
+            }
+        }
+
+        /// <summary>
+        /// Import Info In Database
+        /// </summary>
+        /// <param name="fanDatabaseFile">fan Database File</param>
+        public void ImportInfoInDatabase(string fanDatabaseFile)
+        {
+            this.SeparateTheData();
+            var directory = Path.GetDirectoryName(fanDatabaseFile);
+            var databaseName = Path.GetFileName(fanDatabaseFile);
+            // The exit file sits next to the fan file, named with an "Exit" prefix.
+            var exitDatabase = directory + "\\Exit" + databaseName;
+
+            var fanFileInfo = this.ReadOldDatabase(fanDatabaseFile, DiagramTypeEnum.FanAndHumidify);
+            var exitFileInfo = this.ReadOldDatabase(exitDatabase, DiagramTypeEnum.Exit);
+            // Duplicates are filtered against the old files only when the last action was not a
+            // database delete; otherwise every new line is appended.
+            if (SettingsFileService.ReadDatabaseSetting(null, "LastTimeIsDeleteDatabase") == "False")
+            {
+                this.CheckInformationBeforeImport(this.fanDataMeasures, fanFileInfo, DiagramTypeEnum.FanAndHumidify);
+                this.CheckInformationBeforeImport(this.exitDataMeasures, exitFileInfo, DiagramTypeEnum.Exit);
+            }
+
+            using (StreamWriter fanWriter = File.AppendText(fanDatabaseFile))
+            {
+                for (int i = 0; i < this.fanDataMeasures.Count; i++)
+                {
+                    fanWriter.WriteLine(this.fanDataMeasures[i]);
+                }
+            }
+
+            using (StreamWriter fanWriter = File.AppendText(exitDatabase))
+            {
+                for (int i = 0; i < this.exitDataMeasures.Count; i++)
+                {
+                    fanWriter.WriteLine(this.exitDataMeasures[i]);
+                }
+            }
+
+            if (this.fanDataMeasures.Count > 0)
+            {
+                // The culture is switched so that ParseExact and ToString use en-US formats; it is
+                // restored afterwards, but not if parsing throws.
+                var cap = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+
+                string name = Path.GetFileNameWithoutExtension(fanDatabaseFile);
+                // The last appended fan line is taken as the newest measure; this assumes the
+                // logger export is in time order.
+                var lastDate = DateTime.ParseExact(this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[21], "yyyy-M-d H:m", null);
+                SettingsFileService.ChangeDatabaseSetting("Databases", "Database", "LastMeasureTime", lastDate.ToString(), name);
+
+                Thread.CurrentThread.CurrentCulture = cap;
+            }
+        }
+
+        /// <summary>
+        /// Removes from newInfo every line whose timestamp already appears in the old data, so
+        /// imports don't duplicate records.
+        /// </summary>
+        private void CheckInformationBeforeImport(List<string> newInfo, Dictionary<DateTime, string[]> oldInfo, DiagramTypeEnum diagram)
+        {
+            for (int i = 0; i < newInfo.Count; i++)
+            {
+                var item = newInfo[i].Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                DateTime measureTime;
+                if (diagram == DiagramTypeEnum.FanAndHumidify)
+                {
+                    // Fan lines have their timestamp in column 21 and exit lines in column 10,
+                    // matching the arrays built in SeparateTheData.
+                    measureTime = DateTime.Parse(item[21]);
+                }
+                else
+                {
+                    measureTime = DateTime.Parse(item[10]);
+                }
+
+                if (oldInfo.ContainsKey(measureTime))
+                {
+                    newInfo.Remove(newInfo[i]);
+                    // The index is stepped back because removal shifts the following items down
+                    // one place.
+                    i--;
+                }
+            }
+        }
+
+        private void SaveTimesInSettingsFile(string name)
+        {
+            var firstMeasureTimeLine = this.fanDataMeasures[0].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var lastMeasureTimeLine = this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+
+            var cap = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+
+            // Column 21 holds the logger timestamp in the format written by the controller, for
+            // example "2020-3-5 7:4".
+            var startMeasureTime = DateTime.ParseExact(firstMeasureTimeLine[21], "yyyy-M-d H:m", null);
+            var lastMeasureTime = DateTime.ParseExact(lastMeasureTimeLine[21], "yyyy-M-d H:m", null);
+
+            var databaseInfoDictionary = new Dictionary<string, string>
+                                {
+                                    { "Name", name },
+                                    { "StartMeasureTime", startMeasureTime.ToString() },
+                                    { "FirstMeasureTime", startMeasureTime.ToString() },
+                                    { "LastMeasureTime", lastMeasureTime.ToString() }
+                                };
+            Thread.CurrentThread.CurrentCulture = cap;
+            SettingsFileService.AddParrentAndChildsNodes("Database", "Databases", databaseInfoDictionary);
+        }
+
+        private void SeparateTheData()
+        {
+            // Setting lines need 25 columns and are keyed by column 0; logger lines need 11
+            // columns and are keyed by column 1. The two files are joined on that id.
+            var settingLines = ReadCsvFile(this.settingFile, 25, 0);
+            var loggerLines = ReadCsvFile(this.dataFile, 11, 1);
+            var lineNumber = 0;
+            string lastTimeRead = string.Empty;
+
+            var cap = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+            foreach (var dataLine in loggerLines)
+            {
+                lineNumber++;
+
+                // Logger lines whose id has no matching settings line are skipped silently.
+                if (settingLines.ContainsValue(dataLine.Value))
+                {
+                    var setting = settingLines.Where(s => s.Value == dataLine.Value).FirstOrDefault().Key;
+
+                    var errorMessage = string.Empty;
+                    var pathToLog = @"C:\Growthanalyzer\Databases\error.log";
+                    var mistakeWithColumn = string.Empty;
+                    var mistakeWithSensor = string.Empty;
+
+                    // Column counts are checked, but the columns are still indexed below, so a
+                    // short line can throw before its error is logged.
+                    if (setting.Length != 25 || dataLine.Key.Length != 11)
+                    {
+                        if (setting.Length != 25)
+                        {
+                            mistakeWithColumn = "In line with parameter in first column: " + dataLine.Value.ToString() + " no settings file is have mistake with the columns";
+                        }
+
+                        if (dataLine.Key.Length != 11)
+                        {
+                            mistakeWithSensor = "In line " + lineNumber + " on logger file is have mistake with the columns. ";
+                        }
+                    }
+
+                    try
+                    {
+                        DateTime.Parse(dataLine.Key[0]);
+                    }
+                    catch (Exception)
+                    {
+                        errorMessage = "In logger file on line " + lineNumber + " the date time format is not correct on column 1. ";
+                    }
+
+                    var t1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
+                    var t2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
+                    var rh = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
+                    var l1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+
+                    // Plausible ranges: T1 from -25 to 80, T2 from -25 to 100, and Rh and L1 from
+                    // 0 to 100.
+                    if (t1 > 80 || t1 < -25)
+                    {
+                        errorMessage = errorMessage + "The measure of T1 sensor is: " + t1 + " and this is not possible. ";
+                    }
+
+                    if (rh > 100 || rh < 0)
+                    {
+                        errorMessage = errorMessage + "The measure of Rh sensor is: " + rh + " and this is not possible. ";
+                    }
+
+                    if (t2 > 100 || t2 < -25)
+                    {
+                        errorMessage = errorMessage + "The measure of T2 sensor is: " + t2 + " and this is not possible. ";
+                    }
+
+                    if (l1 > 100 || l1 < 0)
+                    {
+                        errorMessage = errorMessage + "The measure of L1 sensor is: " + l1 + " and this is not possible. ";
+                    }
+
+                    if (!string.IsNullOrWhiteSpace(errorMessage) || !string.IsNullOrWhiteSpace(mistakeWithSensor) || !string.IsNullOrWhiteSpace(mistakeWithColumn))
+                    {
+                        if (!File.Exists(pathToLog))
+                        {
+                            File.Create(pathToLog).Close();
+                        }
+
+                        using (StreamWriter swLog = File.AppendText(pathToLog))
+                        {
+                            swLog.WriteLine(errorMessage + mistakeWithSensor + mistakeWithColumn);
+                        }
+
+                        this.IsWriteErrors = true;
+                        // The first bad line stops the whole import; lines already separated are
+                        // kept, and IsWriteErrors reports the stop.
+                        break;
+                    }
+
+                    // Consecutive lines with the same timestamp produce only one record.
+                    if (!(lastTimeRead == dataLine.Key[0]))
+                    {
+                        lastTimeRead = dataLine.Key[0];
+                        var exitDataString = new string[11];
+                        var fanDataString = new string[22];
+                        exitDataString[10] = dataLine.Key[0];
+                        exitDataString[0] = setting[1];
+                        exitDataString[5] = setting[2];
+
+                        // 2000 is a placeholder for each exit value and threshold that is not
+                        // filled in below, for example when an exit is disabled.
+                        exitDataString[2] = 2000.ToString();
+                        exitDataString[7] = 2000.ToString();
+                        exitDataString[3] = 2000.ToString();
+                        exitDataString[8] = 2000.ToString();
+                        exitDataString[1] = 2000.ToString();
+                        exitDataString[6] = 2000.ToString();
+
+                        exitDataString[4] = dataLine.Key[9];
+                        exitDataString[9] = dataLine.Key[10];
+
+                        fanDataString[3] = setting[10];
+                        fanDataString[4] = setting[9];
+                        fanDataString[0] = dataLine.Key[2];
+                        fanDataString[21] = dataLine.Key[0];
+                        fanDataString[15] = dataLine.Key[8];
+                        fanDataString[18] = setting[16];
+                        fanDataString[17] = setting[15];
+                        fanDataString[16] = dataLine.Key[6];
+                        fanDataString[20] = setting[23];
+                        fanDataString[19] = dataLine.Key[7];
+                        fanDataString[11] = setting[14];
+                        fanDataString[12] = setting[13];
+                        fanDataString[10] = dataLine.Key[4];
+                        fanDataString[8] = setting[12];
+                        fanDataString[9] = setting[11];
+                        fanDataString[5] = dataLine.Key[3];
+                        fanDataString[13] = dataLine.Key[5];
+                        fanDataString[14] = setting[24];
+
+                        // Logger column 8 selects which settings set applies: "1" uses the first
+                        // thresholds, "0" the alternates. Any other value leaves the placeholders
+                        // and the empty fan bounds.
+                        if (dataLine.Key[8] == "1")
+                        {
+                            if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
+                            {
+                                exitDataString[2] = setting[3];
+                                // Each upper threshold is its base setting plus a shared offset.
+                                // Example: a base of 20 and offset 2 give 22.
+                                exitDataString[3] = (StringToDoubleConverter.ParseStringToDouble(setting[5]) + StringToDoubleConverter.ParseStringToDouble(setting[3])).ToString();
+                            }
+
+                            if (exitDataString[5] != EXIT_DISABLE && exitDataString[5] != EXIT_TIMER)
+                            {
+                                exitDataString[7] = setting[6];
+                                exitDataString[8] = (StringToDoubleConverter.ParseStringToDouble(setting[8]) + StringToDoubleConverter.ParseStringToDouble(setting[6])).ToString();
+                            }
+
+                            fanDataString[1] = setting[17];
+                            fanDataString[2] = (StringToDoubleConverter.ParseStringToDouble(setting[17]) + StringToDoubleConverter.ParseStringToDouble(setting[19])).ToString();
+                            fanDataString[6] = setting[20];
+                            fanDataString[7] = (StringToDoubleConverter.ParseStringToDouble(setting[20]) + StringToDoubleConverter.ParseStringToDouble(setting[22])).ToString();
+                        }
+                        else if (dataLine.Key[8] == "0")
+                        {
+                            if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
+                            {
+                                exitDataString[2] = setting[4];
+                                exitDataString[3] = (StringToDoubleConverter.ParseStringToDouble(setting[5]) + StringToDoubleConverter.ParseStringToDouble(setting[4])).ToString();
+                            }
+
+                            if (exitDataString[5] != EXIT_DISABLE && exitDataString[5] != EXIT_TIMER)
+                            {
+                                exitDataString[7] = setting[7];
+                                exitDataString[8] = (StringToDoubleConverter.ParseStringToDouble(setting[8]) + StringToDoubleConverter.ParseStringToDouble(setting[7])).ToString();
+                            }
+
+                            fanDataString[1] = setting[18];
+                            fanDataString[2] = (StringToDoubleConverter.ParseStringToDouble(setting[18]) + StringToDoubleConverter.ParseStringToDouble(setting[19])).ToString();
+                            fanDataString[6] = setting[21];
+                            fanDataString[7] = (StringToDoubleConverter.ParseStringToDouble(setting[21]) + StringToDoubleConverter.ParseStringToDouble(setting[22])).ToString();
+                        }
+
+                        // The exit's mode code decides which logger sensor column becomes the
+                        // exit's measured value: T1 is column 2, Rh column 3, T2 column 4.
+                        if (exitDataString[0] == EXIT_SENSOR_ONE_COOL || exitDataString[0] == EXIT_SENSOR_ONE_HEAT)
+                        {
+                            exitDataString[1] = dataLine.Key[2];
+                        }
+                        else if (exitDataString[0] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[0] == EXIT_SENSOR_TWO_DEHUMIDIFY)
+                        {
+                            exitDataString[1] = dataLine.Key[3];
+                        }
+                        else if (exitDataString[0] == EXIT_SENSOR_THREE_HEAT || exitDataString[0] == EXIT_SENSOR_THREE_COOL)
+                        {
+                            exitDataString[1] = dataLine.Key[4];
+                        }
+
+                        if (exitDataString[5] == EXIT_SENSOR_ONE_COOL || exitDataString[5] == EXIT_SENSOR_ONE_HEAT)
+                        {
+                            exitDataString[6] = dataLine.Key[2];
+                        }
+                        else if (exitDataString[5] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[5] == EXIT_SENSOR_TWO_DEHUMIDIFY)
+                        {
+                            exitDataString[6] = dataLine.Key[3];
+                        }
+                        else if (exitDataString[5] == EXIT_SENSOR_THREE_HEAT || exitDataString[5] == EXIT_SENSOR_THREE_COOL)
+                        {
+                            exitDataString[6] = dataLine.Key[4];
+                        }
+
+                        // Exit records have 11 columns with the time at index 10; fan records have
+                        // 22 with the time at index 21. Other readers depend on these positions.
+                        this.exitDataMeasures.Add(string.Join(",", exitDataString));
+                        this.fanDataMeasures.Add(string.Join(",", fanDataString));
+                    }
+                }
+            }
+
+            // This restore is skipped when parsing throws, which leaves the thread in en-US.
+            Thread.CurrentThread.CurrentCulture = cap;
+        }
+
+        /// <summary>
+        /// Read Csv File
+        /// </summary>
+        /// <param name="file">File name in disk</param>
+        /// <param name="countOfColumns">Count of columns</param>
+        /// <param name="idColumn">Id of column</param>
+        /// <returns>Return the readed lines and the idparameters</returns>
+        public static Dictionary<string[], int> ReadCsvFile(string file, byte countOfColumns, int idColumn)
+        {
+            var readLines = new Dictionary<string[], int>();
+            using (var fs = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                using (var bs = new BufferedStream(fs))
+                {
+                    using (var sr = new StreamReader(bs))
+                    {
+                        while (sr.Peek() >= 0)
+                        {
+                            // RemoveEmptyEntries drops blank cells, so an empty field moves every
+                            // later column left.
+                            string[] cell = sr.ReadLine().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            // Lines are keyed by their array reference, so duplicate ids are
+                            // allowed; int.Parse throws on a non-numeric id.
+                            readLines.Add(cell, int.Parse(cell[idColumn]));
+                        }
+                    }
+                }
+            }
+
+            return readLines;
+        }
+
+        private Dictionary<DateTime, string[]> ReadOldDatabase(string database, DiagramTypeEnum diagramType)
+        {
+            var fanFile = new Dictionary<DateTime, string[]>();
+            using (var fs = File.Open(database, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                using (var bs = new BufferedStream(fs))
+                {
+                    using (var sr = new StreamReader(bs))
+                    {
+                        while (sr.Peek() >= 0)
+                        {
+                            string[] cell = sr.ReadLine().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            if (diagramType == DiagramTypeEnum.FanAndHumidify)
+                            {
+                                // Dictionary.Add throws if the old file holds two lines with the
+                                // same timestamp.
+                                fanFile.Add(DateTime.Parse(cell[21]), cell);
+                            }
+                            else
+                            {
+                                fanFile.Add(DateTime.Parse(cell[10]), cell);
+                            }
+                        }
+                    }
+                }
+            }
+
+            return fanFile;
+        }
+    }
+}

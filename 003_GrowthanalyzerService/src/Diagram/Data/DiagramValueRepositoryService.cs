@@ -1,0 +1,549 @@
+namespace Growthanalyzer.Service.Diagram.Data
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Reflection;
+    using System.Windows;
+
+    using Growthanalyzer.Data.Models;
+    using Growthanalyzer.DataType.Enumerations;
+    using Growthanalyzer.Service.Database;
+    using Growthanalyzer.Service.Database.Interface;
+    using Growthanalyzer.Service.Diagram.Data.Interface;
+    using Growthanalyzer.Service.Settings;
+
+    /// <summary>
+    /// Class for fan and exit measurement data service
+    /// </summary>
+    public class DiagramValueRepositoryService : IDiagramValueRepositoryService
+    {
+        /// <summary>
+        /// The day night position on fan table
+        /// </summary>
+        private const byte DayNightPositionOnFanTable = 15;
+
+        /// <summary>
+        /// The date time position on fan table
+        /// </summary>
+        private const byte DateTimePositionOnFanTable = 16;
+
+        /// <summary>
+        /// The database service previos version
+        /// </summary>
+        private IDatabaseRepositoryService databaseRepositoryService;
+
+        /// <summary>
+        /// The database service
+        /// </summary>
+        private IDatabaseService databaseService;
+
+        /// <summary>
+        /// The data type
+        /// </summary>
+        private string dataType;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DiagramValueRepositoryService" /> class.
+        /// </summary>
+        public DiagramValueRepositoryService()
+        {
+            // The database type is read once. Any value other than "CSV" or "SQLite" makes loading
+            // and point building do nothing.
+            this.dataType = SettingsFileService.ReadDatabaseSetting(null, "DatabaseType");
+            this.AllFanMeasures = new HashSet<FanDiagram>();
+            this.AllExitsMeasures = new HashSet<ExitDiagram>();
+            this.PartOfFanData = new Dictionary<DateTime, double[]>();
+            this.PartOfExitData = new Dictionary<DateTime, double[]>();
+            // Sorted by timestamp, so the range filters walk the records in time order.
+            this.FanDatabaseInformation = new SortedDictionary<DateTime, double[]>();
+            this.ExitDatabaseInformation = new SortedDictionary<DateTime, double[]>();
+        }
+
+        /// <summary>
+        /// Gets or sets the part of data.
+        /// </summary>
+        /// <value>
+        /// The part of data.
+        /// </value>
+        public Dictionary<DateTime, double[]> PartOfFanData { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the part of data.
+        /// </summary>
+        /// <value>
+        /// The part of data.
+        /// </value>
+        public Dictionary<DateTime, double[]> PartOfExitData { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the database information.
+        /// </summary>
+        /// <value>
+        /// The database information.
+        /// </value>
+        public SortedDictionary<DateTime, double[]> FanDatabaseInformation { get; private set; }
+
+        public SortedDictionary<DateTime, double[]> ExitDatabaseInformation { get; private set; }
+
+        /// <summary>
+        /// Gets the fan measurements.
+        /// </summary>
+        /// <value>
+        /// The fan measurements.
+        /// </value>
+        public HashSet<FanDiagram> AllFanMeasures { get; private set; }
+
+        public HashSet<ExitDiagram> AllExitsMeasures { get; private set; }
+
+        public HashSet<FanData> FanDatas { get; private set; }
+
+        public HashSet<ExitData> ExitDatas { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the start.
+        /// </summary>
+        /// <value>
+        /// The start.
+        /// </value>
+        public DateTime Start { get; set; }
+
+        /// <summary>
+        /// Gets or sets the file path.
+        /// </summary>
+        /// <value>
+        /// The file path.
+        /// </value>
+        public string FilePath { get; set; }
+
+        /// <summary>
+        /// Reads the database file
+        /// </summary>
+        /// <param name="filePath">The database file path.</param>
+        /// <param name="days">The days.</param>
+        public void GenerateNewData(string filePath, byte days)
+        {
+            // Files are reloaded only when the path changes. Calling again with the same path
+            // keeps the CSV data already loaded.
+            if (filePath != this.FilePath)
+            {
+                this.FilePath = filePath;
+                this.databaseRepositoryService = new DatabaseRepositoryService(this.FilePath);
+
+                if (this.dataType == "CSV")
+                {
+                    this.databaseRepositoryService.GetAllInformationFromFanDatabaseFile();
+                    this.FanDatabaseInformation = this.databaseRepositoryService.AllFanInformations;
+
+                    this.databaseRepositoryService.GetAllInforamtionFromExitsDatabaseFile();
+                    this.ExitDatabaseInformation = this.databaseRepositoryService.AllExitsInformations;
+                }
+            }
+
+            // The SQLite branch runs on every call, even when the path is unchanged, so it
+            // reconnects and queries the range again each time. It uses this.Start, so Start must
+            // be set before calling.
+            if (this.dataType == "SQLite")
+            {
+                // The database is opened by the file name without its folder or extension, so two
+                // files with the same name in different folders open the same database.
+                this.databaseService = new DatabaseService(Path.GetFileNameWithoutExtension(this.FilePath));
+                this.databaseService.Connect();
+                // The connection is shared through the application properties so that other parts
+                // of the program can reach it. It is replaced on every call.
+                Application.Current.Properties["connection"] = this.databaseService.SQLite;
+
+                // The range covers Start up to Start plus days. For example, a Start of midnight
+                // on day 1 with 2 days ends at midnight on day 3.
+                this.databaseService.GetBetweenTwoTimes(this.Start, this.Start.AddDays(days));
+
+                this.ExitDatas = this.databaseService.ExitDatas;
+                this.FanDatas = this.databaseService.FanDatas;
+            }
+        }
+
+        /// <summary>
+        /// Gets the coordinates for line.
+        /// </summary>
+        /// <param name="diagram">The diagram category</param>
+        /// <param name="column">Type of the line.</param>
+        /// <returns></returns>
+        public List<ExitDiagram> GetExitValuesForLine(ExitDiagramEnum diagram, ExitColumnEnum column)
+        {
+            // Selects the points for one axis and one column. The result is empty when nothing
+            // matches.
+            return this.AllExitsMeasures.Where(m => m.CoordinateSystem == diagram && m.ColumnType == column).ToList();
+        }
+
+        /// <summary>
+        /// Gets the coordinates for line.
+        /// </summary>
+        /// <param name="lineType">Type of the line.</param>
+        /// <returns></returns>
+        public List<FanDiagram> GetFanValuesForLine(FanColumnEnum lineType)
+        {
+            // Filters by column only. Each fan column is placed on exactly one axis.
+            return this.AllFanMeasures.Where(m => m.Type == lineType).ToList();
+        }
+
+        /// <summary>
+        /// Changes the date time values.
+        /// </summary>
+        /// <param name="start">The start.</param>
+        /// <param name="days">The days.</param>
+        public void ChangeTheDateTimeValues(DateTime start, byte days)
+        {
+            // Only Start changes here. The data loaded by GenerateNewData is not reloaded, so for
+            // SQLite the points come from the range that was queried last.
+            if (start != this.Start)
+            {
+                this.Start = start;
+            }
+
+            // New points are added to AllFanMeasures and AllExitsMeasures. Nothing in this class
+            // removes points, so calling this again adds to the points from earlier calls.
+            this.GetDataForFanDiagrams(days);
+            this.GetDataForExitDiagrams(days);
+        }
+
+        /// <summary>
+        /// Gets the data for the exit diagrams.
+        /// </summary>
+        public void GetDataForExitDiagrams(byte days)
+        {
+            // block if its CSV
+            if (this.dataType == "CSV")
+            {
+                // Both ends are inclusive. With 1 day, a record exactly 24 hours after Start is
+                // included.
+                this.PartOfExitData =
+               this.ExitDatabaseInformation.Where(t => t.Key >= this.Start && t.Key <= this.Start.AddDays(days))
+                   .ToDictionary(d => d.Key, d => d.Value);
+
+                foreach (var time in this.PartOfExitData)
+                {
+                    foreach (var no in Enum.GetValues(typeof(ExitColumnEnum)))
+                    {
+                        // These three columns are never turned into exit points.
+                        if ((ExitColumnEnum)no != ExitColumnEnum.OpenHeater
+                            && (ExitColumnEnum)no != ExitColumnEnum.HeatRecoveryInProduction
+                            && (ExitColumnEnum)no != ExitColumnEnum.FanRightMode)
+                        {
+                            var measurement = new ExitDiagram();
+                            measurement.Time = time.Key;
+                            measurement.ColumnType = (ExitColumnEnum)no;
+
+                            // The enum's numeric value is used as the column index into the CSV
+                            // row. Each ExitColumnEnum member must equal its column position; for
+                            // example, a member with value 3 reads time.Value[3]. A value beyond
+                            // the row length throws.
+                            measurement.Value = time.Value[(int)measurement.ColumnType];
+
+                            // left measurement columns
+                            if ((ExitColumnEnum)no == ExitColumnEnum.ExitPressureFans
+                                || (ExitColumnEnum)no == ExitColumnEnum.TemperatureExitPressureSide
+                                || (ExitColumnEnum)no == ExitColumnEnum.TemperatureExitTemperatureSide)
+                            {
+                                measurement.CoordinateSystem = ExitDiagramEnum.Left;
+
+                                // Left-side points take their function from column 0 and
+                                // right-side points from column 5. The double is truncated to int
+                                // before the cast. A code with no matching member still casts and
+                                // is stored as that number.
+                                measurement.Function = (ExitFunctionEnum)(int)time.Value[0];
+                            }
+
+                            // right measurement columns
+                            else if ((ExitColumnEnum)no == ExitColumnEnum.ExitTemperatureFans
+                                || (ExitColumnEnum)no == ExitColumnEnum.PressureUnderHeatBelt
+                                || (ExitColumnEnum)no == ExitColumnEnum.DayNight)
+                            {
+                                measurement.CoordinateSystem = ExitDiagramEnum.Right;
+                                measurement.Function = (ExitFunctionEnum)(int)time.Value[5];
+                            }
+
+                            // Columns outside both branches, for example any new enum member, are
+                            // still added, with the default CoordinateSystem and Function.
+                            this.AllExitsMeasures.Add(measurement);
+                        }
+                    }
+                }
+            }
+
+            else if (this.dataType == "SQLite")
+            {
+                foreach (var exit in this.ExitDatas)
+                {
+                    // general
+                    var date = (DateTime)exit.GetType().GetProperties().ElementAt(10).GetValue(exit);
+                    var leftSide = (byte)exit.GetType().GetProperties().ElementAt(0).GetValue(exit);
+                    var rightSide = (byte)exit.GetType().GetProperties().ElementAt(5).GetValue(exit);
+
+                    // convert enum
+                    var leftSideFunc = (ExitFunctionEnum)Enum.Parse(typeof(ExitFunctionEnum), leftSide.ToString());
+                    var rightSideFunc = (ExitFunctionEnum)Enum.Parse(typeof(ExitFunctionEnum), rightSide.ToString());
+
+                    var exit1 = new ExitDiagram();
+                    exit1.ColumnType = ExitColumnEnum.ExitPressureFans;
+                    exit1.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit1.Time = date;
+                    exit1.Function = leftSideFunc;
+                    exit1.Value = (double)exit.GetType().GetProperties().ElementAt(1).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit1);
+
+                    var exit2 = new ExitDiagram();
+                    exit2.ColumnType = ExitColumnEnum.TemperatureExitTemperatureSide;
+                    exit2.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit2.Time = date;
+                    exit2.Function = leftSideFunc;
+                    exit2.Value = (double)exit.GetType().GetProperties().ElementAt(2).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit2);
+
+                    var exit3 = new ExitDiagram();
+                    exit3.ColumnType = ExitColumnEnum.TemperatureExitPressureSide;
+                    exit3.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit3.Time = date;
+                    exit3.Function = leftSideFunc;
+                    exit3.Value = (double)exit.GetType().GetProperties().ElementAt(3).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit3);
+
+                    // now right site
+                    var exit4 = new ExitDiagram();
+                    exit4.ColumnType = ExitColumnEnum.ExitTemperatureFans;
+                    exit4.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit4.Time = date;
+                    exit4.Function = rightSideFunc;
+                    exit4.Value = (double)exit.GetType().GetProperties().ElementAt(6).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit4);
+
+                    var exit5 = new ExitDiagram();
+                    exit5.ColumnType = ExitColumnEnum.PressureUnderHeatBelt;
+                    exit5.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit5.Time = date;
+                    exit5.Function = rightSideFunc;
+                    exit5.Value = (double)exit.GetType().GetProperties().ElementAt(7).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit5);
+
+
+                    var exit6 = new ExitDiagram();
+                    exit6.ColumnType = ExitColumnEnum.DayNight;
+                    exit6.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit6.Time = date;
+                    exit6.Function = rightSideFunc;
+                    exit6.Value = (double)exit.GetType().GetProperties().ElementAt(8).GetValue(exit);
+
+                    this.AllExitsMeasures.Add(exit6);
+                }
+
+            }
+
+        }
+
+        /// <summary>
+        /// Gets the data for the fan diagrams.
+        /// </summary>
+        public void GetDataForFanDiagrams(byte days)
+        {
+            // block if its CSV
+            if (this.dataType == "CSV")
+            {
+                // This uses the same inclusive window as the exit data. Start is read inside the
+                // lambda, so it must not change while the query runs.
+                this.PartOfFanData =
+               this.FanDatabaseInformation.Where(t => t.Key >= this.Start && t.Key <= this.Start.AddDays(days))
+                   .ToDictionary(d => d.Key, d => d.Value);
+
+                foreach (var time in this.PartOfFanData)
+                {
+                    foreach (var no in Enum.GetValues(typeof(FanColumnEnum)))
+                    {
+                        if ((FanColumnEnum)no != FanColumnEnum.FanOn)
+                        {
+                            var measurement = new FanDiagram();
+                            measurement.Type = (FanColumnEnum)no;
+                            measurement.Time = time.Key;
+
+                            // The same rule applies here: each FanColumnEnum value is the column
+                            // index in the fan CSV row, so reordering the enum changes which
+                            // column each line shows.
+                            measurement.Value = time.Value[(int)measurement.Type];
+
+                            // left measurement columns
+                            if ((FanColumnEnum)no == FanColumnEnum.ExitPressureFans
+                                || (FanColumnEnum)no == FanColumnEnum.TemperatureExitTemperatureSide
+                                || (FanColumnEnum)no == FanColumnEnum.TemperatureExitPressureSide
+                                || (FanColumnEnum)no == FanColumnEnum.ExitTemperatureFans
+                                || (FanColumnEnum)no == FanColumnEnum.PressureUnderBelt)
+                            {
+                                measurement.CoordinateSystem = FanDiagramEnum.Left;
+                            }
+
+                            // right measurement columns
+                            else if ((FanColumnEnum)no == FanColumnEnum.HeatingSetpoint || (FanColumnEnum)no == FanColumnEnum.CoolingSetpoint || (FanColumnEnum)no == FanColumnEnum.MinimumTemperatureSetpoint
+                                || (FanColumnEnum)no == FanColumnEnum.MaximumTemperatureSetpoint || (FanColumnEnum)no == FanColumnEnum.HumiditySetpoint)
+                            {
+                                measurement.CoordinateSystem = FanDiagramEnum.Right;
+                            }
+
+                            // right upper measurement columns
+                            else if ((FanColumnEnum)no == FanColumnEnum.FireplaceBulb || (FanColumnEnum)no == FanColumnEnum.OutdoorTemperature || (FanColumnEnum)no == FanColumnEnum.DailyMeanTemperature)
+                            {
+                                measurement.CoordinateSystem = FanDiagramEnum.RightUpper;
+                            }
+
+                            // right lower measurement columns
+                            else if ((FanColumnEnum)no == FanColumnEnum.WindSpeed || (FanColumnEnum)no == FanColumnEnum.StarPower)
+                            {
+                                measurement.CoordinateSystem = FanDiagramEnum.RightLower;
+                            }
+
+                            // columns not written to the coordinate list
+                            if ((FanColumnEnum)no != FanColumnEnum.FanOn
+                                && (FanColumnEnum)no != FanColumnEnum.OpenHeater
+                                && (FanColumnEnum)no != FanColumnEnum.HeatRecoveryInProduction
+                                && (FanColumnEnum)no != FanColumnEnum.FanRightMode
+                                && (FanColumnEnum)no != FanColumnEnum.StopCode
+                                && (FanColumnEnum)no != FanColumnEnum.InstallerMode)
+                            {
+                                this.AllFanMeasures.Add(measurement);
+                            }
+                        }
+                    }
+                }
+            }
+
+            else if (this.dataType == "SQLite")
+            {
+                foreach (var fan in this.FanDatas)
+                {
+                    // The fan record is read by property position, so properties 0 to 16 of the
+                    // fan type must keep this order: fifteen double values, then the day/night
+                    // flag at 15 and the timestamp at 16. Moving or adding a property shifts every
+                    // index below.
+                    var date = (DateTime)fan.GetType().GetProperties().ElementAt(DateTimePositionOnFanTable).GetValue(fan);
+
+                    var fan1 = new FanDiagram();
+                    fan1.CoordinateSystem = FanDiagramEnum.Left;
+                    fan1.Time = date;
+                    fan1.Type = FanColumnEnum.ExitPressureFans;
+                    fan1.Value = (double)fan.GetType().GetProperties().ElementAt(0).GetValue(fan);
+                    this.AllFanMeasures.Add(fan1);
+
+                    var fan2 = new FanDiagram();
+                    fan2.CoordinateSystem = FanDiagramEnum.Left;
+                    fan2.Time = date;
+                    fan2.Type = FanColumnEnum.TemperatureExitTemperatureSide;
+                    fan2.Value = (double)fan.GetType().GetProperties().ElementAt(1).GetValue(fan);
+                    this.AllFanMeasures.Add(fan2);
+
+                    var fan3 = new FanDiagram();
+                    fan3.CoordinateSystem = FanDiagramEnum.Left;
+                    fan3.Time = date;
+                    fan3.Type = FanColumnEnum.TemperatureExitPressureSide;
+                    fan3.Value = (double)fan.GetType().GetProperties().ElementAt(2).GetValue(fan);
+                    this.AllFanMeasures.Add(fan3);
+
+                    var fan4 = new FanDiagram();
+                    fan4.CoordinateSystem = FanDiagramEnum.Left;
+                    fan4.Time = date;
+                    fan4.Type = FanColumnEnum.ExitTemperatureFans;
+                    fan4.Value = (double)fan.GetType().GetProperties().ElementAt(3).GetValue(fan);
+                    this.AllFanMeasures.Add(fan4);
+
+                    var fan5 = new FanDiagram();
+                    fan5.CoordinateSystem = FanDiagramEnum.Left;
+                    fan5.Time = date;
+                    fan5.Type = FanColumnEnum.PressureUnderBelt;
+                    fan5.Value = (double)fan.GetType().GetProperties().ElementAt(4).GetValue(fan);
+                    this.AllFanMeasures.Add(fan5);
+
+                    var fan6 = new FanDiagram();
+                    fan6.CoordinateSystem = FanDiagramEnum.Right;
+                    fan6.Time = date;
+                    fan6.Type = FanColumnEnum.HeatingSetpoint;
+                    fan6.Value = (double)fan.GetType().GetProperties().ElementAt(5).GetValue(fan);
+                    this.AllFanMeasures.Add(fan6);
+
+                    var fan7 = new FanDiagram();
+                    fan7.CoordinateSystem = FanDiagramEnum.Right;
+                    fan7.Time = date;
+                    fan7.Type = FanColumnEnum.CoolingSetpoint;
+                    fan7.Value = (double)fan.GetType().GetProperties().ElementAt(6).GetValue(fan);
+                    this.AllFanMeasures.Add(fan7);
+
+                    var fan8 = new FanDiagram();
+                    fan8.CoordinateSystem = FanDiagramEnum.Right;
+                    fan8.Time = date;
+                    fan8.Type = FanColumnEnum.MinimumTemperatureSetpoint;
+                    fan8.Value = (double)fan.GetType().GetProperties().ElementAt(7).GetValue(fan);
+                    this.AllFanMeasures.Add(fan8);
+
+                    var fan9 = new FanDiagram();
+                    fan9.CoordinateSystem = FanDiagramEnum.Right;
+                    fan9.Time = date;
+                    fan9.Type = FanColumnEnum.MaximumTemperatureSetpoint;
+                    fan9.Value = (double)fan.GetType().GetProperties().ElementAt(8).GetValue(fan);
+                    this.AllFanMeasures.Add(fan9);
+
+                    var fan10 = new FanDiagram();
+                    fan10.CoordinateSystem = FanDiagramEnum.Right;
+                    fan10.Time = date;
+                    fan10.Type = FanColumnEnum.HumiditySetpoint;
+                    fan10.Value = (double)fan.GetType().GetProperties().ElementAt(9).GetValue(fan);
+                    this.AllFanMeasures.Add(fan10);
+
+                    var fan11 = new FanDiagram();
+                    fan11.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan11.Time = date;
+                    fan11.Type = FanColumnEnum.FireplaceBulb;
+                    fan11.Value = (double)fan.GetType().GetProperties().ElementAt(10).GetValue(fan);
+                    this.AllFanMeasures.Add(fan11);
+
+                    var fan12 = new FanDiagram();
+                    fan12.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan12.Time = date;
+                    fan12.Type = FanColumnEnum.OutdoorTemperature;
+                    fan12.Value = (double)fan.GetType().GetProperties().ElementAt(11).GetValue(fan);
+                    this.AllFanMeasures.Add(fan12);
+
+                    var fan13 = new FanDiagram();
+                    fan13.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan13.Time = date;
+                    fan13.Type = FanColumnEnum.DailyMeanTemperature;
+                    fan13.Value = (double)fan.GetType().GetProperties().ElementAt(12).GetValue(fan);
+                    this.AllFanMeasures.Add(fan13);
+
+                    var fan14 = new FanDiagram();
+                    fan14.CoordinateSystem = FanDiagramEnum.RightLower;
+                    fan14.Time = date;
+                    fan14.Type = FanColumnEnum.WindSpeed;
+                    fan14.Value = (double)fan.GetType().GetProperties().ElementAt(13).GetValue(fan);
+                    this.AllFanMeasures.Add(fan14);
+
+                    var fan15 = new FanDiagram();
+                    fan15.CoordinateSystem = FanDiagramEnum.RightLower;
+                    fan15.Time = date;
+                    fan15.Type = FanColumnEnum.StarPower;
+                    fan15.Value = (double)fan.GetType().GetProperties().ElementAt(14).GetValue(fan);
+                    this.AllFanMeasures.Add(fan15);
+
+                    var fan16 = new FanDiagram();
+                    fan16.Time = date;
+                    fan16.Type = FanColumnEnum.DayNight;
+                    // The day/night flag is stored as a bool, so it is mapped to 1 or 0 to sit on
+                    // the same numeric scale as the other points. This point gets no
+                    // CoordinateSystem, so it keeps that property's default value.
+                    byte dayNight = (bool)fan.GetType().GetProperties().ElementAt(DayNightPositionOnFanTable).GetValue(fan) ? (byte)1 : (byte)0;
+                    fan16.Value = (double)dayNight;
+                    this.AllFanMeasures.Add(fan16);
+                }
+            }
+        }
+    }
+}

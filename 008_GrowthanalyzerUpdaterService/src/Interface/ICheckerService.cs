@@ -1,0 +1,10 @@
+namespace Growthanalyzer.Updater.Service.Interface
+{
+    public interface ICheckerService
+    {
+        bool CheckForInternetConnection(string url);
+        bool CheckTheVersion();
+        bool CheckTheDiskSpace();
+        bool CheckTheUserRights();
+    }
+}

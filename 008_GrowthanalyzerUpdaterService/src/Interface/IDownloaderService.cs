@@ -1,0 +1,12 @@
+using System.Net;
+
+namespace Growthanalyzer.Updater.Service.Interface
+{
+    public interface IDownloaderService
+    {
+        WebClient Client { get; }
+        string ApplicationDownloadLink { get; set; }
+        void DownloadNewVersion(string localDirectory);
+        void MoveFileInAppDirectory(string localDirectory);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Growthanalyzer.Updater.Service.Interface
+{
+    public interface IZiperService
+    {
+        void UnzipTheNewVersion();
+        void ReplaceTheFiles();
+    }
+}

@@ -1,0 +1,37 @@
+using System.Xml;
+using System.Xml.XPath;
+using Growthanalyzer.Updater.Service;
+
+
+namespace Growthanalyzer.Updater.Service
+{
+    public static class SettingsFileService
+    {
+        public static string ReadTheUpdateXmlFile(string node)
+        {
+            var updateXmlFile = new XmlDocument();
+            updateXmlFile.Load("http://localhost:8080/xampp/growthanalyzer/Update.xml");
+
+            var myNode = updateXmlFile.SelectSingleNode("Update/" + node).InnerText;
+            return myNode;
+        }
+
+        public static string ReadDatabaseSetting(string parrentNode, string node)
+        {
+            var updateXmlDatabaseSettingsFile = new XmlDocument();
+            updateXmlDatabaseSettingsFile.Load("C:\\Growthanalyzer\\Resources\\Settings.xml");
+
+            XmlNode databaseNode;
+            if (string.IsNullOrEmpty(parrentNode))
+            {
+                databaseNode = updateXmlDatabaseSettingsFile.DocumentElement.SelectSingleNode("/Settings/" + node);
+            }
+            else
+            {
+                databaseNode = updateXmlDatabaseSettingsFile.DocumentElement.SelectSingleNode("/Settings/" + parrentNode + "/" + node);
+            }
+
+            return databaseNode.InnerText;
+        }
+    }
+}
