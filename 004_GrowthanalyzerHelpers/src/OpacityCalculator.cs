@@ -6,8 +6,8 @@ namespace Growthanalyzer.Helpers
 
         public static String CalculateOpacity(double percent)
         {
-            // Always returns an empty string; percent is ignored.
-            return "";
+            // The two-digit hex alpha of the percentage, e.g. 20 gives "33".
+            return ((int)Math.Round(percent * 255 / 100)).ToString("X2");
         }
     }
 }
