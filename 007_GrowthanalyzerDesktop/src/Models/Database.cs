@@ -18,11 +18,7 @@ namespace Growthanalyzer.Desktop.Models
 
     public class Database: ModelBase
     {
-        /// <summary>
-        /// The registered name is "IsOke", not "IsOk". Change notifications and validation results
-        /// refer to "IsOke".
-        /// </summary>
-        public static readonly PropertyData IsOkProperty = RegisterProperty("IsOke", typeof(bool));
+        public static readonly PropertyData IsOkProperty = RegisterProperty("IsOk", typeof(bool));
         public static readonly PropertyData NameProperty = RegisterProperty("Name", typeof(string));
         public static readonly PropertyData FirstMeasureTimeProperty = RegisterProperty("FirstMeasureTime", typeof(DateTime));
         public static readonly PropertyData LastMeasureTimeProperty = RegisterProperty("LastMeasureTime", typeof(DateTime));
