@@ -20,7 +20,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         #region Constructor
 
         /// <summary>
-        /// Date bounds are read only when an active database is set; otherwise they keep
+        /// Date bounds are read when a database is selected; until then they keep
         /// DateTime.MinValue.
         /// </summary>
         public ArchiveViewModel(IMessageService iMessageService, IPleaseWaitService iPleaseWaitService, ILanguageService iLanguageService)
@@ -33,10 +33,6 @@ namespace Growthanalyzer.Desktop.ViewModels
             this.iPleaseWait = iPleaseWaitService;
             this.iLanguage = iLanguageService;
 
-            if (!string.IsNullOrWhiteSpace(SettingsFileService.ReadDatabaseSetting(null, "ActiveDatabase")))
-            {
-                GetTheDateTimesFromDatabase();
-            }
             // The end date is today until a database is selected, which replaces it via
             // CheckForDateTime.
             this.EndLineTimeMeasureDateSelect = DateTime.Today;
@@ -149,7 +145,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         public static readonly PropertyData SelectedDatabaseProperty = RegisterProperty(nameof(SelectedDatabase), typeof(string));
 
         /// <summary>
-        /// Selecting recomputes the default end date from the bounds already held in the fields and
+        /// Selecting reads the chosen database's bounds, recomputes the default end date and
         /// enables IsCorrect.
         /// </summary>
         public string SelectedDatabase
@@ -158,6 +154,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             set
             {
                 this.SetValue(SelectedDatabaseProperty, value);
+                GetTheDateTimesFromDatabase();
                 CheckForDateTime();
                 this.IsCorrect = true;
             }
