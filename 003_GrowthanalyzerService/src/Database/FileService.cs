@@ -123,13 +123,13 @@ namespace Growthanalyzer.Service.Database
             // The exit file sits next to the fan file, named with an "Exit" prefix.
             var exitDatabase = directory + "\\Exit" + databaseName;
 
-            var fanFileInfo = this.ReadOldDatabase(fanDatabaseFile, DiagramTypeEnum.FanAndHumidify);
+            var fanFileInfo = this.ReadOldDatabase(fanDatabaseFile, DiagramTypeEnum.Fan);
             var exitFileInfo = this.ReadOldDatabase(exitDatabase, DiagramTypeEnum.Exit);
             // Duplicates are filtered against the old files only when the last action was not a
             // database delete; otherwise every new line is appended.
             if (SettingsFileService.ReadDatabaseSetting(null, "LastTimeIsDeleteDatabase") == "False")
             {
-                this.CheckInformationBeforeImport(this.fanDataMeasures, fanFileInfo, DiagramTypeEnum.FanAndHumidify);
+                this.CheckInformationBeforeImport(this.fanDataMeasures, fanFileInfo, DiagramTypeEnum.Fan);
                 this.CheckInformationBeforeImport(this.exitDataMeasures, exitFileInfo, DiagramTypeEnum.Exit);
             }
 
@@ -176,7 +176,7 @@ namespace Growthanalyzer.Service.Database
             {
                 var item = newInfo[i].Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 DateTime measureTime;
-                if (diagram == DiagramTypeEnum.FanAndHumidify)
+                if (diagram == DiagramTypeEnum.Fan)
                 {
                     // Fan lines have their timestamp in column 21 and exit lines in column 10,
                     // matching the arrays built in SeparateTheData.
@@ -484,7 +484,7 @@ namespace Growthanalyzer.Service.Database
                         while (sr.Peek() >= 0)
                         {
                             string[] cell = sr.ReadLine().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                            if (diagramType == DiagramTypeEnum.FanAndHumidify)
+                            if (diagramType == DiagramTypeEnum.Fan)
                             {
                                 // Dictionary.Add throws if the old file holds two lines with the
                                 // same timestamp.

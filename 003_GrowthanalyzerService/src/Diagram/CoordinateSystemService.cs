@@ -157,11 +157,11 @@ namespace Growthanalyzer.Service.Diagram
                 // become curves.
                 foreach (var fanValues in Enum.GetValues(typeof(FanColumnEnum)))
                 {
-                    if (diagram.FanType == FanDiagramEnum.Vä_fl_vinkel && diagram.IsValuesChanged == true)
+                    if (diagram.FanType == FanDiagramEnum.AirTemperature && diagram.IsValuesChanged == true)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Vfl || (FanColumnEnum)fanValues == FanColumnEnum.F2_Vfl
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Vfl || (FanColumnEnum)fanValues == FanColumnEnum.F4_Vfl
-                            || (FanColumnEnum)fanValues == FanColumnEnum.Klaffposition)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureValue || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureSetFan
+                            || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureHysteresis || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -175,10 +175,10 @@ namespace Growthanalyzer.Service.Diagram
                             }
                         }
                     }
-                    else if (diagram.FanType == FanDiagramEnum.Vä_lu_vinkel && diagram.IsValuesChanged == true)
+                    else if (diagram.FanType == FanDiagramEnum.FluidTemperature && diagram.IsValuesChanged == true)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Vlu || (FanColumnEnum)fanValues == FanColumnEnum.F2_Vlu
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Vlu)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureValue || (FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -190,11 +190,11 @@ namespace Growthanalyzer.Service.Diagram
                             }
                         }
                     }
-                    else if (diagram.FanType == FanDiagramEnum.Fuqty && diagram.IsValuesChanged == true)
+                    else if (diagram.FanType == FanDiagramEnum.Humidity && diagram.IsValuesChanged == true)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Fuqty || (FanColumnEnum)fanValues == FanColumnEnum.F2_Fuqty
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Fuqty || (FanColumnEnum)fanValues == FanColumnEnum.F4_Fuqty
-                            || (FanColumnEnum)fanValues == FanColumnEnum.Uteluftfläkt_Fuqty)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.HumidityValue || (FanColumnEnum)fanValues == FanColumnEnum.HumiditySetFan
+                            || (FanColumnEnum)fanValues == FanColumnEnum.HumidityHysteresis || (FanColumnEnum)fanValues == FanColumnEnum.HumidityMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.HumidityMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -206,9 +206,9 @@ namespace Growthanalyzer.Service.Diagram
                             }
                         }
                     }
-                    else if (diagram.FanType == FanDiagramEnum.Varvtal && diagram.IsValuesChanged == true)
+                    else if (diagram.FanType == FanDiagramEnum.Light && diagram.IsValuesChanged == true)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Varvtal || (FanColumnEnum)fanValues == FanColumnEnum.F2_Varvtal)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.LightValue || (FanColumnEnum)fanValues == FanColumnEnum.SwitchLevel)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -222,7 +222,7 @@ namespace Growthanalyzer.Service.Diagram
                     }
                 }
 
-                if (diagram.FanType == FanDiagramEnum.Vä_fl_vinkel && diagram.IsValuesChanged == true)
+                if (diagram.FanType == FanDiagramEnum.AirTemperature && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
@@ -230,19 +230,19 @@ namespace Growthanalyzer.Service.Diagram
                     // fan diagram gets new curves and a new Y axis per call.
                     return;
                 }
-                else if (diagram.FanType == FanDiagramEnum.Vä_lu_vinkel && diagram.IsValuesChanged == true)
+                else if (diagram.FanType == FanDiagramEnum.FluidTemperature && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
                     return;
                 }
-                else if (diagram.FanType == FanDiagramEnum.Fuqty && diagram.IsValuesChanged == true)
+                else if (diagram.FanType == FanDiagramEnum.Humidity && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
                     return;
                 }
-                else if (diagram.FanType == FanDiagramEnum.Varvtal && diagram.IsValuesChanged == true)
+                else if (diagram.FanType == FanDiagramEnum.Light && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
@@ -272,7 +272,7 @@ namespace Growthanalyzer.Service.Diagram
 
                 foreach (var exitValues in Enum.GetValues(typeof(ExitColumnEnum)))
                 {
-                    if (diagram.ExitType == ExitDiagramEnum.Flödestemp && diagram.IsValuesChanged == true)
+                    if (diagram.ExitType == ExitDiagramEnum.ExitOne && diagram.IsValuesChanged == true)
                     {
                         var list = diagramValueRepositoryService.GetExitValuesForLine(diagram.ExitType, (ExitColumnEnum)exitValues);
 
@@ -286,7 +286,7 @@ namespace Growthanalyzer.Service.Diagram
                             diagram.Lines.Add(exitDiagramPixelService.Line);
                         }
                     }
-                    else if (diagram.ExitType == ExitDiagramEnum.Utetemperatur && diagram.IsValuesChanged == true)
+                    else if (diagram.ExitType == ExitDiagramEnum.ExitTwo && diagram.IsValuesChanged == true)
                     {
                         var list = diagramValueRepositoryService.GetExitValuesForLine(diagram.ExitType, (ExitColumnEnum)exitValues);
 
@@ -302,7 +302,7 @@ namespace Growthanalyzer.Service.Diagram
                     }
                 }
 
-                if (diagram.ExitType == ExitDiagramEnum.Flödestemp && diagram.IsValuesChanged == true)
+                if (diagram.ExitType == ExitDiagramEnum.ExitOne && diagram.IsValuesChanged == true)
                 {
                     exitDiagramService.CoordinateSystem = diagram;
                     exitDiagramService.ChangeYAxis(exitOneDegreeMin, exitOneDegreeMax,
@@ -310,7 +310,7 @@ namespace Growthanalyzer.Service.Diagram
                     // As with the fans, only the first changed exit diagram is rebuilt in a call.
                     return;
                 }
-                else if (diagram.ExitType == ExitDiagramEnum.Utetemperatur && diagram.IsValuesChanged == true)
+                else if (diagram.ExitType == ExitDiagramEnum.ExitTwo && diagram.IsValuesChanged == true)
                 {
                     exitDiagramService.CoordinateSystem = diagram;
                     exitDiagramService.ChangeYAxis(exitTwoDegreeMin, exitTwoDegreeMax,
@@ -371,7 +371,7 @@ namespace Growthanalyzer.Service.Diagram
                 {
                     // Here the column decides the limits, not the diagram type. T columns use exit
                     // one and U columns use exit two, in every diagram.
-                    if ((ExitColumnEnum)exitValues == ExitColumnEnum.T1 || (ExitColumnEnum)exitValues == ExitColumnEnum.T2 || (ExitColumnEnum)exitValues == ExitColumnEnum.T3)
+                    if ((ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneValue || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneSet || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneHysteresis)
                     {
                         var list = diagramValueRepositoryService.GetExitValuesForLine((ExitDiagramEnum)diagramType, (ExitColumnEnum)exitValues);
 
@@ -382,7 +382,7 @@ namespace Growthanalyzer.Service.Diagram
                             exitDiagramService.CoordinateSystem.Lines.Add(exitDiagramPixelService.Line);
                         }
                     }
-                    else if ((ExitColumnEnum)exitValues == ExitColumnEnum.U1 || (ExitColumnEnum)exitValues == ExitColumnEnum.U2 || (ExitColumnEnum)exitValues == ExitColumnEnum.U3)
+                    else if ((ExitColumnEnum)exitValues == ExitColumnEnum.ExitTwoValue || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitTwoSet || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitTwoHysteresis)
                     {
                         var list = diagramValueRepositoryService.GetExitValuesForLine((ExitDiagramEnum)diagramType, (ExitColumnEnum)exitValues);
 
@@ -455,11 +455,11 @@ namespace Growthanalyzer.Service.Diagram
 
                 foreach (var fanValues in Enum.GetValues(typeof(FanColumnEnum)))
                 {
-                    if ((FanDiagramEnum)diagramType == FanDiagramEnum.Vä_fl_vinkel)
+                    if ((FanDiagramEnum)diagramType == FanDiagramEnum.AirTemperature)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Vfl || (FanColumnEnum)fanValues == FanColumnEnum.F2_Vfl
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Vfl || (FanColumnEnum)fanValues == FanColumnEnum.F4_Vfl
-                            || (FanColumnEnum)fanValues == FanColumnEnum.Klaffposition)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureValue || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureSetFan
+                            || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureHysteresis || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.AirTemperatureMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -468,10 +468,10 @@ namespace Growthanalyzer.Service.Diagram
                             fanDiagramService.CoordinateSystem.Lines.Add(fanDiagramPixelService.Line);
                         }
                     }
-                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Vä_lu_vinkel)
+                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.FluidTemperature)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Vlu || (FanColumnEnum)fanValues == FanColumnEnum.F2_Vlu
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Vlu)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureValue || (FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.FluidTemperatureMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -479,11 +479,11 @@ namespace Growthanalyzer.Service.Diagram
                             fanDiagramService.CoordinateSystem.Lines.Add(fanDiagramPixelService.Line);
                         }
                     }
-                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Fuqty)
+                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Humidity)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Fuqty || (FanColumnEnum)fanValues == FanColumnEnum.F2_Fuqty
-                            || (FanColumnEnum)fanValues == FanColumnEnum.F3_Fuqty || (FanColumnEnum)fanValues == FanColumnEnum.F4_Fuqty
-                            || (FanColumnEnum)fanValues == FanColumnEnum.Uteluftfläkt_Fuqty)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.HumidityValue || (FanColumnEnum)fanValues == FanColumnEnum.HumiditySetFan
+                            || (FanColumnEnum)fanValues == FanColumnEnum.HumidityHysteresis || (FanColumnEnum)fanValues == FanColumnEnum.HumidityMaxAlarm
+                            || (FanColumnEnum)fanValues == FanColumnEnum.HumidityMinAlarm)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -491,9 +491,9 @@ namespace Growthanalyzer.Service.Diagram
                             fanDiagramService.CoordinateSystem.Lines.Add(fanDiagramPixelService.Line);
                         }
                     }
-                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Varvtal)
+                    else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Light)
                     {
-                        if ((FanColumnEnum)fanValues == FanColumnEnum.F1_Varvtal || (FanColumnEnum)fanValues == FanColumnEnum.F2_Varvtal)
+                        if ((FanColumnEnum)fanValues == FanColumnEnum.LightValue || (FanColumnEnum)fanValues == FanColumnEnum.SwitchLevel)
                         {
                             var list = diagramValueRepositoryService.GetFanValuesForLine((FanColumnEnum)fanValues);
                             fanDiagramPixelService.Measures = list;
@@ -503,21 +503,21 @@ namespace Growthanalyzer.Service.Diagram
                     }
                 }
 
-                if ((FanDiagramEnum)diagramType == FanDiagramEnum.Vä_fl_vinkel)
+                if ((FanDiagramEnum)diagramType == FanDiagramEnum.AirTemperature)
                 {
                     // The angle diagrams are labelled in degrees. Fuqty and Varvtal are labelled
                     // in percent.
                     fanDiagramService.MakeYAxis("°");
                 }
-                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Vä_lu_vinkel)
+                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.FluidTemperature)
                 {
                     fanDiagramService.MakeYAxis("°");
                 }
-                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Fuqty)
+                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Humidity)
                 {
                     fanDiagramService.MakeYAxis("%");
                 }
-                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Varvtal)
+                else if ((FanDiagramEnum)diagramType == FanDiagramEnum.Light)
                 {
                     fanDiagramService.MakeYAxis("%");
                 }

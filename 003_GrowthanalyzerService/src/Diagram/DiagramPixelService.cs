@@ -86,39 +86,39 @@ namespace Growthanalyzer.Service.Diagram
         /// </summary>
         protected string GetHexFormatForCorrectColumnLine(FanColumnEnum columnType)
         {
-            if (columnType == FanColumnEnum.Value ||
-                columnType == FanColumnEnum.ValueNight ||
-                columnType == FanColumnEnum.ValueDay)
+            if (columnType == FanColumnEnum.AirTemperatureValue ||
+                columnType == FanColumnEnum.HumidityValue ||
+                columnType == FanColumnEnum.FluidTemperatureValue || columnType == FanColumnEnum.LightValue)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Value");
             }
-            else if (columnType == FanColumnEnum.Set ||
-                columnType == FanColumnEnum.SetNight)
+            else if (columnType == FanColumnEnum.AirTemperatureSetFan ||
+                columnType == FanColumnEnum.HumiditySetFan)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Set");
             }
-            else if (columnType == FanColumnEnum.Hysteresis ||
-                columnType == FanColumnEnum.HysteresisNight)
+            else if (columnType == FanColumnEnum.AirTemperatureHysteresis ||
+                columnType == FanColumnEnum.HumidityHysteresis)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Hysteresis");
             }
-            else if (columnType == FanColumnEnum.SWLevel)
+            else if (columnType == FanColumnEnum.SwitchLevel)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "SwitchLevel");
             }
-            else if (columnType == FanColumnEnum.AlarmMax ||
-                columnType == FanColumnEnum.AlarmMaxNight ||
-                columnType == FanColumnEnum.AlarmMaxDay)
+            else if (columnType == FanColumnEnum.AirTemperatureMaxAlarm ||
+                columnType == FanColumnEnum.HumidityMaxAlarm ||
+                columnType == FanColumnEnum.FluidTemperatureMaxAlarm)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "AlarmMax");
             }
-            else if (columnType == FanColumnEnum.AlarmMin ||
-               columnType == FanColumnEnum.AlarmMinNight ||
-               columnType == FanColumnEnum.AlarmMinDay)
+            else if (columnType == FanColumnEnum.AirTemperatureMinAlarm ||
+               columnType == FanColumnEnum.HumidityMinAlarm ||
+               columnType == FanColumnEnum.FluidTemperatureMinAlarm)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "AlarmMin");
             }
-            else if (columnType == FanColumnEnum.Day)
+            else if (columnType == FanColumnEnum.DayNight)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Day");
             }
@@ -134,18 +134,18 @@ namespace Growthanalyzer.Service.Diagram
         /// </summary>
         protected string GetHexFormatForCorrectColumnLine(ExitColumnEnum columnType)
         {
-            if (columnType == ExitColumnEnum.Hysteresis ||
-                columnType == ExitColumnEnum.HysteresisNight)
+            if (columnType == ExitColumnEnum.ExitOneHysteresis ||
+                columnType == ExitColumnEnum.ExitTwoHysteresis)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Hysteresis");
             }
-            else if (columnType == ExitColumnEnum.Set ||
-                columnType == ExitColumnEnum.SetNight)
+            else if (columnType == ExitColumnEnum.ExitOneSet ||
+                columnType == ExitColumnEnum.ExitTwoSet)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Set");
             }
-            else if (columnType == ExitColumnEnum.Value ||
-                columnType == ExitColumnEnum.ValueNight)
+            else if (columnType == ExitColumnEnum.ExitOneValue ||
+                columnType == ExitColumnEnum.ExitTwoValue)
             {
                 return SettingsFileService.ReadDatabaseSetting("Colors", "Value");
             }

@@ -90,35 +90,35 @@ namespace Growthanalyzer.Service.Diagram
 
                     // The colour is taken from the run that just ended, not from the measure that
                     // starts the new one.
-                    if (this.Measures[i - 1].Function == ExitFunctionEnum.Air_Cool)
+                    if (this.Measures[i - 1].Function == ExitFunctionEnum.AirCool)
                     {
                         block.Background = AIR_COOL_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Air_Heat)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.AirHeat)
                     {
                         block.Background = AIR_HEAT_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Disable)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Disabled)
                     {
                         block.Background = DISABLE_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Fluid_Cool)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.FluidCool)
                     {
                         block.Background = FLUID_COOL_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Fluid_Heat)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.FluidHeat)
                     {
                         block.Background = FLUID_HEAT_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Humidifier_Power_Dehumidification)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.HumDehumidify)
                     {
                         block.Background = HUMIDITY_DEHUMIDIFY_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Humidifier_Power_Humidification)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.HumHumidify)
                     {
                         block.Background = HUMIDITY_HUMIDIFY_COLOR;
                     }
-                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Timer_Switch)
+                    else if (this.Measures[i - 1].Function == ExitFunctionEnum.Timer)
                     {
                         block.Background = TIMER_COLOR;
                     }
@@ -141,35 +141,35 @@ namespace Growthanalyzer.Service.Diagram
                     block2.Height = 501;
                     block2.Position = new Growthanalyzer.Data.Models.Point(this.XPositions[i - count], 79);
                     block2.FrameBrush = "#FF000000";
-                    if (this.Measures[i].Function == ExitFunctionEnum.Air_Cool)
+                    if (this.Measures[i].Function == ExitFunctionEnum.AirCool)
                     {
                         block2.Background = AIR_COOL_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Air_Heat)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.AirHeat)
                     {
                         block2.Background = AIR_HEAT_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Disable)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.Disabled)
                     {
                         block2.Background = DISABLE_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Fluid_Cool)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.FluidCool)
                     {
                         block2.Background = FLUID_COOL_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Fluid_Heat)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.FluidHeat)
                     {
                         block2.Background = FLUID_HEAT_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Humidifier_Power_Dehumidification)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.HumDehumidify)
                     {
                         block2.Background = HUMIDITY_DEHUMIDIFY_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Humidifier_Power_Humidification)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.HumHumidify)
                     {
                         block2.Background = HUMIDITY_HUMIDIFY_COLOR;
                     }
-                    else if (this.Measures[i].Function == ExitFunctionEnum.Timer_Switch)
+                    else if (this.Measures[i].Function == ExitFunctionEnum.Timer)
                     {
                         block2.Background = TIMER_COLOR;
                     }
@@ -212,13 +212,13 @@ namespace Growthanalyzer.Service.Diagram
             int index = 0;
             foreach (var measure in this.Measures)
             {
-                if (measure.Function == ExitFunctionEnum.Air_Cool || measure.Function == ExitFunctionEnum.Air_Heat ||
-                   measure.Function == ExitFunctionEnum.Fluid_Cool || measure.Function == ExitFunctionEnum.Fluid_Heat)
+                if (measure.Function == ExitFunctionEnum.AirCool || measure.Function == ExitFunctionEnum.AirHeat ||
+                   measure.Function == ExitFunctionEnum.FluidCool || measure.Function == ExitFunctionEnum.FluidHeat)
                 {
                     this.YMin = degreeMin;
                     this.YMax = degreeMax;
                 }
-                else if (measure.Function == ExitFunctionEnum.Humidifier_Power_Dehumidification || measure.Function == ExitFunctionEnum.Humidifier_Power_Humidification)
+                else if (measure.Function == ExitFunctionEnum.HumDehumidify || measure.Function == ExitFunctionEnum.HumHumidify)
                 {
                     this.YMin = percentMin;
                     this.YMax = percentMax;

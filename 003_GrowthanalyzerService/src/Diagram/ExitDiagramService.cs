@@ -25,7 +25,7 @@ namespace Growthanalyzer.Service.Diagram
             this.percentAverageValues = new List<double>();
             this.XAxisesPixels = new Dictionary<DateTime, double>();
             this.yAxisesPixels = new Dictionary<string, double>();
-            this.CoordinateSystem = new Data.Models.Diagram();
+            this.CoordinateSystem = new Growthanalyzer.Data.Models.Diagram();
         }
 
         public 

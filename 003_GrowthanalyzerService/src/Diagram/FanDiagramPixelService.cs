@@ -38,13 +38,13 @@ namespace Growthanalyzer.Service.Diagram
             {
                 // Target, uniform and limit columns are drawn dotted so they stand apart from the
                 // measured values.
-                case FanColumnEnum.fan1SpeedUniform:
-                case FanColumnEnum.fan2SpeedUniform:
-                case FanColumnEnum.fan3SpeedUniform:
-                case FanColumnEnum.fan1SetValue:
-                case FanColumnEnum.fan2SetValue:
-                case FanColumnEnum.fan3SetValue:
-                case FanColumnEnum.fan3LimitValue:
+                case FanColumnEnum.AirTemperatureSetFan:
+                case FanColumnEnum.HumiditySetFan:
+                case FanColumnEnum.AirTemperatureHysteresis:
+                case FanColumnEnum.HumidityHysteresis:
+                case FanColumnEnum.AirTemperatureMaxAlarm: case FanColumnEnum.AirTemperatureMinAlarm:
+                case FanColumnEnum.HumidityMaxAlarm: case FanColumnEnum.HumidityMinAlarm:
+                case FanColumnEnum.FluidTemperatureMaxAlarm: case FanColumnEnum.FluidTemperatureMinAlarm:
                     this.Line.IsDotLine = true;
                     break;
                 default:

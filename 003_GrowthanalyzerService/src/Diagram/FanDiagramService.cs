@@ -22,7 +22,7 @@ namespace Growthanalyzer.Service.Diagram
         {
             this.yAxisesPixels = new Dictionary<double, double>();
             this.XAxisesPixels = new Dictionary<DateTime, double>();
-            this.CoordinateSystem = new Data.Models.Diagram();
+            this.CoordinateSystem = new Growthanalyzer.Data.Models.Diagram();
         }
 
         public FanDiagramService(DateTime start) 
@@ -127,7 +127,7 @@ namespace Growthanalyzer.Service.Diagram
                     // Fan1 and Fan2 labels carry "°", every other type "%". Labels without that
                     // symbol, such as x-axis dates, give an IndexOf of -1. Substring then throws,
                     // so those labels are skipped.
-                    if ((this.CoordinateSystem.FanType == FanDiagramEnum.Fan1)||( this.CoordinateSystem.FanType == FanDiagramEnum.Fan2))
+                    if ((this.CoordinateSystem.FanType == FanDiagramEnum.AirTemperature)||( this.CoordinateSystem.FanType == FanDiagramEnum.FluidTemperature))
                     {
                         indexOfSymbol = label.Title.IndexOf("°");
                         symbol = "°";

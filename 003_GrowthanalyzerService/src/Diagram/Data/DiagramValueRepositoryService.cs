@@ -226,9 +226,9 @@ namespace Growthanalyzer.Service.Diagram.Data
                     foreach (var no in Enum.GetValues(typeof(ExitColumnEnum)))
                     {
                         // These three columns are never turned into exit points.
-                        if ((ExitColumnEnum)no != ExitColumnEnum.OpenHeater
-                            && (ExitColumnEnum)no != ExitColumnEnum.HeatRecoveryInProduction
-                            && (ExitColumnEnum)no != ExitColumnEnum.FanRightMode)
+                        if ((ExitColumnEnum)no != ExitColumnEnum.ExitOneFunction && (ExitColumnEnum)no != ExitColumnEnum.ExitTwoFunction
+                            && (ExitColumnEnum)no != ExitColumnEnum.ExitOne && (ExitColumnEnum)no != ExitColumnEnum.ExitTwo
+                            && (ExitColumnEnum)no != ExitColumnEnum.DateAndTime)
                         {
                             var measurement = new ExitDiagram();
                             measurement.Time = time.Key;
@@ -241,11 +241,11 @@ namespace Growthanalyzer.Service.Diagram.Data
                             measurement.Value = time.Value[(int)measurement.ColumnType];
 
                             // left measurement columns
-                            if ((ExitColumnEnum)no == ExitColumnEnum.ExitPressureFans
-                                || (ExitColumnEnum)no == ExitColumnEnum.TemperatureExitPressureSide
-                                || (ExitColumnEnum)no == ExitColumnEnum.TemperatureExitTemperatureSide)
+                            if ((ExitColumnEnum)no == ExitColumnEnum.ExitOneValue
+                                || (ExitColumnEnum)no == ExitColumnEnum.ExitOneHysteresis
+                                || (ExitColumnEnum)no == ExitColumnEnum.ExitOneSet)
                             {
-                                measurement.CoordinateSystem = ExitDiagramEnum.Left;
+                                measurement.CoordinateSystem = ExitDiagramEnum.ExitOne;
 
                                 // Left-side points take their function from column 0 and
                                 // right-side points from column 5. The double is truncated to int
@@ -255,11 +255,11 @@ namespace Growthanalyzer.Service.Diagram.Data
                             }
 
                             // right measurement columns
-                            else if ((ExitColumnEnum)no == ExitColumnEnum.ExitTemperatureFans
-                                || (ExitColumnEnum)no == ExitColumnEnum.PressureUnderHeatBelt
-                                || (ExitColumnEnum)no == ExitColumnEnum.DayNight)
+                            else if ((ExitColumnEnum)no == ExitColumnEnum.ExitTwoValue
+                                || (ExitColumnEnum)no == ExitColumnEnum.ExitTwoSet
+                                || (ExitColumnEnum)no == ExitColumnEnum.ExitTwoHysteresis)
                             {
-                                measurement.CoordinateSystem = ExitDiagramEnum.Right;
+                                measurement.CoordinateSystem = ExitDiagramEnum.ExitTwo;
                                 measurement.Function = (ExitFunctionEnum)(int)time.Value[5];
                             }
 
@@ -285,8 +285,8 @@ namespace Growthanalyzer.Service.Diagram.Data
                     var rightSideFunc = (ExitFunctionEnum)Enum.Parse(typeof(ExitFunctionEnum), rightSide.ToString());
 
                     var exit1 = new ExitDiagram();
-                    exit1.ColumnType = ExitColumnEnum.ExitPressureFans;
-                    exit1.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit1.ColumnType = ExitColumnEnum.ExitOneValue;
+                    exit1.CoordinateSystem = ExitDiagramEnum.ExitOne;
                     exit1.Time = date;
                     exit1.Function = leftSideFunc;
                     exit1.Value = (double)exit.GetType().GetProperties().ElementAt(1).GetValue(exit);
@@ -294,8 +294,8 @@ namespace Growthanalyzer.Service.Diagram.Data
                     this.AllExitsMeasures.Add(exit1);
 
                     var exit2 = new ExitDiagram();
-                    exit2.ColumnType = ExitColumnEnum.TemperatureExitTemperatureSide;
-                    exit2.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit2.ColumnType = ExitColumnEnum.ExitOneSet;
+                    exit2.CoordinateSystem = ExitDiagramEnum.ExitOne;
                     exit2.Time = date;
                     exit2.Function = leftSideFunc;
                     exit2.Value = (double)exit.GetType().GetProperties().ElementAt(2).GetValue(exit);
@@ -303,8 +303,8 @@ namespace Growthanalyzer.Service.Diagram.Data
                     this.AllExitsMeasures.Add(exit2);
 
                     var exit3 = new ExitDiagram();
-                    exit3.ColumnType = ExitColumnEnum.TemperatureExitPressureSide;
-                    exit3.CoordinateSystem = ExitDiagramEnum.Left;
+                    exit3.ColumnType = ExitColumnEnum.ExitOneHysteresis;
+                    exit3.CoordinateSystem = ExitDiagramEnum.ExitOne;
                     exit3.Time = date;
                     exit3.Function = leftSideFunc;
                     exit3.Value = (double)exit.GetType().GetProperties().ElementAt(3).GetValue(exit);
@@ -313,8 +313,8 @@ namespace Growthanalyzer.Service.Diagram.Data
 
                     // now right site
                     var exit4 = new ExitDiagram();
-                    exit4.ColumnType = ExitColumnEnum.ExitTemperatureFans;
-                    exit4.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit4.ColumnType = ExitColumnEnum.ExitTwoValue;
+                    exit4.CoordinateSystem = ExitDiagramEnum.ExitTwo;
                     exit4.Time = date;
                     exit4.Function = rightSideFunc;
                     exit4.Value = (double)exit.GetType().GetProperties().ElementAt(6).GetValue(exit);
@@ -322,8 +322,8 @@ namespace Growthanalyzer.Service.Diagram.Data
                     this.AllExitsMeasures.Add(exit4);
 
                     var exit5 = new ExitDiagram();
-                    exit5.ColumnType = ExitColumnEnum.PressureUnderHeatBelt;
-                    exit5.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit5.ColumnType = ExitColumnEnum.ExitTwoSet;
+                    exit5.CoordinateSystem = ExitDiagramEnum.ExitTwo;
                     exit5.Time = date;
                     exit5.Function = rightSideFunc;
                     exit5.Value = (double)exit.GetType().GetProperties().ElementAt(7).GetValue(exit);
@@ -332,8 +332,8 @@ namespace Growthanalyzer.Service.Diagram.Data
 
 
                     var exit6 = new ExitDiagram();
-                    exit6.ColumnType = ExitColumnEnum.DayNight;
-                    exit6.CoordinateSystem = ExitDiagramEnum.Right;
+                    exit6.ColumnType = ExitColumnEnum.ExitTwoHysteresis;
+                    exit6.CoordinateSystem = ExitDiagramEnum.ExitTwo;
                     exit6.Time = date;
                     exit6.Function = rightSideFunc;
                     exit6.Value = (double)exit.GetType().GetProperties().ElementAt(8).GetValue(exit);
@@ -363,7 +363,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                 {
                     foreach (var no in Enum.GetValues(typeof(FanColumnEnum)))
                     {
-                        if ((FanColumnEnum)no != FanColumnEnum.FanOn)
+                        if ((FanColumnEnum)no != FanColumnEnum.FanOnePercentage)
                         {
                             var measurement = new FanDiagram();
                             measurement.Type = (FanColumnEnum)no;
@@ -375,41 +375,41 @@ namespace Growthanalyzer.Service.Diagram.Data
                             measurement.Value = time.Value[(int)measurement.Type];
 
                             // left measurement columns
-                            if ((FanColumnEnum)no == FanColumnEnum.ExitPressureFans
-                                || (FanColumnEnum)no == FanColumnEnum.TemperatureExitTemperatureSide
-                                || (FanColumnEnum)no == FanColumnEnum.TemperatureExitPressureSide
-                                || (FanColumnEnum)no == FanColumnEnum.ExitTemperatureFans
-                                || (FanColumnEnum)no == FanColumnEnum.PressureUnderBelt)
+                            if ((FanColumnEnum)no == FanColumnEnum.AirTemperatureValue
+                                || (FanColumnEnum)no == FanColumnEnum.AirTemperatureSetFan
+                                || (FanColumnEnum)no == FanColumnEnum.AirTemperatureHysteresis
+                                || (FanColumnEnum)no == FanColumnEnum.AirTemperatureMaxAlarm
+                                || (FanColumnEnum)no == FanColumnEnum.AirTemperatureMinAlarm)
                             {
-                                measurement.CoordinateSystem = FanDiagramEnum.Left;
+                                measurement.CoordinateSystem = FanDiagramEnum.AirTemperature;
                             }
 
                             // right measurement columns
-                            else if ((FanColumnEnum)no == FanColumnEnum.HeatingSetpoint || (FanColumnEnum)no == FanColumnEnum.CoolingSetpoint || (FanColumnEnum)no == FanColumnEnum.MinimumTemperatureSetpoint
-                                || (FanColumnEnum)no == FanColumnEnum.MaximumTemperatureSetpoint || (FanColumnEnum)no == FanColumnEnum.HumiditySetpoint)
+                            else if ((FanColumnEnum)no == FanColumnEnum.HumidityValue || (FanColumnEnum)no == FanColumnEnum.HumiditySetFan || (FanColumnEnum)no == FanColumnEnum.HumidityHysteresis
+                                || (FanColumnEnum)no == FanColumnEnum.HumidityMaxAlarm || (FanColumnEnum)no == FanColumnEnum.HumidityMinAlarm)
                             {
-                                measurement.CoordinateSystem = FanDiagramEnum.Right;
+                                measurement.CoordinateSystem = FanDiagramEnum.Humidity;
                             }
 
                             // right upper measurement columns
-                            else if ((FanColumnEnum)no == FanColumnEnum.FireplaceBulb || (FanColumnEnum)no == FanColumnEnum.OutdoorTemperature || (FanColumnEnum)no == FanColumnEnum.DailyMeanTemperature)
+                            else if ((FanColumnEnum)no == FanColumnEnum.FluidTemperatureValue || (FanColumnEnum)no == FanColumnEnum.FluidTemperatureMaxAlarm || (FanColumnEnum)no == FanColumnEnum.FluidTemperatureMinAlarm)
                             {
-                                measurement.CoordinateSystem = FanDiagramEnum.RightUpper;
+                                measurement.CoordinateSystem = FanDiagramEnum.FluidTemperature;
                             }
 
                             // right lower measurement columns
-                            else if ((FanColumnEnum)no == FanColumnEnum.WindSpeed || (FanColumnEnum)no == FanColumnEnum.StarPower)
+                            else if ((FanColumnEnum)no == FanColumnEnum.LightValue || (FanColumnEnum)no == FanColumnEnum.SwitchLevel)
                             {
-                                measurement.CoordinateSystem = FanDiagramEnum.RightLower;
+                                measurement.CoordinateSystem = FanDiagramEnum.Light;
                             }
 
                             // columns not written to the coordinate list
-                            if ((FanColumnEnum)no != FanColumnEnum.FanOn
-                                && (FanColumnEnum)no != FanColumnEnum.OpenHeater
-                                && (FanColumnEnum)no != FanColumnEnum.HeatRecoveryInProduction
-                                && (FanColumnEnum)no != FanColumnEnum.FanRightMode
-                                && (FanColumnEnum)no != FanColumnEnum.StopCode
-                                && (FanColumnEnum)no != FanColumnEnum.InstallerMode)
+                            if ((FanColumnEnum)no != FanColumnEnum.FanOnePercentage
+                                && (FanColumnEnum)no != FanColumnEnum.FanOneMinSpeed
+                                && (FanColumnEnum)no != FanColumnEnum.FanOneMaxSpeed
+                                && (FanColumnEnum)no != FanColumnEnum.FanTwoPercentage
+                                && (FanColumnEnum)no != FanColumnEnum.FanTwoNegativePressure
+                                && (FanColumnEnum)no != FanColumnEnum.DateAndTime)
                             {
                                 this.AllFanMeasures.Add(measurement);
                             }
@@ -429,107 +429,107 @@ namespace Growthanalyzer.Service.Diagram.Data
                     var date = (DateTime)fan.GetType().GetProperties().ElementAt(DateTimePositionOnFanTable).GetValue(fan);
 
                     var fan1 = new FanDiagram();
-                    fan1.CoordinateSystem = FanDiagramEnum.Left;
+                    fan1.CoordinateSystem = FanDiagramEnum.AirTemperature;
                     fan1.Time = date;
-                    fan1.Type = FanColumnEnum.ExitPressureFans;
+                    fan1.Type = FanColumnEnum.AirTemperatureValue;
                     fan1.Value = (double)fan.GetType().GetProperties().ElementAt(0).GetValue(fan);
                     this.AllFanMeasures.Add(fan1);
 
                     var fan2 = new FanDiagram();
-                    fan2.CoordinateSystem = FanDiagramEnum.Left;
+                    fan2.CoordinateSystem = FanDiagramEnum.AirTemperature;
                     fan2.Time = date;
-                    fan2.Type = FanColumnEnum.TemperatureExitTemperatureSide;
+                    fan2.Type = FanColumnEnum.AirTemperatureSetFan;
                     fan2.Value = (double)fan.GetType().GetProperties().ElementAt(1).GetValue(fan);
                     this.AllFanMeasures.Add(fan2);
 
                     var fan3 = new FanDiagram();
-                    fan3.CoordinateSystem = FanDiagramEnum.Left;
+                    fan3.CoordinateSystem = FanDiagramEnum.AirTemperature;
                     fan3.Time = date;
-                    fan3.Type = FanColumnEnum.TemperatureExitPressureSide;
+                    fan3.Type = FanColumnEnum.AirTemperatureHysteresis;
                     fan3.Value = (double)fan.GetType().GetProperties().ElementAt(2).GetValue(fan);
                     this.AllFanMeasures.Add(fan3);
 
                     var fan4 = new FanDiagram();
-                    fan4.CoordinateSystem = FanDiagramEnum.Left;
+                    fan4.CoordinateSystem = FanDiagramEnum.AirTemperature;
                     fan4.Time = date;
-                    fan4.Type = FanColumnEnum.ExitTemperatureFans;
+                    fan4.Type = FanColumnEnum.AirTemperatureMaxAlarm;
                     fan4.Value = (double)fan.GetType().GetProperties().ElementAt(3).GetValue(fan);
                     this.AllFanMeasures.Add(fan4);
 
                     var fan5 = new FanDiagram();
-                    fan5.CoordinateSystem = FanDiagramEnum.Left;
+                    fan5.CoordinateSystem = FanDiagramEnum.AirTemperature;
                     fan5.Time = date;
-                    fan5.Type = FanColumnEnum.PressureUnderBelt;
+                    fan5.Type = FanColumnEnum.AirTemperatureMinAlarm;
                     fan5.Value = (double)fan.GetType().GetProperties().ElementAt(4).GetValue(fan);
                     this.AllFanMeasures.Add(fan5);
 
                     var fan6 = new FanDiagram();
-                    fan6.CoordinateSystem = FanDiagramEnum.Right;
+                    fan6.CoordinateSystem = FanDiagramEnum.Humidity;
                     fan6.Time = date;
-                    fan6.Type = FanColumnEnum.HeatingSetpoint;
+                    fan6.Type = FanColumnEnum.HumidityValue;
                     fan6.Value = (double)fan.GetType().GetProperties().ElementAt(5).GetValue(fan);
                     this.AllFanMeasures.Add(fan6);
 
                     var fan7 = new FanDiagram();
-                    fan7.CoordinateSystem = FanDiagramEnum.Right;
+                    fan7.CoordinateSystem = FanDiagramEnum.Humidity;
                     fan7.Time = date;
-                    fan7.Type = FanColumnEnum.CoolingSetpoint;
+                    fan7.Type = FanColumnEnum.HumiditySetFan;
                     fan7.Value = (double)fan.GetType().GetProperties().ElementAt(6).GetValue(fan);
                     this.AllFanMeasures.Add(fan7);
 
                     var fan8 = new FanDiagram();
-                    fan8.CoordinateSystem = FanDiagramEnum.Right;
+                    fan8.CoordinateSystem = FanDiagramEnum.Humidity;
                     fan8.Time = date;
-                    fan8.Type = FanColumnEnum.MinimumTemperatureSetpoint;
+                    fan8.Type = FanColumnEnum.HumidityHysteresis;
                     fan8.Value = (double)fan.GetType().GetProperties().ElementAt(7).GetValue(fan);
                     this.AllFanMeasures.Add(fan8);
 
                     var fan9 = new FanDiagram();
-                    fan9.CoordinateSystem = FanDiagramEnum.Right;
+                    fan9.CoordinateSystem = FanDiagramEnum.Humidity;
                     fan9.Time = date;
-                    fan9.Type = FanColumnEnum.MaximumTemperatureSetpoint;
+                    fan9.Type = FanColumnEnum.HumidityMaxAlarm;
                     fan9.Value = (double)fan.GetType().GetProperties().ElementAt(8).GetValue(fan);
                     this.AllFanMeasures.Add(fan9);
 
                     var fan10 = new FanDiagram();
-                    fan10.CoordinateSystem = FanDiagramEnum.Right;
+                    fan10.CoordinateSystem = FanDiagramEnum.Humidity;
                     fan10.Time = date;
-                    fan10.Type = FanColumnEnum.HumiditySetpoint;
+                    fan10.Type = FanColumnEnum.HumidityMinAlarm;
                     fan10.Value = (double)fan.GetType().GetProperties().ElementAt(9).GetValue(fan);
                     this.AllFanMeasures.Add(fan10);
 
                     var fan11 = new FanDiagram();
-                    fan11.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan11.CoordinateSystem = FanDiagramEnum.FluidTemperature;
                     fan11.Time = date;
-                    fan11.Type = FanColumnEnum.FireplaceBulb;
+                    fan11.Type = FanColumnEnum.FluidTemperatureValue;
                     fan11.Value = (double)fan.GetType().GetProperties().ElementAt(10).GetValue(fan);
                     this.AllFanMeasures.Add(fan11);
 
                     var fan12 = new FanDiagram();
-                    fan12.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan12.CoordinateSystem = FanDiagramEnum.FluidTemperature;
                     fan12.Time = date;
-                    fan12.Type = FanColumnEnum.OutdoorTemperature;
+                    fan12.Type = FanColumnEnum.FluidTemperatureMaxAlarm;
                     fan12.Value = (double)fan.GetType().GetProperties().ElementAt(11).GetValue(fan);
                     this.AllFanMeasures.Add(fan12);
 
                     var fan13 = new FanDiagram();
-                    fan13.CoordinateSystem = FanDiagramEnum.RightUpper;
+                    fan13.CoordinateSystem = FanDiagramEnum.FluidTemperature;
                     fan13.Time = date;
-                    fan13.Type = FanColumnEnum.DailyMeanTemperature;
+                    fan13.Type = FanColumnEnum.FluidTemperatureMinAlarm;
                     fan13.Value = (double)fan.GetType().GetProperties().ElementAt(12).GetValue(fan);
                     this.AllFanMeasures.Add(fan13);
 
                     var fan14 = new FanDiagram();
-                    fan14.CoordinateSystem = FanDiagramEnum.RightLower;
+                    fan14.CoordinateSystem = FanDiagramEnum.Light;
                     fan14.Time = date;
-                    fan14.Type = FanColumnEnum.WindSpeed;
+                    fan14.Type = FanColumnEnum.LightValue;
                     fan14.Value = (double)fan.GetType().GetProperties().ElementAt(13).GetValue(fan);
                     this.AllFanMeasures.Add(fan14);
 
                     var fan15 = new FanDiagram();
-                    fan15.CoordinateSystem = FanDiagramEnum.RightLower;
+                    fan15.CoordinateSystem = FanDiagramEnum.Light;
                     fan15.Time = date;
-                    fan15.Type = FanColumnEnum.StarPower;
+                    fan15.Type = FanColumnEnum.SwitchLevel;
                     fan15.Value = (double)fan.GetType().GetProperties().ElementAt(14).GetValue(fan);
                     this.AllFanMeasures.Add(fan15);
 
