@@ -124,8 +124,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         {
             get
             {
-                // A new Command is built on every read. It toggles only the image; IsDeleted is
-                // not changed here.
+                // A new Command is built on every read. It toggles the image and IsDeleted with it.
                 return new Command(() =>
                 {
                     // If click on the button than changing the checkbox image source value
@@ -137,6 +136,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                     {
                         CheckboxImage = DEFAULT_CHECKBOX;
                     }
+                    IsDeleted = CheckboxImage == CHECKED_CHECKBOX;
                 });
             }
         }
