@@ -1,5 +1,6 @@
 namespace Growthanalyzer.Desktop.ViewModels
 {
+    using Catel;
     using Catel.Data;
     using Catel.MVVM;
     using Catel.Services;

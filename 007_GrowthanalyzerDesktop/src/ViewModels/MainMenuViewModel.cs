@@ -2,6 +2,7 @@ namespace Growthanalyzer.Desktop.ViewModels
 {
     using Service.Settings;
     using Models;
+    using Catel;
     using Catel.Data;
     using Catel.MVVM;
     using Catel.Services;

@@ -17,7 +17,6 @@ namespace Growthanalyzer.Desktop.ViewModels
     using Service.Printer;
     using Service.Printer.Interface;
     using Service.Settings;
-    using Service.Settings.Interface;
 
     /// <summary>
     /// Контроллер принтер-диалога.

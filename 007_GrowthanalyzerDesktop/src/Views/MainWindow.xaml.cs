@@ -101,20 +101,20 @@ namespace Growthanalyzer.Desktop.Views
         /// <param name="e">The event arguments</param>
         private void DispatcherTimerTick(object sender, EventArgs e)
         {
-            // Until a view model is attached, the title waits, and "title-data" stays set for a
+            // Until a view model is attached, the title waits, and "database" stays set for a
             // later tick.
             var vm = this.ViewModel as MainWindowViewModel;
-            // "title-data" is a handoff slot: other code writes the database name, and this tick
+            // "database" is a handoff slot: other code writes the database name, and this tick
             // consumes it and clears it to null so each name is applied once.
             if (vm != null
-                && Application.Current.Properties["title-data"] != null
-                && this.database != Application.Current.Properties["title-data"].ToString())
+                && Application.Current.Properties["database"] != null
+                && this.database != Application.Current.Properties["database"].ToString())
             {
-                this.database = Application.Current.Properties["title-data"].ToString();
-                // For example, "Growth" becomes "Growth.CSV - " followed by the version; the
-                // window title binds to Database.
-                vm.Database = this.database + ".CSV" + " - " + this.version;
-                Application.Current.Properties["title-data"] = null;
+                this.database = Application.Current.Properties["database"].ToString();
+                // For example, "Growth" becomes "Growth.CSV - " (or "Growth.sqlite - " for a SQLite
+                // store) followed by the version; the window title binds to Database.
+                vm.Database = this.database + (SettingsFileService.ReadDatabaseSetting(null, "DatabaseType") == "SQLite" ? ".sqlite" : ".CSV") + " - " + this.version;
+                Application.Current.Properties["database"] = null;
             }
 
             // An empty DatabaseType leaves isChecked false, so this check runs on every tick until

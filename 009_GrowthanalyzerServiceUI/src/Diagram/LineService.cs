@@ -16,6 +16,7 @@ namespace Growthanalyzer.Service.UI.Diagram
 
     using Line = Growthanalyzer.Data.Models.Line;
     using Point = System.Windows.Point;
+    using Label = System.Windows.Controls.Label;
 
     #endregion
 
