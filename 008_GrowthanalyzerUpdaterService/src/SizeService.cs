@@ -10,18 +10,18 @@ namespace Growthanalyzer.Updater.Service
         public static long CalculateSizeOnDisk(string filePath)
         {
             var file = new FileInfo(filePath);
-            return file.Length + (4096 - file.Length % 4096);
+            return file.Length + (4096 - file.Length % 4096) % 4096;
         }
 
         public static long CalculateSizeOnDisk(long size)
         {
-            return size + (4096 - size % 4096);
+            return size + (4096 - size % 4096) % 4096;
         }
 
         public static string ConvertToReadableSize(long size)
         {
             double convertedSize = (double)size;
-            string fixedSize = String.Empty;
+            string fixedSize = size + " B";
             if (size >= 0x400 && size < 0x100000) //If file size is greater than 1KB but less than 1MB
             {
                 convertedSize = convertedSize / 0x400;

@@ -22,7 +22,7 @@ namespace Growthanalyzer.Updater.Service
             foreach (string file in Directory.GetFiles(applicationDirectory + "\\Update"))
             {
                 string fileName = Path.GetFileName(file);
-                if (!fileName.Contains("Updater") && !fileName.Contains("Ionic") && Path.GetExtension(file) != ".zip")
+                if (!fileName.Contains("Updater") && !fileName.Contains("DotNetZip") && Path.GetExtension(file) != ".zip")
                 {
                     File.Move(file, applicationDirectory + "\\" + fileName);
                 }
@@ -56,7 +56,7 @@ namespace Growthanalyzer.Updater.Service
             {
                 string fileName = Path.GetFileName(file);
                 if (Path.GetExtension(file) != ".zip" && !fileName.Contains("Updater")
-                    && !fileName.Contains("Ionic"))
+                    && !fileName.Contains("DotNetZip"))
                     File.Delete(file);
             }
         }

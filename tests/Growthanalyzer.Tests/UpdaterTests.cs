@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Growthanalyzer.Updater.Service;
+using Xunit;
+
+namespace Growthanalyzer.Tests
+{
+    // These read the stand-in update server: start it first (see README), as .ci/run does.
+    public class UpdaterTests : WorkingDirectory
+    {
+        private static void WriteSettings(string version)
+        {
+            File.WriteAllText(@"C:\Growthanalyzer\Resources\Settings.xml", "<Settings><Version>" + version + "</Version></Settings>");
+        }
+
+        [Theory]
+        [InlineData("1.0", true)]
+        [InlineData("1.1", false)]
+        public void CheckTheVersionSaysYesOnlyForAnotherVersion(string installed, bool expected)
+        {
+            WriteSettings(installed);
+            Assert.Equal(expected, new CheckerService().CheckTheVersion());
+        }
+
+        [Fact]
+        public void CheckForInternetConnectionReachesTheZipButNoClosedPort()
+        {
+            var checker = new CheckerService();
+            Assert.True(checker.CheckForInternetConnection(SettingsFileService.ReadTheUpdateXmlFile("DownloadLink")));
+            Assert.False(checker.CheckForInternetConnection("http://127.0.0.1:1/"));
+        }
+
+        [Fact]
+        public void DownloadNewVersionFetchesTheZipThatUpdateXmlNames()
+        {
+            var downloader = new DownloaderService();
+            downloader.ApplicationDownloadLink = SettingsFileService.ReadTheUpdateXmlFile("DownloadLink");
+            var target = Path.Combine(Folder, SettingsFileService.ReadTheUpdateXmlFile("FileName"));
+
+            downloader.DownloadNewVersion(target);
+            var watch = Stopwatch.StartNew();
+            while (downloader.Client.IsBusy && watch.Elapsed < TimeSpan.FromSeconds(20))
+                Thread.Sleep(20);
+
+            Assert.Equal(long.Parse(SettingsFileService.ReadTheUpdateXmlFile("Size")), new FileInfo(target).Length);
+        }
+
+        [Fact]
+        public void CalculateSizeOnDiskRoundsUpToWholeBlocks()
+        {
+            Assert.Equal(0, SizeService.CalculateSizeOnDisk(0));
+            Assert.Equal(4096, SizeService.CalculateSizeOnDisk(4096));
+            Assert.Equal(8192, SizeService.CalculateSizeOnDisk(4097));
+        }
+
+        [Theory]
+        [InlineData(512, "512 B")]
+        [InlineData(2048, "2 KB")]
+        [InlineData(3 * 0x100000, "3 MB")]
+        [InlineData(5L * 0x40000000, "5 GB")]
+        public void ConvertToReadableSizePicksTheUnit(long size, string expected)
+        {
+            Assert.Equal(expected, SizeService.ConvertToReadableSize(size));
+        }
+    }
+}
