@@ -1,3 +1,4 @@
+using Catel;
 using Catel.Data;
 using Catel.IoC;
 using Catel.MVVM;
