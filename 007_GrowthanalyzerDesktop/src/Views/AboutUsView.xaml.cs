@@ -38,7 +38,7 @@ namespace Growthanalyzer.Desktop.Views
         }
         private void CloseButtonOffMouseDown(object sender, MouseButtonEventArgs e)
         {
-            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Close hover.jpg", CloseIcon);
+            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Settings/Close hover.jpg", CloseIcon);
         }
 
         private void CloseButtonOnHover(object sender, MouseEventArgs e)
