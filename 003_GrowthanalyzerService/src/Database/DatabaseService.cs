@@ -227,9 +227,9 @@ namespace Growthanalyzer.Service.Database
         /// <summary>
         /// Returns a new set on each call and does not touch the instance sets.
         /// </summary>
-        public HashSet<Filter> GetDataForFilter(DateTime start, DateTime end)
+        public HashSet<Data.Models.Filter> GetDataForFilter(DateTime start, DateTime end)
         {
-            HashSet<Filter> filter = new HashSet<Filter>();
+            HashSet<Data.Models.Filter> filter = new HashSet<Data.Models.Filter>();
             using (var sqlite = new SQLiteCommand(SQLite))
             {
                 sqlite.CommandText = "begin";
@@ -244,7 +244,7 @@ namespace Growthanalyzer.Service.Database
                 SQLiteDataReader sqlReader = sqlite.ExecuteReader();
                 while (sqlReader.Read())
                 {
-                    Filter data = new Filter();
+                    Data.Models.Filter data = new Data.Models.Filter();
                     data.AirTemperatureMax = StringToDoubleConverter.ParseStringToDouble(sqlReader["AirTemperatureMaxAlarm"].ToString());
                     data.AirTemperatureMin = StringToDoubleConverter.ParseStringToDouble(sqlReader["AirTemperatureMinAlarm"].ToString());
                     data.AirTemperatureValue = StringToDoubleConverter.ParseStringToDouble(sqlReader["AirTemperatureValue"].ToString());

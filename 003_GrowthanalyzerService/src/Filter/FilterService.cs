@@ -1,6 +1,5 @@
 namespace Growthanalyzer.Service.Filter
 {
-    using Growthanalyzer.Data.Models.Base;
     using Growthanalyzer.DataType.Enumerations;
     using Service;
     using Growthanalyzer.Service.Filter.Interface;

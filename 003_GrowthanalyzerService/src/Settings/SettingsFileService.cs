@@ -90,6 +90,14 @@ namespace Growthanalyzer.Service.Settings
         }
 
         /// <summary>
+        /// Changes a nested setting that has no attribute.
+        /// </summary>
+        public static void ChangeDatabaseSetting(string headNode, string parrentNode, string childNode, string value)
+        {
+            ChangeDatabaseSetting(headNode, parrentNode, childNode, value, null);
+        }
+
+        /// <summary>
         /// Method to get few settings from default settings file. Eg Databases.
         /// </summary>
         /// <param name="readerNode">string.</param>
@@ -184,6 +192,14 @@ namespace Growthanalyzer.Service.Settings
 
             // If we filed return empty failed.
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Reads a nested setting that has no attribute.
+        /// </summary>
+        public static string ReadDatabaseSetting(string headNode, string parrentNode, string childNode)
+        {
+            return ReadDatabaseSetting(headNode, parrentNode, childNode, null);
         }
 
         /// <summary>

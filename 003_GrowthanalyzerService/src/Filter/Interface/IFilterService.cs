@@ -1,0 +1,6 @@
+namespace Growthanalyzer.Service.Filter.Interface
+{
+    public interface IFilterService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Growthanalyzer.Service.Printer.Interface
+{
+    public interface IPrinterDialogService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Growthanalyzer.Service.Updater.Interface
+{
+    public interface IUpdaterService
+    {
+        bool CheckDoUserCanMakeUpdate(string url);
+    }
+}
