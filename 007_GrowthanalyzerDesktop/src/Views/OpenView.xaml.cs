@@ -1,0 +1,47 @@
+using System.Windows.Input;
+using Catel.Windows;
+using Growthanalyzer.Converters;
+using Growthanalyzer.Desktop.ViewModels;
+using DataWindow = Catel.Windows.DataWindow;
+
+namespace Growthanalyzer.Desktop.Views
+{
+    /// <summary>
+    /// Interaction logic for OpenView.xaml
+    /// </summary>
+    public partial class OpenView : DataWindow
+    {
+        public OpenView() : this(null)
+        { }
+
+        public OpenView(OpenViewModel viewModel) : base(viewModel, DataWindowMode.Custom)
+        {
+            InitializeComponent();
+        }
+
+        private void WindowMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+        private void CloseButtonOnMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Settings/Close click.jpg", CloseIcon);
+        }
+
+        private void CloseButtonOffMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Settings/Close hover.jpg", CloseIcon);
+        }
+
+        private void CloseButtonOnHover(object sender, MouseEventArgs e)
+        {
+            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Settings/Close hover.jpg", CloseIcon);
+        }
+
+        private void CloseButtonOffHover(object sender, MouseEventArgs e)
+        {
+            StringImageSourceConverter.StringToImageConvert("./../Resources/Images/Icons/Settings/Close normal.jpg", CloseIcon);
+        }
+    }
+}
