@@ -31,6 +31,13 @@ namespace Growthanalyzer.Desktop.Views
             InitializeComponent();
         }
 
+        private void WindowMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            // DragMove only works while the left button is held down, so it stays on the title
+            // bar's left-button-down event.
+            DragMove();
+        }
+
         private void CloseButtonOffMouseDown(object sender, MouseButtonEventArgs e)
         {
             // The pointer is still over the close button on release, so the hover image returns
