@@ -135,6 +135,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                 {
                     this.databaseRepositoryService.GetAllInformationFromFanDatabaseFile();
                     this.FanDatabaseInformation = this.databaseRepositoryService.AllFanInformations;
+                    Application.Current.Properties["dataInfos"] = this.FanDatabaseInformation;
 
                     this.databaseRepositoryService.GetAllInforamtionFromExitsDatabaseFile();
                     this.ExitDatabaseInformation = this.databaseRepositoryService.AllExitsInformations;
