@@ -1,0 +1,38 @@
+using Catel.IoC;
+using Catel.Services;
+using Growthanalyzer.Service;
+using Growthanalyzer.Service.Settings;
+using Xunit;
+
+namespace Growthanalyzer.Tests
+{
+    // The translations are read from the Growthanalyzer assembly (007) and its culture folders,
+    // which the build copies beside the tests.
+    public class LocalizatorTests : WorkingDirectory
+    {
+        [Fact]
+        public void AnOfferedLanguageGivesItsTranslation()
+        {
+            SettingsFileTemplateService.CreateSettingsFile();
+            SettingsFileService.ChangeDatabaseSetting(null, "Language", "German");
+            SettingsFileService.ChangeDatabaseSetting(null, "ISO", "de-DE");
+
+            new LocalizatorService().SetApplicationLanguage();
+
+            Assert.Equal("Fehler", ServiceLocator.Default.Resolve<ILanguageService>().GetString("ErrorMessage"));
+        }
+
+        [Fact]
+        public void ALanguageNotOfferedFallsBackToEnglishAndTheNeutralText()
+        {
+            SettingsFileTemplateService.CreateSettingsFile();
+            SettingsFileService.ChangeDatabaseSetting(null, "Language", "Klingon");
+            SettingsFileService.ChangeDatabaseSetting(null, "ISO", "de-DE");
+
+            new LocalizatorService().SetApplicationLanguage();
+
+            Assert.Equal("en-US", SettingsFileService.ReadDatabaseSetting(null, "ISO"));
+            Assert.Equal("Error", ServiceLocator.Default.Resolve<ILanguageService>().GetString("ErrorMessage"));
+        }
+    }
+}
