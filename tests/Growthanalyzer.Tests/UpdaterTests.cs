@@ -24,6 +24,15 @@ namespace Growthanalyzer.Tests
             Assert.Equal(expected, new CheckerService().CheckTheVersion());
         }
 
+        [Theory]
+        [InlineData("1.0", true)]
+        [InlineData("1.1", false)]
+        public void ServiceCheckTheVersionSaysYesOnlyForAnotherVersion(string installed, bool expected)
+        {
+            WriteSettings(installed);
+            Assert.Equal(expected, new Growthanalyzer.Service.Updater.CheckerService().CheckTheVersion());
+        }
+
         [Fact]
         public void CheckForInternetConnectionReachesTheZipButNoClosedPort()
         {
