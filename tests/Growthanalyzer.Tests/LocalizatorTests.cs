@@ -10,6 +10,12 @@ namespace Growthanalyzer.Tests
     // which the build copies beside the tests.
     public class LocalizatorTests : WorkingDirectory
     {
+        // As the program's start registers it.
+        public LocalizatorTests()
+        {
+            ServiceLocator.Default.RegisterType<ILanguageService, LanguageService>();
+        }
+
         [Fact]
         public void AnOfferedLanguageGivesItsTranslation()
         {

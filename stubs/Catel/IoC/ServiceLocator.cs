@@ -5,13 +5,10 @@ namespace Catel.IoC
     using System.Collections.Generic;
     using System.Linq;
 
-    using Catel.Services;
-
     /// <summary>
-    /// Maps each service type to its implementation. The program's start registers its own
-    /// services; the Catel.Services defaults are registered here. An implementation is made on its
-    /// first resolve (one instance per service type), its constructor parameters resolved from the
-    /// locator.
+    /// Maps each service type to its implementation, as the program's start registers them. An
+    /// implementation is made on its first resolve (one instance per service type), its
+    /// constructor parameters resolved from the locator.
     /// </summary>
     public class ServiceLocator
     {
@@ -19,7 +16,7 @@ namespace Catel.IoC
 
         private readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 
-        public static ServiceLocator Default { get; } = CreateDefault();
+        public static ServiceLocator Default { get; } = new ServiceLocator();
 
         public void RegisterType<TService, TImplementation>() where TImplementation : TService
         {
@@ -27,14 +24,6 @@ namespace Catel.IoC
             {
                 types[typeof(TService)] = typeof(TImplementation);
                 instances.Remove(typeof(TService));
-            }
-        }
-
-        public void RegisterInstance<TService>(TService instance)
-        {
-            lock (this)
-            {
-                instances[typeof(TService)] = instance;
             }
         }
 
@@ -82,19 +71,6 @@ namespace Catel.IoC
 
                 return constructor.Invoke(constructor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
             }
-        }
-
-        private static ServiceLocator CreateDefault()
-        {
-            // Registered by type only: nothing is made (and no WPF type touched) until resolved.
-            var locator = new ServiceLocator();
-            locator.RegisterType<ILanguageService, LanguageService>();
-            locator.RegisterType<IMessageService, MessageService>();
-            locator.RegisterType<IPleaseWaitService, PleaseWaitService>();
-            locator.RegisterType<IOpenFileService, OpenFileService>();
-            locator.RegisterType<ISelectDirectoryService, SelectDirectoryService>();
-            locator.RegisterType<IUIVisualizerService, UIVisualizerService>();
-            return locator;
         }
     }
 
