@@ -48,9 +48,9 @@ namespace Growthanalyzer.Service.UI
                 calculatePicture = (int) ((double) calculatePicture/DIAGRAM_RANGE_BETWEEN_TWO_TIMES)*
                                       DIAGRAM_RANGE_BETWEEN_TWO_TIMES - 14;
                 
-                // Uses width/height as the piece count. Rounding to 10 digits keeps a ratio such
-                // as 3.0000000001 from adding an empty extra piece.
-                for (byte i = 0; i < Math.Round((double)image.Width/height, 10); i++)
+                // One piece per calculatePicture pixels of width. Rounding to 10 digits keeps a
+                // ratio such as 3.0000000001 from adding an empty extra piece.
+                for (byte i = 0; i < Math.Round(image.Width/calculatePicture, 10); i++)
                 {
                     var rectangle = new Rectangle();
                     rectangle.X = (int)(i * calculatePicture);
@@ -66,13 +66,12 @@ namespace Growthanalyzer.Service.UI
 
                     var oneSplittedImage = image.Clone(rectangle, System.Drawing.Imaging.PixelFormat.Undefined);
 
-                    if(!Directory.Exists(filepath + filename))
+                    if(!Directory.Exists(filepath + "//" + filename))
                         Directory.CreateDirectory(filepath + "//" + filename);
 
-                    // Integer division: a resolution under 100 gives a scale factor of 0, and, for
-                    // example, 150 gives 1, not 1.5.
-                    using (var pictureToSave = new Bitmap(oneSplittedImage, oneSplittedImage.Width * (xResolution / 100),
-                        oneSplittedImage.Height * (yResolution / 100)))
+                    // The piece is scaled by resolution / 100, e.g. 150 gives 1.5 and 72 gives 0.72.
+                    using (var pictureToSave = new Bitmap(oneSplittedImage, (int)(oneSplittedImage.Width * (xResolution / 100.0)),
+                        (int)(oneSplittedImage.Height * (yResolution / 100.0))))
                     {
                         pictureToSave.SetResolution(xResolution, yResolution);
 
@@ -143,9 +142,9 @@ namespace Growthanalyzer.Service.UI
             var date = new Label();
 
             // When the range is longer than the given number of days, the printed end date is cut
-            // to five days after the start, whatever the days value is.
+            // to that many days after the start.
             if ((endDateTime - startDateTime).TotalMinutes > 1440*days)
-                endDateTime = startDateTime.AddDays(5);
+                endDateTime = startDateTime.AddDays(days);
             
             date.Content = "Date: " + startDateTime.ToShortDateString() + " " + startDateTime.ToLongTimeString() + " - " + endDateTime.ToShortDateString() + " " + endDateTime.ToLongTimeString();
             date.FontSize = 12;

@@ -39,6 +39,15 @@ namespace Growthanalyzer.Service.UI.Diagram
         /// <param name="diagram">Diagram.</param>
         public static void ChangeXAxisLabels(Canvas canvas, Data.Models.Diagram diagram)
         {
+            // The X labels sit below the plot area (top > Height - Margin), where no Y label,
+            // block title or #FF1E1E1E line description is; they are paired with the diagram's X
+            // labels by order.
+            var lbls = canvas.Children.OfType<Label>().Where(l => l.Foreground.ToString() != "#FF1E1E1E" && l.Margin.Top > diagram.Height - diagram.Margin).ToList();
+            var titles = diagram.Labels.Where(l => l.Position.Y > diagram.Height - diagram.Margin).ToList();
+            for (int i = 0; i < lbls.Count && i < titles.Count; i++)
+            {
+                lbls[i].Content = titles[i].Title;
+            }
         }
 
         /// <summary>
