@@ -152,7 +152,7 @@ namespace Growthanalyzer.Desktop.ViewModels
 
                     // Launch a new instance of this executable first, then shut the current one
                     // down.
-                    Process.Start(System.Windows.Application.ResourceAssembly.Location);
+                    Process.Start(System.Environment.ProcessPath);
 
                     System.Windows.Application.Current.Shutdown();
 
@@ -199,7 +199,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             #region Open Folder
 
             // Opens the folder from the ArchivePath setting in the shell.
-            Process.Start(PathToZip);
+            Process.Start(new ProcessStartInfo(PathToZip) { UseShellExecute = true });
 
             #endregion
 

@@ -85,9 +85,8 @@ namespace Growthanalyzer.Desktop.ViewModels
                 return new Command(() =>
                 {
                     base.CloseViewModelAsync(true);
-                    // On .NET Framework, Process.Start hands a URL to the shell, which opens it in
-                    // the default browser.
-                    Process.Start("http://forum.example");
+                    // The shell opens the URL in the default browser.
+                    Process.Start(new ProcessStartInfo("http://forum.example") { UseShellExecute = true });
                 });
             }
         }
@@ -103,7 +102,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                     // if there is help file
                     if (File.Exists(@"Resources\help_growthanalyzer.chm"))
                     {
-                        Process.Start(@"Resources\help_growthanalyzer.chm");
+                        Process.Start(new ProcessStartInfo(@"Resources\help_growthanalyzer.chm") { UseShellExecute = true });
                     }
                     else
                     {
@@ -126,7 +125,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                 return new Command(() =>
                 {
                     // Unlike Forum, this leaves the help page open.
-                    Process.Start("http://shop.example/");
+                    Process.Start(new ProcessStartInfo("http://shop.example/") { UseShellExecute = true });
                 });
             }
         }

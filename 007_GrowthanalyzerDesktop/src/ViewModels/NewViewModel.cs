@@ -392,7 +392,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                         if (fileService.IsWriteData)
                         {
                             SettingsFileService.ChangeDatabaseSetting(null, "ActiveDatabase", Name);
-                            Process.Start(Application.ResourceAssembly.Location);
+                            Process.Start(Environment.ProcessPath);
                             Application.Current.Shutdown();
                         }
                     }
@@ -401,7 +401,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                         if(databaseService.IsWriteData)
                         {
                             SettingsFileService.ChangeDatabaseSetting(null, "ActiveDatabase", Name);
-                            Process.Start(Application.ResourceAssembly.Location);
+                            Process.Start(Environment.ProcessPath);
                             Application.Current.Shutdown();
                         }
                     }

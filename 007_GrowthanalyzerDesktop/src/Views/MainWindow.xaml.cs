@@ -300,7 +300,7 @@ namespace Growthanalyzer.Desktop.Views
             {
                 if (File.Exists("Resources\\help_growthanalyzer.chm"))
                 {
-                    Process.Start("Resources\\help_growthanalyzer.chm");
+                    Process.Start(new ProcessStartInfo("Resources\\help_growthanalyzer.chm") { UseShellExecute = true });
                 }
                 else
                 {
