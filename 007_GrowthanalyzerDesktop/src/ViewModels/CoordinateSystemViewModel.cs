@@ -1100,7 +1100,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// symbol: here the start index is 4 and the end is 6, giving "35". The word before the
         /// number must contain no space, and the symbol must be one character followed by a space.
         /// </summary>
-        private double GetValueFromDiagramTextBox(string value)
+        internal double GetValueFromDiagramTextBox(string value)
         {
             int indexOfMinWord = value.IndexOf(" ") + 1;
             int indexOfSymbol = (value.IndexOf(" ", indexOfMinWord)) - 1;

@@ -312,12 +312,16 @@ namespace Growthanalyzer.Desktop.ViewModels
             byte getHours = Hours;
 
             // In 12-hour cultures PM adds 12, e.g. 3 PM gives 15. 12 PM gives 24, which the next
-            // check turns into 12.
+            // check turns into 12, and 12 AM is midnight, 0.
             if (!String.IsNullOrWhiteSpace(SelectDateTime.ToString("tt", culture)))
             {
                 if (IsPMSelected)
                 {
                     getHours = (byte)(getHours + 12);
+                }
+                else if (getHours == 12)
+                {
+                    getHours = 0;
                 }
             }
 
@@ -476,14 +480,6 @@ namespace Growthanalyzer.Desktop.ViewModels
             else
             {
                 Hours = Convert.ToByte(getNewOk.Hour);
-            }
-
-            // A zero hour is shown as 12 with AM selected.
-            if (Hours == 0)
-            {
-                Hours = 12;
-
-                IsAMSelected = true;
             }
 
             Minutes = Convert.ToByte(getNewOk.Minute);
