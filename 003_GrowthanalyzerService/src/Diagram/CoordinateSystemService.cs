@@ -106,6 +106,8 @@ namespace Growthanalyzer.Service.Diagram
                 rangeTimeService = new RangeTimeService(diagramValueRepositoryService.FanDatas, Time);
             }
 
+            // The range ends DaysLength days after its start, so the range service needs the count.
+            rangeTimeService.DaysLength = DaysLength;
             rangeTimeService.SetFirstAndLastMeasureTime();
             rangeTimeService.FindTheClientDateTime();
 
@@ -147,10 +149,14 @@ namespace Growthanalyzer.Service.Diagram
                 fanDiagramPixelService.YMin = StringToDoubleConverter.ParseStringToDouble(SettingsFileService.ReadDatabaseSetting("Values", diagram.FanType.ToString(), "Minimum"));
 
                 // Only lines with more than two points are removed. These are the measure curves.
-                // Axis and grid lines are two-point lines, so they stay in place.
-                foreach (var line in diagram.Lines.Where(l => l.Points.Count > 2).ToList())
+                // Axis and grid lines are two-point lines, so they stay in place. Diagrams not
+                // marked as changed keep their curves.
+                if (diagram.IsValuesChanged == true)
                 {
-                    diagram.Lines.Remove(line);
+                    foreach (var line in diagram.Lines.Where(l => l.Points.Count > 2).ToList())
+                    {
+                        diagram.Lines.Remove(line);
+                    }
                 }
 
                 // Every column is visited, but only the columns that belong to the diagram's type
@@ -226,27 +232,27 @@ namespace Growthanalyzer.Service.Diagram
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
-                    // The method returns after the first diagram marked as changed. At most one
-                    // fan diagram gets new curves and a new Y axis per call.
-                    return;
+                    // Every changed diagram is rebuilt once; the mark is cleared so a later call
+                    // rebuilds only the diagrams changed since.
+                    diagram.IsValuesChanged = false;
                 }
                 else if (diagram.FanType == FanDiagramEnum.FluidTemperature && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
-                    return;
+                    diagram.IsValuesChanged = false;
                 }
                 else if (diagram.FanType == FanDiagramEnum.Humidity && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
-                    return;
+                    diagram.IsValuesChanged = false;
                 }
                 else if (diagram.FanType == FanDiagramEnum.Light && diagram.IsValuesChanged == true)
                 {
                     fanDiagramService.CoordinateSystem = diagram;
                     fanDiagramService.ChangeYAxis(fanDiagramPixelService.YMin, fanDiagramPixelService.YMax);
-                    return;
+                    diagram.IsValuesChanged = false;
                 }
             }
         }
@@ -305,17 +311,21 @@ namespace Growthanalyzer.Service.Diagram
                 if (diagram.ExitType == ExitDiagramEnum.ExitOne && diagram.IsValuesChanged == true)
                 {
                     exitDiagramService.CoordinateSystem = diagram;
+                    // ChangeYAxis relabels only from an empty pixel map, so each diagram starts
+                    // from a cleared one.
+                    exitDiagramService.ClearTheOldPixelValues();
                     exitDiagramService.ChangeYAxis(exitOneDegreeMin, exitOneDegreeMax,
                         exitOnePercentMin, exitOnePercentMax);
-                    // As with the fans, only the first changed exit diagram is rebuilt in a call.
-                    return;
+                    // As with the fans, every changed exit diagram is rebuilt and its mark cleared.
+                    diagram.IsValuesChanged = false;
                 }
                 else if (diagram.ExitType == ExitDiagramEnum.ExitTwo && diagram.IsValuesChanged == true)
                 {
                     exitDiagramService.CoordinateSystem = diagram;
+                    exitDiagramService.ClearTheOldPixelValues();
                     exitDiagramService.ChangeYAxis(exitTwoDegreeMin, exitTwoDegreeMax,
                         exitTwoPercentMin, exitTwoPercentMax);
-                    return;
+                    diagram.IsValuesChanged = false;
                 }
             }
         }
@@ -354,10 +364,8 @@ namespace Growthanalyzer.Service.Diagram
                 // lines and blocks of one type do not carry over into the next.
                 exitDiagramPixelService = new ExitDiagramPixelService(Time);
                 exitDiagramPixelService.Margin = 80;
-                // This writes to the fan pixel service, so that service must exist. It comes from
-                // the time constructor or from an earlier MakeFanMeasureLines. Its height also
-                // sets the exit canvas height.
-                fanDiagramPixelService.Height = 660;
+                // The exit pixel service's height also sets the exit canvas height.
+                exitDiagramPixelService.Height = 660;
 
                 exitDiagramService = new ExitDiagramService(Time);
                 exitDiagramService.CoordinateSystem.Margin = exitDiagramPixelService.Margin;
@@ -365,12 +373,12 @@ namespace Growthanalyzer.Service.Diagram
                 // The canvas width is the stretched curve plus a margin on both sides. With 4320
                 // minutes and a margin of 80, the width is 4320 + 160 = 4480.
                 exitDiagramService.CoordinateSystem.Width = width * hopSize + exitDiagramService.CoordinateSystem.Margin * 2;
-                exitDiagramService.CoordinateSystem.Height = fanDiagramPixelService.Height;
+                exitDiagramService.CoordinateSystem.Height = exitDiagramPixelService.Height;
 
                 foreach (var exitValues in Enum.GetValues(typeof(ExitColumnEnum)))
                 {
-                    // Here the column decides the limits, not the diagram type. T columns use exit
-                    // one and U columns use exit two, in every diagram.
+                    // The column decides the limits. Exit-one columns only exist in the exit-one
+                    // diagram and exit-two columns in the exit-two one, so these are the diagram's.
                     if ((ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneValue || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneSet || (ExitColumnEnum)exitValues == ExitColumnEnum.ExitOneHysteresis)
                     {
                         var list = diagramValueRepositoryService.GetExitValuesForLine((ExitDiagramEnum)diagramType, (ExitColumnEnum)exitValues);
@@ -393,6 +401,17 @@ namespace Growthanalyzer.Service.Diagram
                             exitDiagramService.CoordinateSystem.Lines.Add(exitDiagramPixelService.Line);
                         }
                     }
+                }
+
+                // The Y axis is labelled "degree/percent" with the diagram's exit limits, which
+                // ChangeExitTheMinMaxValues relabels.
+                if ((ExitDiagramEnum)diagramType == ExitDiagramEnum.ExitOne)
+                {
+                    exitDiagramService.MakeYAxis(exitOneDegreeMin, exitOneDegreeMax, exitOnePercentMin, exitOnePercentMax);
+                }
+                else
+                {
+                    exitDiagramService.MakeYAxis(exitTwoDegreeMin, exitTwoDegreeMax, exitTwoPercentMin, exitTwoPercentMax);
                 }
 
                 // The exit blocks come from the exit pixel service itself, not from the shared
@@ -668,16 +687,16 @@ namespace Growthanalyzer.Service.Diagram
         //fan
         public void AddGridsInDiagram(bool x, bool y, byte fanDiagramIndex)
         {
+            // The grid lines go into the diagram at the index; its pixel rows and the X axis ticks
+            // are those of the service of the last built diagram, the same in every fan diagram.
+            fanDiagramService.CoordinateSystem = FanDiagrams.ElementAtOrDefault(fanDiagramIndex);
             fanDiagramService.GenerateGridLines(x, y);
-            // ElementAtOrDefault gives null for an index past the end, and then the assignment
-            // throws. The grids come from the service of the last built diagram.
-            FanDiagrams.ElementAtOrDefault(fanDiagramIndex).Grids = fanDiagramService.CoordinateSystem.Grids;
         }
         
         public void RemoveGridsInDiagram(bool x, bool y, byte fanDiagramIndex)
         {
-            // Grid lines are only removed from the coordinate system of the current fan service,
-            // which is the last diagram built.
+            // Grid lines are removed from the diagram at the index.
+            fanDiagramService.CoordinateSystem = FanDiagrams.ElementAtOrDefault(fanDiagramIndex);
             fanDiagramService.RemoveGridLines(x, y);
         }
     }

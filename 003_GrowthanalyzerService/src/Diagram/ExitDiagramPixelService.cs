@@ -78,14 +78,12 @@ namespace Growthanalyzer.Service.Diagram
                     if (this.Blocks.Count != 0)
                     {
                         // Widths after the first come from the time span times divisor; the first
-                        // comes from pixel positions, including the one after i.
+                        // comes from the pixel positions of the same run.
                         block.Width = (this.Measures[i].Time - this.Measures[i - 1 - count].Time).TotalMinutes * divisor;
                     }
                     else
                     {
-                        // Reads XPositions[i + 1], so a change at the last measure goes out of
-                        // range.
-                        block.Width = this.XPositions[i + 1] - XPositions[i - count];
+                        block.Width = this.XPositions[i] - XPositions[i - 1 - count];
                     }
 
                     // The colour is taken from the run that just ended, not from the measure that

@@ -124,7 +124,7 @@ namespace Growthanalyzer.Service.Diagram
                 {
                     int indexOfSymbol = 0;
 
-                    // Fan1 and Fan2 labels carry "°", every other type "%". Labels without that
+                    // AirTemperature and FluidTemperature labels carry "°", every other type "%". Labels without that
                     // symbol, such as x-axis dates, give an IndexOf of -1. Substring then throws,
                     // so those labels are skipped.
                     if ((this.CoordinateSystem.FanType == FanDiagramEnum.AirTemperature)||( this.CoordinateSystem.FanType == FanDiagramEnum.FluidTemperature))
@@ -225,9 +225,9 @@ namespace Growthanalyzer.Service.Diagram
 
         private void RemoveYGridLines()
         {
-            // Selects vertical lines, which have equal X, i.e. the lines GenerateXGridLines
+            // Selects horizontal lines, which have equal Y, i.e. the lines GenerateYGridLines
             // creates.
-            foreach (Line g in this.CoordinateSystem.Grids.Where(g => g.Points.ElementAt(0).X == g.Points.ElementAt(1).X).ToList())
+            foreach (Line g in this.CoordinateSystem.Grids.Where(g => g.Points.ElementAt(0).Y == g.Points.ElementAt(1).Y).ToList())
             {
                 this.CoordinateSystem.Grids.Remove(g);
             }
@@ -235,9 +235,9 @@ namespace Growthanalyzer.Service.Diagram
 
         private void RemoveXGridLines()
         {
-            // Selects horizontal lines, which have equal Y, i.e. the lines GenerateYGridLines
+            // Selects vertical lines, which have equal X, i.e. the lines GenerateXGridLines
             // creates.
-            foreach (Line g in this.CoordinateSystem.Grids.Where(g => g.Points.ElementAt(0).Y == g.Points.ElementAt(1).Y).ToList())
+            foreach (Line g in this.CoordinateSystem.Grids.Where(g => g.Points.ElementAt(0).X == g.Points.ElementAt(1).X).ToList())
             {
                 this.CoordinateSystem.Grids.Remove(g);
             }

@@ -134,7 +134,7 @@ namespace Growthanalyzer.Service.Diagram.Data
         {
             // The tick count is at least one per 150 minutes of the span, and the span is never
             // shorter than the days argument, so a short span still gets a full-width grid.
-            byte ticks = CalculateCountOfTicks(start, end, days);
+            int ticks = CalculateCountOfTicks(start, end, days);
 
             var valuesOnXCoordinate = new List<DateTime>();
 
@@ -160,7 +160,7 @@ namespace Growthanalyzer.Service.Diagram.Data
         /// Returns the number of 150-minute steps in the larger of the real span and days × 1440
         /// minutes.
         /// </summary>
-        private static byte CalculateCountOfTicks(DateTime start, DateTime end, byte days)
+        private static int CalculateCountOfTicks(DateTime start, DateTime end, byte days)
         {
             double diff = (end - start).TotalMinutes;
             if (diff < days * 1440)
@@ -168,10 +168,9 @@ namespace Growthanalyzer.Service.Diagram.Data
                 diff = days * 1440;
             }
 
-            // The cast truncates, and for a span beyond 255 × 150 minutes (about 26.5 days) the
-            // value exceeds byte range. A span under 150 minutes gives 0 ticks, which makes the
+            // The cast truncates. A span under 150 minutes gives 0 ticks, which makes the
             // increment infinite in the caller.
-            var ticks = (byte)(diff / 150);
+            var ticks = (int)(diff / 150);
 
             return ticks;
         }
