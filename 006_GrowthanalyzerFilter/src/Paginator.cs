@@ -1,13 +1,15 @@
+using System;
 using System.Collections.Generic;
 using Growthanalyzer.Data.Models;
 using Growthanalyzer.Service.Settings;
 using Growthanalyzer.Filter.Interface;
+using Growthanalyzer.Service.Filter;
 
 namespace Growthanalyzer.Filter
 {
     /// <summary>
-    /// Every navigation method returns a new empty set; the page size, page and results are stored
-    /// but not read.
+    /// Hands each navigation on to the service's PagerService with this page size, page and
+    /// results, and keeps the page it moves to.
     /// </summary>
     public class Paginator : IPaginator
     {
@@ -15,24 +17,28 @@ namespace Growthanalyzer.Filter
         public int Page { get; set; }
         public HashSet<Data.Models.Filter> AllResults { get; set; }
 
-        /// <summary>
-        /// Always empty, whatever AllResults holds.
-        /// </summary>
         public HashSet<Data.Models.Filter> First()
         {
-            return new HashSet<Data.Models.Filter>();
+            return HandOn(pager => pager.First());
         }
         public HashSet<Data.Models.Filter> Last()
         {
-            return new HashSet<Data.Models.Filter>();
+            return HandOn(pager => pager.Last());
         }
         public HashSet<Data.Models.Filter> Prev()
         {
-            return new HashSet<Data.Models.Filter>();
+            return HandOn(pager => pager.Prev());
         }
         public HashSet<Data.Models.Filter> Next()
         {
-            return new HashSet<Data.Models.Filter>();
+            return HandOn(pager => pager.Next());
+        }
+        private HashSet<Data.Models.Filter> HandOn(Func<PagerService, HashSet<Data.Models.Filter>> move)
+        {
+            PagerService pager = new PagerService() { NumberOfItemsPerPage = NumberOfItemsPerPage, Page = Page, AllResults = AllResults };
+            HashSet<Data.Models.Filter> page = move(pager);
+            Page = pager.Page;
+            return page;
         }
     }
 }

@@ -108,36 +108,79 @@ namespace Growthanalyzer.Service.Database
 
         #region Export
         /// <summary>
-        /// Runs an empty transaction and always returns an empty string. The database argument is
-        /// not used.
+        /// Writes all rows of the database as a CSV database named database (see Export with a
+        /// time span) and returns the path of its fan file.
         /// </summary>
         public string Export(string database)
         {
-            using (var sqlite = new SQLiteCommand(SQLite))
-            {
-                sqlite.CommandText = "begin";
-                sqlite.ExecuteNonQuery();
-
-                sqlite.CommandText = "end";
-                sqlite.ExecuteNonQuery();
-            }
-
-            return "";
+            return Export(database, DateTime.MinValue, DateTime.MaxValue);
         }
 
+        /// <summary>
+        /// Writes the rows from start to end (both included) to &lt;database&gt;.CSV and
+        /// Exit&lt;database&gt;.CSV in the layout FileService writes: fan lines of 22 columns with the
+        /// time in column 21, exit lines of 11 columns with the time in column 10. Returns the path
+        /// of the fan file.
+        /// </summary>
         public string Export(string database, DateTime start, DateTime end)
         {
+            var pathToInfo = @"C:\Growthanalyzer\Databases\" + database + ".CSV";
+            var fanLines = new List<string>();
+            var exitLines = new List<string>();
+            CultureInfo culture = CultureInfo.GetCultureInfo("en-US");
             using (var sqlite = new SQLiteCommand(SQLite))
             {
                 sqlite.CommandText = "begin";
                 sqlite.ExecuteNonQuery();
 
+                sqlite.Parameters.Add(new SQLiteParameter("@start", DateTimeSQLite(start)));
+                sqlite.Parameters.Add(new SQLiteParameter("@end", DateTimeSQLite(end)));
+
+                sqlite.CommandText = "SELECT f.AirTemperatureValue, f.AirTemperatureSetFan, f.AirTemperatureHysteresis, f.AirTemperatureMaxAlarm, f.AirTemperatureMinAlarm, " +
+                    "f.HumidityValue, f.HumiditySetFan, f.HumidityHysteresis, f.HumidityMaxAlarm, f.HumidityMinAlarm, f.FluidTemperatureValue, f.FluidTemperatureMaxAlarm, " +
+                    "f.FluidTemperatureMinAlarm, f.LightValue, f.SwitchLevel, f.DayNight, b.FanOnePercentage, b.FanOneMinSpeed, b.FanOneMaxSpeed, b.FanTwoPercentage, " +
+                    "b.FanTwoNegativePressure, f.DateAndTime FROM Fans f JOIN Basics b ON b.DateAndTime = f.DateAndTime " +
+                    "WHERE f.DateAndTime >= @start AND f.DateAndTime <= @end ORDER BY f.DateAndTime";
+                using (SQLiteDataReader sqlReader = sqlite.ExecuteReader())
+                {
+                    while (sqlReader.Read())
+                    {
+                        fanLines.Add(ExportLine(sqlReader, culture));
+                    }
+                }
+
+                sqlite.CommandText = "SELECT ExitOneFunction, ExitOneValue, ExitOneSet, ExitOneHysteresis, ExitOne, ExitTwoFunction, ExitTwoValue, ExitTwoSet, " +
+                    "ExitTwoHysteresis, ExitTwo, DateAndTime FROM Exits WHERE DateAndTime >= @start AND DateAndTime <= @end ORDER BY DateAndTime";
+                using (SQLiteDataReader sqlReader = sqlite.ExecuteReader())
+                {
+                    while (sqlReader.Read())
+                    {
+                        exitLines.Add(ExportLine(sqlReader, culture));
+                    }
+                }
+
                 sqlite.CommandText = "end";
                 sqlite.ExecuteNonQuery();
             }
 
+            File.WriteAllLines(pathToInfo, fanLines);
+            File.WriteAllLines(@"C:\Growthanalyzer\Databases\Exit" + database + ".CSV", exitLines);
+            return pathToInfo;
+        }
 
-            return "";
+        /// <summary>
+        /// Joins one row as a CSV database line: the last column is the time as the logger writes
+        /// it ("2020-3-5 7:4"), every other column a number (on/off and day/night as 1 or 0).
+        /// </summary>
+        private string ExportLine(SQLiteDataReader sqlReader, CultureInfo culture)
+        {
+            var cells = new string[sqlReader.FieldCount];
+            for (int i = 0; i < cells.Length - 1; i++)
+            {
+                cells[i] = sqlReader.GetDouble(i).ToString(culture);
+            }
+            cells[cells.Length - 1] = sqlReader.GetDateTime(cells.Length - 1).ToString("yyyy-M-d H:m", culture);
+            return string.Join(",", cells);
         }
 
         public void GetBetweenTwoTimes(DateTime start, DateTime end)
@@ -453,7 +496,7 @@ namespace Growthanalyzer.Service.Database
                     {
                         if (dataSettingLine.Length != 25)
                         {
-                            setting_columns = "In line with parameter in first column: " + dataLine.Key[0] + " no settings file is have mistake with the columns";
+                            setting_columns = "In line with parameter in first column: " + dataLine.Value + " no settings file is have mistake with the columns";
                         }
 
                         if (dataLine.Key.Length != 11)
@@ -569,11 +612,11 @@ namespace Growthanalyzer.Service.Database
                             {
                                 exit.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[6]);
                                 exit.ExitTwoHysteresis = exit.ExitTwoSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[8]);
-                                data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[17]);
-                                data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[19]);
-                                data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[20]);
-                                data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[22]);
                             }
+                            data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[17]);
+                            data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[19]);
+                            data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[20]);
+                            data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[22]);
                         }
 
                         else

@@ -1,12 +1,15 @@
 namespace Growthanalyzer.Service.Filter
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     using Growthanalyzer.Data.Models;
     using Growthanalyzer.Service.Filter.Interface;
 
     /// <summary>
-    /// Every navigation method returns a new empty set, whatever Page and AllResults hold.
+    /// Pages AllResults by NumberOfItemsPerPage. Each navigation method moves Page and returns that
+    /// page's readings; Next past the last page wraps to 1 and Prev before 1 to the last, as the
+    /// filter window pages.
     /// </summary>
     public class PagerService : IPagerService
     {
@@ -17,26 +20,48 @@ namespace Growthanalyzer.Service.Filter
         public HashSet<Filter> AllResults { get; set; }
 
         /// <summary>
-        /// Page and NumberOfItemsPerPage are not read by any of these methods.
+        /// The count of pages, the last one partly filled: 23 results at 10 per page give 3.
         /// </summary>
+        private int Pages
+        {
+            get { return (AllResults.Count + NumberOfItemsPerPage - 1) / NumberOfItemsPerPage; }
+        }
+
         public HashSet<Filter> First()
         {
-            return new HashSet<Filter>();
+            Page = 1;
+            return CurrentPage();
         }
 
         public HashSet<Filter> Last()
         {
-            return new HashSet<Filter>();
+            Page = Pages;
+            return CurrentPage();
         }
 
         public HashSet<Filter> Prev()
         {
-            return new HashSet<Filter>();
+            Page--;
+            if (Page < 1)
+            {
+                Page = Pages;
+            }
+            return CurrentPage();
         }
 
         public HashSet<Filter> Next()
         {
-            return new HashSet<Filter>();
+            Page++;
+            if (Page > Pages)
+            {
+                Page = 1;
+            }
+            return CurrentPage();
+        }
+
+        private HashSet<Filter> CurrentPage()
+        {
+            return new HashSet<Filter>(AllResults.Skip((Page - 1) * NumberOfItemsPerPage).Take(NumberOfItemsPerPage));
         }
     }
 }
