@@ -154,7 +154,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                     #region Restart Application
 
                     // Launch a new instance first, then shut this one down.
-                    Process.Start(System.Windows.Application.ResourceAssembly.Location);
+                    Process.Start(System.Environment.ProcessPath);
 
                     System.Windows.Application.Current.Shutdown();
 

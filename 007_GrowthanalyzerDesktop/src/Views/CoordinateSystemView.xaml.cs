@@ -168,21 +168,23 @@ namespace Growthanalyzer.Desktop.Views
                 DiagramsPanel.DataContext = vm;
             }
 
-            // New axis limits: the service handles the first changed fan and the first changed
-            // exit diagram in each call, whose curves and Y labels are redrawn here.
-            if (service.FanDiagrams.Any(d => d.IsValuesChanged))
+            // New axis limits: the service rebuilds every changed diagram and clears its flag;
+            // their curves and Y labels are redrawn here.
+            var changedFans = service.FanDiagrams.Where(d => d.IsValuesChanged).ToList();
+            if (changedFans.Count > 0)
             {
                 service.ChangeFanTheMinMaxValues();
-                Redraw(vm, service.FanDiagrams.First(d => d.IsValuesChanged));
+                changedFans.ForEach(d => Redraw(vm, d));
             }
 
-            if (service.ExitDiagrams.Any(d => d.IsValuesChanged))
+            var changedExits = service.ExitDiagrams.Where(d => d.IsValuesChanged).ToList();
+            if (changedExits.Count > 0)
             {
                 service.ChangeExitTheMinMaxValues(vm.GetValueFromDiagramTextBox(vm.ExitOnePercentMin), vm.GetValueFromDiagramTextBox(vm.ExitOnePercentMax),
                     vm.GetValueFromDiagramTextBox(vm.ExitTwoPercentMin), vm.GetValueFromDiagramTextBox(vm.ExitTwoPercentMax),
                     vm.GetValueFromDiagramTextBox(vm.ExitOneDegreeMin), vm.GetValueFromDiagramTextBox(vm.ExitOneDegreeMax),
                     vm.GetValueFromDiagramTextBox(vm.ExitTwoDegreeMin), vm.GetValueFromDiagramTextBox(vm.ExitTwoDegreeMax));
-                Redraw(vm, service.ExitDiagrams.First(d => d.IsValuesChanged));
+                changedExits.ForEach(d => Redraw(vm, d));
             }
 
             // Grid toggles of the fan diagrams.
@@ -401,12 +403,10 @@ namespace Growthanalyzer.Desktop.Views
         }
 
         /// <summary>
-        /// Redraws the curves and Y labels of a diagram whose limits the service has applied, and
-        /// resets its flag.
+        /// Redraws the curves and Y labels of a diagram whose limits the service has applied.
         /// </summary>
         private void Redraw(CoordinateSystemViewModel vm, Diagram diagram)
         {
-            diagram.IsValuesChanged = false;
             var canvas = Diagrams(vm).First(p => p.Value == diagram).Key;
             LineService.RemoveAllMeasureLines(canvas);
             DrawLines(canvas, diagram, vm.DiagramSettings.DiagramLines);
