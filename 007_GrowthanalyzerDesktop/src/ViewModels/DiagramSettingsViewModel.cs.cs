@@ -99,8 +99,21 @@ namespace Growthanalyzer.Desktop.ViewModels
 
             #region The descriptions has set of the checkboxes
 
-            // Checkbox captions come from the "Descriptions" section through the two-argument
-            // read. They are loaded once here and never written back by this view model.
+            ReadDescriptions();
+
+            #endregion The descriptions has set of the checkboxes
+
+        }
+
+        #endregion Constructor
+
+        /// <summary>
+        /// Checkbox captions come from the "Descriptions" section through the two-argument read:
+        /// here and again when the Description screen has changed them. This view model never
+        /// writes them back.
+        /// </summary>
+        internal void ReadDescriptions()
+        {
             ValueDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "Value");
             SetFanDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SetFan");
             HysteresisDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "Hysteresis");
@@ -108,12 +121,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             AlarmMaxDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "AlarmMax");
             SwitchLevelDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SwitchLevel");
             SetExitDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SetExit");
-
-            #endregion The descriptions has set of the checkboxes
-
         }
-
-        #endregion Constructor
 
         #region Properties
 

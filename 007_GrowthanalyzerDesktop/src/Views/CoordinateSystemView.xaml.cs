@@ -134,14 +134,7 @@ namespace Growthanalyzer.Desktop.Views
             if (properties["descriptions"] != null)
             {
                 properties["descriptions"] = null;
-                var settings = vm.DiagramSettings;
-                settings.ValueDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "Value");
-                settings.SetFanDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SetFan");
-                settings.HysteresisDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "Hysteresis");
-                settings.AlarmMinDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "AlarmMin");
-                settings.AlarmMaxDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "AlarmMax");
-                settings.SwitchLevelDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SwitchLevel");
-                settings.SetExitDescription = SettingsFileService.ReadDatabaseSetting("Descriptions", "SetExit");
+                vm.DiagramSettings.ReadDescriptions();
                 foreach (var pair in Diagrams(vm))
                 {
                     Draw(pair.Key, pair.Value, vm.DiagramSettings.DiagramLines);
