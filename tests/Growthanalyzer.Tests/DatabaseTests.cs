@@ -67,6 +67,19 @@ namespace Growthanalyzer.Tests
             return service;
         }
 
+        // Both New branches on a logger file with a fault, as far as each gets.
+        private static (FileService, DatabaseService) NewFromBadInput(string logger)
+        {
+            Directory.CreateDirectory(Databases);
+            var files = new FileService(Path.Combine(Path.GetDirectoryName(logger), "SETTINGS.CSV"), logger);
+            files.CreateNewDatabase("farm");
+            var barn = new DatabaseService("barn");
+            barn.Connect();
+            barn.Create(logger);
+            barn.SQLite.Close();
+            return (files, barn);
+        }
+
         // A time as the settings hold it (en-US).
         private static string Time(int month, int day, int hour)
         {
@@ -302,14 +315,7 @@ namespace Growthanalyzer.Tests
         public void ALoggerRowOutOfRangeIsLoggedAndStopsTheScan()
         {
             var logger = Input("bad", new[] { Day1, Row("2026-5-1 9:0", 90), Day2 });
-            Directory.CreateDirectory(Databases);
-
-            var files = new FileService(Path.Combine(Path.GetDirectoryName(logger), "SETTINGS.CSV"), logger);
-            files.CreateNewDatabase("farm");
-            var barn = new DatabaseService("barn");
-            barn.Connect();
-            barn.Create(logger);
-            barn.SQLite.Close();
+            var (files, barn) = NewFromBadInput(logger);
 
             Assert.True(files.IsWriteErrors);
             Assert.True(barn.IsWriteErrors);
@@ -323,14 +329,7 @@ namespace Growthanalyzer.Tests
         {
             var logger = Input("short", new[] { Row("2026-5-1 7:0", 20, parameter: "9"), Row("2026-5-1 8:0", 20, parameter: "8") },
                 Settings, "8" + Settings.Substring(1, Settings.LastIndexOf(',') - 1));
-            Directory.CreateDirectory(Databases);
-
-            var files = new FileService(Path.Combine(Path.GetDirectoryName(logger), "SETTINGS.CSV"), logger);
-            files.CreateNewDatabase("farm");
-            var barn = new DatabaseService("barn");
-            barn.Connect();
-            barn.Create(logger);
-            barn.SQLite.Close();
+            var (files, barn) = NewFromBadInput(logger);
 
             Assert.False(files.IsWriteData);
             Assert.False(barn.IsWriteData);
