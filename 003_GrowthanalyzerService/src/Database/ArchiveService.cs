@@ -86,12 +86,20 @@ namespace Growthanalyzer.Service.Database
         {
             var pathToArchive = @"C:\Growthanalyzer\Databases\Archive\" + database + ".CSV";
             var pathToDatabase = @"C:\Growthanalyzer\Databases\" + database + ".CSV";
-            Func<string, DateTime> time = line => DateTime.ParseExact(line.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[dateTimeIndex], "yyyy-M-d H:m", null);
+            Func<string, DateTime> time = line => MeasureTime(line, dateTimeIndex);
 
             var archiveLines = File.ReadAllLines(pathToArchive);
             var databaseLines = File.Exists(pathToDatabase) ? File.ReadAllLines(pathToDatabase) : new string[0];
             File.WriteAllLines(pathToDatabase, archiveLines.Where(line => time(line) >= startTime).Concat(databaseLines).OrderBy(time));
             File.WriteAllLines(pathToArchive, archiveLines.Where(line => time(line) < startTime));
+        }
+
+        /// <summary>
+        /// The time of a database line, in the given column and the logger's format.
+        /// </summary>
+        private static DateTime MeasureTime(string line, int dateTimeIndex)
+        {
+            return DateTime.ParseExact(line.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[dateTimeIndex], "yyyy-M-d H:m", null);
         }
 
         private static void CreateArchive(string database, DateTime endTime, int dateTimeIndex)
@@ -116,7 +124,7 @@ namespace Growthanalyzer.Service.Database
                             line = sr.ReadLine();
                             // Every line must have a parseable date in the given column and
                             // format, or an exception aborts the archive run.
-                            if (DateTime.ParseExact(line.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[dateTimeIndex], "yyyy-M-d H:m", null) <= endTime)
+                            if (MeasureTime(line, dateTimeIndex) <= endTime)
                             {
                                 archiveLines.Add(line);
                             }
