@@ -1,14 +1,57 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Http;
 using System.Threading;
 using Growthanalyzer.Updater.Service;
 using Xunit;
 
 namespace Growthanalyzer.Tests
 {
-    // These read the stand-in update server: start it first (see README), as .ci/run does.
-    public class UpdaterTests : WorkingDirectory
+    // Starts the stand-in update server (stubs/update-server) on 127.0.0.1:8080, as the update
+    // address names it, for the tests that read it, and stops it when they are done.
+    public sealed class UpdateServer : IDisposable
+    {
+        private readonly Process server;
+
+        public UpdateServer()
+        {
+            var root = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs", "update-server")))
+                root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
+
+            var start = new ProcessStartInfo("python3") { RedirectStandardOutput = true, RedirectStandardError = true };
+            foreach (var argument in new[] { "-m", "http.server", "8080", "--bind", "127.0.0.1", "--directory", Path.Combine(root, "stubs", "update-server") })
+                start.ArgumentList.Add(argument);
+            server = Process.Start(start);
+            server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
+
+            using (var client = new HttpClient())
+            {
+                for (int i = 0; i < 50; i++)
+                {
+                    try
+                    {
+                        client.GetStringAsync("http://127.0.0.1:8080/xampp/growthanalyzer/Update.xml").Wait();
+                        return;
+                    }
+                    catch (AggregateException)
+                    {
+                        Thread.Sleep(200);
+                    }
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.Dispose();
+        }
+    }
+
+    public class UpdaterTests : WorkingDirectory, IClassFixture<UpdateServer>
     {
         private static void WriteSettings(string version)
         {
