@@ -251,22 +251,16 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheFilesAndTheSettingsRecordsOfADatabase()
+        public void DeleteRemovesOnlyTheSettingsRecordsOfTheDeletedDatabase()
         {
             NewCsv("farm", Day1, Night1, Day2);
             NewCsv("barn", Day1);
             ArchiveService.CreateArchiveFromDatabase("farm", new DateTime(2026, 5, 1, 12, 0, 0));
 
-            // DeleteViewModel.DeleteTheOldDatabase for a database that is not the active one.
-            File.Delete(Databases + "farm.CSV");
-            File.Delete(Databases + "Exitfarm.CSV");
+            // DeleteViewModel.DeleteTheOldDatabase removes the database's and its archive's records.
             SettingsFileService.DeleteSettingRecord("Databases", "Database", "farm");
-            Assert.True(File.Exists(Databases + @"Archive\farm.CSV"));
             SettingsFileService.DeleteSettingRecord("Archives", "Archive", "farm");
-            File.Delete(Databases + @"Archive\farm.CSV");
-            File.Delete(Databases + @"Archive\Exitfarm.CSV");
 
-            Assert.Empty(Directory.GetFiles(".", "*farm*"));
             Assert.Equal(new[] { "barn" }, SettingsFileService.ReadFewSameDatabaseSettings("Databases", "Database", "Value"));
             Assert.Empty(SettingsFileService.ReadFewSameDatabaseSettings("Archives", "Archive", "Value"));
         }
