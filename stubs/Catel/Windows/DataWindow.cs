@@ -18,7 +18,8 @@ namespace Catel.Windows
     /// <summary>
     /// A window whose DataContext is its view model: the one given, or else one made through the
     /// service locator by naming convention. When the view model closes the window closes (with
-    /// its result as dialog result), and when the window closes the view model closes.
+    /// its result as dialog result), and when the window closes the view model closes and the window
+    /// lets go of it.
     /// </summary>
     public class DataWindow : System.Windows.Window
     {
@@ -86,6 +87,8 @@ namespace Catel.Windows
             {
                 ViewModel.CloseViewModelAsync(null);
             }
+
+            ViewModel = null;
         }
 
         private void OnPreviewKeyDown(object sender, KeyEventArgs e)
