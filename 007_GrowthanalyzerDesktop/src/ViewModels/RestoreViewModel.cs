@@ -190,8 +190,8 @@ namespace Growthanalyzer.Desktop.ViewModels
         {
             var dateFrom = SettingsFileService.ReadDatabaseSetting("Archives", "Archive", "FirstMeasureTime", SelectedArchive);
             var dateTo = SettingsFileService.ReadDatabaseSetting("Archives", "Archive", "LastMeasureTime", SelectedArchive);
-            var date1 = DateTime.Parse(dateFrom);
-            var date2 = DateTime.Parse(dateTo);
+            var date1 = DateTime.Parse(dateFrom, CultureInfo.GetCultureInfo("en-US"));
+            var date2 = DateTime.Parse(dateTo, CultureInfo.GetCultureInfo("en-US"));
 
             // The restore date starts at the archive's first measure time. Start and End keep the
             // archive's own bounds for the date picker.
