@@ -297,9 +297,8 @@ namespace Growthanalyzer.Desktop.ViewModels
        #region MethodsAndEvents
 
         /// <summary>
-        /// Builds the start time from the selected day plus Hours and Minutes, saves it as
-        /// StartMeasureTime, then fits it into the dataset's range and pushes it back to the
-        /// properties.
+        /// Builds the start time from the selected day plus Hours and Minutes, fits it into the
+        /// dataset's range, saves it as StartMeasureTime and pushes it back to the properties.
         /// </summary>
         internal void CalculateTheNewDateTime()
         {
@@ -340,18 +339,6 @@ namespace Growthanalyzer.Desktop.ViewModels
                                           Minutes,
                                           0);
 
-            #region Save the new Date
-
-            // Written before the range correction below. The corrected value goes only to the
-            // properties.
-            SettingsFileService.ChangeDatabaseSetting("Databases",
-                                                      "Database",
-                                                      "StartMeasureTime",
-                                                      getNewDate.ToString(),
-                                                      Database);
-
-            #endregion
-
             var getFirstDate = DateTime.Parse(SettingsFileService.ReadDatabaseSetting("Databases",
                                                                                       "Database",
                                                                                       "FirstMeasureTime",     
@@ -379,6 +366,17 @@ namespace Growthanalyzer.Desktop.ViewModels
             }
 
             #endregion  
+
+            #region Save the new Date
+
+            // The corrected start, so the saved range always holds readings.
+            SettingsFileService.ChangeDatabaseSetting("Databases",
+                                                      "Database",
+                                                      "StartMeasureTime",
+                                                      getNewDate.ToString(),
+                                                      Database);
+
+            #endregion
 
             #region Update All Values
 
