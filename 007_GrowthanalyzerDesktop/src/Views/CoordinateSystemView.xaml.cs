@@ -1,5 +1,6 @@
 using Catel.IoC;
 using Catel.Services;
+using Growthanalyzer.Converters;
 using Growthanalyzer.Data.Models;
 using Growthanalyzer.DataType.Enumerations;
 using Growthanalyzer.Desktop.ViewModels;
@@ -318,7 +319,7 @@ namespace Growthanalyzer.Desktop.Views
         /// exit blocks, the axis ticks, the lines whose check boxes are on and the checked grids
         /// (a new diagram gets its grid from the service on the next tick).
         /// </summary>
-        private static void Draw(Canvas canvas, Diagram diagram, DiagramLineInspector lines)
+        private void Draw(Canvas canvas, Diagram diagram, DiagramLineInspector lines)
         {
             canvas.Children.Clear();
             canvas.Width = diagram.Width;
@@ -345,21 +346,70 @@ namespace Growthanalyzer.Desktop.Views
 
         /// <summary>
         /// Shows each measure line (more than two points) whose check box is on and removes the
-        /// others.
+        /// others; then the band between the set and hysteresis lines while both are shown, and a
+        /// block beyond each shown alarm line at that alarm's level, on the diagram's limits.
         /// </summary>
-        private static void DrawLines(Canvas canvas, Diagram diagram, DiagramLineInspector lines)
+        private void DrawLines(Canvas canvas, Diagram diagram, DiagramLineInspector lines)
         {
+            // The lines shown, by the name of their colour in the settings.
+            var shown = new Dictionary<string, Line>();
             foreach (var line in diagram.Lines.Where(l => l.Points.Count > 2))
             {
-                if (IsLineChecked(canvas.Name, SettingsFileService.FindColorInSettingsFile(line.HexFormat), lines))
+                var color = SettingsFileService.FindColorInSettingsFile(line.HexFormat);
+                if (IsLineChecked(canvas.Name, color, lines))
                 {
                     LineService.DrawTheMeasureLine(canvas, line);
+                    shown[color] = line;
                 }
                 else
                 {
                     LineService.RemoveTheMeasureLine(canvas, line);
                 }
             }
+
+            if (shown.ContainsKey("Set") && shown.ContainsKey("Hysteresis"))
+            {
+                BlockService.DrawTheHysteresisBlock(canvas, shown["Hysteresis"].HexFormat, shown["Set"].HexFormat);
+            }
+            else
+            {
+                BlockService.RemoveTheHysteresisBlock(canvas);
+            }
+
+            BlockService.RemoveAlarmBlocks(canvas);
+            if (!shown.ContainsKey("AlarmMin") && !shown.ContainsKey("AlarmMax"))
+            {
+                return;
+            }
+
+            // Alarm lines are on the fan diagrams only; their limits are kept under the type.
+            var type = diagram.FanType.ToString();
+            var minimum = StringToDoubleConverter.ParseStringToDouble(SettingsFileService.ReadDatabaseSetting("Values", type, "Minimum"));
+            var maximum = StringToDoubleConverter.ParseStringToDouble(SettingsFileService.ReadDatabaseSetting("Values", type, "Maximum"));
+            if (shown.ContainsKey("AlarmMin"))
+            {
+                BlockService.DrawMinAlarmBlock(canvas, AlarmLevel(type + "MinAlarm"), minimum, maximum, service.DaysLength);
+            }
+
+            if (shown.ContainsKey("AlarmMax"))
+            {
+                BlockService.DrawMaxAlarmBlock(canvas, AlarmLevel(type + "MaxAlarm"), minimum, maximum, service.DaysLength);
+            }
+        }
+
+        /// <summary>
+        /// An alarm column's value in the last of the shown readings: the SQLite readings queried
+        /// for the range, or the CSV readings within it.
+        /// </summary>
+        private double AlarmLevel(string column)
+        {
+            if (service.FanDatas != null)
+            {
+                return (double)typeof(FanData).GetProperty(column).GetValue(service.FanDatas.OrderBy(d => d.DateAndTime).Last());
+            }
+
+            var end = service.Time.AddDays(service.DaysLength);
+            return service.FanDatabaseInformation.Last(p => p.Key >= service.Time && p.Key <= end).Value[(int)Enum.Parse(typeof(FanColumnEnum), column)];
         }
 
         /// <summary>
