@@ -16,12 +16,13 @@ namespace Growthanalyzer.Tests
             ServiceLocator.Default.RegisterType<ILanguageService, LanguageService>();
         }
 
+        // The template stores the system's regional culture, such as de-AT, as ISO.
         [Fact]
-        public void AnOfferedLanguageGivesItsTranslation()
+        public void AnOfferedLanguageGivesItsTranslationInEachOfItsCultures()
         {
             SettingsFileTemplateService.CreateSettingsFile();
             SettingsFileService.ChangeDatabaseSetting(null, "Language", "German");
-            SettingsFileService.ChangeDatabaseSetting(null, "ISO", "de-DE");
+            SettingsFileService.ChangeDatabaseSetting(null, "ISO", "de-AT");
 
             new LocalizatorService().SetApplicationLanguage();
 
