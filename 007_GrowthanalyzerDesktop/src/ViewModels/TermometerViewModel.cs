@@ -47,9 +47,9 @@ namespace Growthanalyzer.Desktop.ViewModels
             get { return GetValue<bool>(IsCelsiusSelectedProperty); }
             set {
                 // count > 0 skips the constructor's own assignment, so loading the stored choice
-                // does not write it back. Each later choice is saved and set in the
-                // application-wide "thermometer" key, which the diagram view reads and clears.
-                if(value && count > 0)
+                // does not write it back. Once the application-wide "thermometer" key is set,
+                // later changes in the same run update only the property and are not saved.
+                if(Application.Current.Properties["thermometer"] == null & value && count > 0)
                 {
                     Application.Current.Properties["thermometer"] = "Celsius";
                     SettingsFileService.ChangeDatabaseSetting(null, "Thermometer", "Celsius");
@@ -68,8 +68,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             get { return GetValue<bool>(IsFahrenheitSelectedProperty); }
             set {
                 // This follows the same rule as the Celsius setter: the constructor's assignment
-                // is skipped and every later choice is saved.
-                if(value && count > 0)
+                // is skipped and only the first choice per run is saved.
+                if(Application.Current.Properties["thermometer"] == null & value && count > 0)
                 {
                     Application.Current.Properties["thermometer"] = "Fahrenheit";
                     SettingsFileService.ChangeDatabaseSetting(null, "Thermometer", "Fahrenheit");

@@ -111,9 +111,9 @@ namespace Growthanalyzer.Desktop.Views
                 && this.database != Application.Current.Properties["database"].ToString())
             {
                 this.database = Application.Current.Properties["database"].ToString();
-                // For example, "Growth" becomes "Growth.CSV - " (or "Growth.sqlite - " for a SQLite
-                // store) followed by the version; the window title binds to Database.
-                vm.Database = this.database + (SettingsFileService.ReadDatabaseSetting(null, "DatabaseType") == "SQLite" ? ".sqlite" : ".CSV") + " - " + this.version;
+                // For example, "Growth" becomes "Growth.CSV - " followed by the version; the
+                // window title binds to Database.
+                vm.Database = this.database + ".CSV" + " - " + this.version;
                 Application.Current.Properties["database"] = null;
             }
 
