@@ -386,14 +386,17 @@ namespace Growthanalyzer.Desktop.Views
             var type = diagram.FanType.ToString();
             var minimum = StringToDoubleConverter.ParseStringToDouble(SettingsFileService.ReadDatabaseSetting("Values", type, "Minimum"));
             var maximum = StringToDoubleConverter.ParseStringToDouble(SettingsFileService.ReadDatabaseSetting("Values", type, "Maximum"));
+
+            // An alarm beyond the diagram's limits is drawn at the limit, so no block gets a negative height.
+            Func<string, double> level = column => Math.Clamp(AlarmLevel(column), minimum, maximum);
             if (shown.ContainsKey("AlarmMin"))
             {
-                BlockService.DrawMinAlarmBlock(canvas, AlarmLevel(type + "MinAlarm"), minimum, maximum, service.DaysLength);
+                BlockService.DrawMinAlarmBlock(canvas, level(type + "MinAlarm"), minimum, maximum, service.DaysLength);
             }
 
             if (shown.ContainsKey("AlarmMax"))
             {
-                BlockService.DrawMaxAlarmBlock(canvas, AlarmLevel(type + "MaxAlarm"), minimum, maximum, service.DaysLength);
+                BlockService.DrawMaxAlarmBlock(canvas, level(type + "MaxAlarm"), minimum, maximum, service.DaysLength);
             }
         }
 
