@@ -42,7 +42,7 @@ namespace Growthanalyzer.Updater.Service
         public void UnzipTheNewVersion()
         {
             if (!File.Exists(applicationDirectory + "\\Update\\" + SettingsFileService.ReadTheUpdateXmlFile("FileName")))
-                return;
+                throw new FileNotFoundException("The update archive is not in the Update folder.");
 
             using (ZipFile zip = ZipFile.Read(applicationDirectory + "\\Update\\" + SettingsFileService.ReadTheUpdateXmlFile("FileName")))
             {

@@ -100,6 +100,13 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
+        public void UnzipTheNewVersionFailsWithoutTheArchive()
+        {
+            // Growthanalyzer-1.1.zip is not in the Update folder, so nothing may be replaced.
+            Assert.Throws<FileNotFoundException>(() => new ZiperService().UnzipTheNewVersion());
+        }
+
+        [Fact]
         public void CalculateSizeOnDiskRoundsUpToWholeBlocks()
         {
             Assert.Equal(0, SizeService.CalculateSizeOnDisk(0));
