@@ -12,15 +12,21 @@ namespace Growthanalyzer.Updater.Service
         {
             if (algo == HashType.MD5)
             {
-                return MakeHashString(MD5.Create().ComputeHash(new FileStream(filePath, FileMode.Open)));
+                using (var stream = new FileStream(filePath, FileMode.Open))
+                using (var hash = MD5.Create())
+                    return MakeHashString(hash.ComputeHash(stream));
             }
             if (algo == HashType.SHA1)
             {
-                return MakeHashString(SHA1.Create().ComputeHash(new FileStream(filePath, FileMode.Open)));
+                using (var stream = new FileStream(filePath, FileMode.Open))
+                using (var hash = SHA1.Create())
+                    return MakeHashString(hash.ComputeHash(stream));
             }
             if (algo == HashType.SHA512)
             {
-                return MakeHashString(SHA512.Create().ComputeHash(new FileStream(filePath, FileMode.Open)));
+                using (var stream = new FileStream(filePath, FileMode.Open))
+                using (var hash = SHA512.Create())
+                    return MakeHashString(hash.ComputeHash(stream));
             }
 
             return "";

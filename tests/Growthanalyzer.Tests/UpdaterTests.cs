@@ -107,6 +107,14 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
+        public void HashFileLetsGoOfTheFile()
+        {
+            File.WriteAllText("update.zip", "abc");
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Hasher.HashFile("update.zip", HashType.MD5));
+            File.Open("update.zip", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
+        [Fact]
         public void CalculateSizeOnDiskRoundsUpToWholeBlocks()
         {
             Assert.Equal(0, SizeService.CalculateSizeOnDisk(0));
