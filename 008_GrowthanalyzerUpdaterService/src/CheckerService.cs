@@ -53,8 +53,7 @@ namespace Growthanalyzer.Updater.Service
             bool hasAdministratorRight = false;
             WindowsIdentity windowsIdentity = WindowsIdentity.GetCurrent();
             WindowsPrincipal windowsPrincipal = new WindowsPrincipal(windowsIdentity);
-            if (windowsPrincipal.IsInRole(WindowsBuiltInRole.User)
-                || windowsPrincipal.IsInRole(WindowsBuiltInRole.SystemOperator)
+            if (windowsPrincipal.IsInRole(WindowsBuiltInRole.SystemOperator)
                 || windowsPrincipal.IsInRole(WindowsBuiltInRole.PowerUser)
                 || windowsPrincipal.IsInRole(WindowsBuiltInRole.Administrator)
                 || windowsPrincipal.IsInRole(WindowsBuiltInRole.AccountOperator)
