@@ -7,16 +7,17 @@ namespace Growthanalyzer.Helpers
 		{
 			string absoluteUri = AppDomain.CurrentDomain.BaseDirectory;
 			// Empty entries are dropped, so the trailing backslash of the base directory yields no
-			// part; fewer than four parts makes the loop throw.
+			// part; a base directory fewer than four parts deep gives all of its parts.
 			string[] uriParts = absoluteUri.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
 			absoluteUri = String.Empty;
-			for (var i = 0; i < 4; i++)
+			for (var i = 0; i < 4 && i < uriParts.Length; i++)
 			{
 				absoluteUri += uriParts[i] + "\\";
 			}
 
-			// The third part is appended again, directly joined to cursorName with no separator.
-			absoluteUri += uriParts[2] + cursorName;
+			// The third part, if there is one, is appended again, directly joined to cursorName
+			// with no separator.
+			absoluteUri += (uriParts.Length > 2 ? uriParts[2] : String.Empty) + cursorName;
 			return absoluteUri;
 		}
 	}

@@ -1,3 +1,4 @@
+using System;
 using Growthanalyzer.Converters;
 using Growthanalyzer.Helpers;
 using Xunit;
@@ -31,6 +32,21 @@ namespace Growthanalyzer.Tests
         public void TextSeparatorSplitsBeforeCapitals()
         {
             Assert.Equal("Height for age", TextSeparator.SeparateTextInFewWords("HeightForAge"));
+        }
+
+        [Fact]
+        public void GetTheCorrectPathTakesAProgramFolderFewerThanFourDeep()
+        {
+            var baseDirectory = AppContext.GetData("APP_CONTEXT_BASE_DIRECTORY");
+            AppContext.SetData("APP_CONTEXT_BASE_DIRECTORY", @"C:\Growthanalyzer\");
+            try
+            {
+                Assert.Equal(@"C:\Growthanalyzer\hand.cur", AbsoluteRelativePath.GetTheCorrectPath("hand.cur"));
+            }
+            finally
+            {
+                AppContext.SetData("APP_CONTEXT_BASE_DIRECTORY", baseDirectory);
+            }
         }
 
         [Fact]
