@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Diagnostics;
 using System.Windows.Threading;
 using System.Threading;
+using System.Threading.Tasks;
 using Growthanalyzer.Updater.Service;
 using Growthanalyzer.Updater.Service.Interface;
 using System.Reflection;
@@ -34,6 +35,7 @@ namespace Growthanalyzer.Updater
             {
                 MessageBox.Show("You have the latest version of Growthanalyzer", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
                 Application.Current.Shutdown();
+                return;
             }
 
             InitializeComponent();
@@ -57,7 +59,7 @@ namespace Growthanalyzer.Updater
 
         }
 
-        private void DispatcherTimerTick(object sender, EventArgs e)
+        private async void DispatcherTimerTick(object sender, EventArgs e)
         {
             count += 1;
             if (count == 1)
@@ -134,7 +136,7 @@ namespace Growthanalyzer.Updater
                 {
                     VersionLabel.Content = "Version: " + SettingsFileService.ReadTheUpdateXmlFile("Version");
 
-                    Thread.Sleep(10000);
+                    await Task.Delay(10000);
                     
                     Process.Start("Growthanalyzer.exe");
                     Application.Current.Shutdown();
