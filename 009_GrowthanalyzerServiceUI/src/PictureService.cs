@@ -64,7 +64,7 @@ namespace Growthanalyzer.Service.UI
                     else
                         rectangle.Width = image.Width - (int)(i*calculatePicture);
 
-                    var oneSplittedImage = image.Clone(rectangle, System.Drawing.Imaging.PixelFormat.Undefined);
+                    using var oneSplittedImage = image.Clone(rectangle, System.Drawing.Imaging.PixelFormat.Undefined);
 
                     if(!Directory.Exists(filepath + "//" + filename))
                         Directory.CreateDirectory(filepath + "//" + filename);
@@ -163,7 +163,7 @@ namespace Growthanalyzer.Service.UI
 
         /// <summary>
         /// Builds "sensor: A + B" from the settings that are switched on. The separator rule uses
-        /// the index among all settings, so a trailing " + " stays when the last setting is off.
+        /// the index among all settings, so the " + " left when the last setting is off is cut.
         /// </summary>
         private static string SetHeadForPrintImage(string sensor, ILanguageService languageService)
         {
@@ -187,6 +187,8 @@ namespace Growthanalyzer.Service.UI
                         head += item.Key;
                 ++i;
             }
+            if (head.EndsWith(" + "))
+                head = head.Remove(head.Length - 3);
             return head;
         }
         
