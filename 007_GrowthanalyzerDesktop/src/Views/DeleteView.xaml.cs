@@ -28,13 +28,14 @@ namespace Growthanalyzer.Desktop.Views
             : base(viewModel, DataWindowMode.Custom)
         {
             InitializeComponent();
-            // The timer is never stopped in the shown code, so it keeps ticking on the dispatcher
-            // thread for as long as the window exists.
+            // The timer ticks on the dispatcher thread until the window closes, which stops it, so
+            // a closed window neither polls nor stays alive through it.
             var dispatcherTimer = new DispatcherTimer();
             dispatcherTimer.Tick += DispatcherTimerTick;
             // 50 milliseconds, i.e. about 20 checks per second.
             dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
             dispatcherTimer.Start();
+            Closed += (sender, e) => dispatcherTimer.Stop();
         }
 
         /// <summary>
