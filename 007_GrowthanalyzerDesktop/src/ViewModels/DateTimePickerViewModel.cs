@@ -385,6 +385,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             // becomes 3.
             Hours = Convert.ToByte(SelectDateTime.Hour);
             Minutes = Convert.ToByte(SelectDateTime.Minute);
+            // The AM/PM choice follows the corrected time, e.g. 21:00 moved to 08:00 selects AM.
+            CheckTheCorrectTimeFormat();
 
             #endregion
 
@@ -393,7 +395,7 @@ namespace Growthanalyzer.Desktop.ViewModels
 
         /// <summary>
         /// Sets the AM and PM labels from the current culture, and selects one of them from
-        /// SelectDateTime. It does nothing in 24-hour cultures.
+        /// SelectDateTime, clearing the other. It does nothing in 24-hour cultures.
         /// </summary>
         internal void CheckTheCorrectTimeFormat()
         {
@@ -413,10 +415,12 @@ namespace Growthanalyzer.Desktop.ViewModels
                 // designator text.
                 if (SelectDateTime.ToString("tt", System.Globalization.CultureInfo.InvariantCulture) == "AM")
                 {
+                    IsPMSelected = false;
                     IsAMSelected = true;
                 }
                 else
                 {
+                    IsAMSelected = false;
                     IsPMSelected = true;
                 }
 
