@@ -261,10 +261,15 @@ namespace Growthanalyzer.Desktop.ViewModels
                 // Cancelling the file dialog creates nothing and leaves the window open.
                 if (iOpenFile.DetermineFile())
                 {                   
-                    // The wait indicator stays up for the whole import. CheckTheCorrectFiles hides
-                    // it itself when the settings file is missing.
+                    // The wait indicator stays up for the whole import. When the settings file is
+                    // missing or another file was picked, CheckTheCorrectFiles hides it itself and
+                    // nothing more happens here: the window stays open, and a new pick runs this
+                    // flow itself.
                     iPleaseWait.Show(iLanguage.GetString("PleaseWaitMessage"));
-                    CheckTheCorrectFiles(iOpenFile.FileName);
+                    if (!CheckTheCorrectFiles(iOpenFile.FileName))
+                    {
+                        return;
+                    }
                     // When this is the only listed database, it becomes the application's current
                     // one. With more databases, the current selection is left as it is.
                     if (AllDatabases.Count == 1 || AllDatabases == null)
@@ -309,7 +314,8 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// Checks the need files it can make.
         /// </summary>
         /// <param name="realTimeFile">The real time file.</param>
-        private void CheckTheCorrectFiles(string realTimeFile)
+        /// <returns>True when the logger file was taken, so the caller finishes the flow.</returns>
+        private bool CheckTheCorrectFiles(string realTimeFile)
         {
             // Example: picking C:\Data\LOGGER.csv gives C:\Data\LOGGER.CSV as the exit file and
             // C:\Data\SETTINGS.CSV as the settings file. Paths are joined with a backslash.
@@ -319,12 +325,12 @@ namespace Growthanalyzer.Desktop.ViewModels
             string settingFile = directortyName + @"\SETTINGS.CSV";
 
             // Nothing is created without SETTINGS.CSV next to the logger file. The wait indicator
-            // is hidden here because the caller continues and closes the window.
+            // is hidden here because the caller stops and the window stays open.
             if (!File.Exists(settingFile))
             {
                 iPleaseWait.Hide();
                 iMessage.ShowAsync(iLanguage.GetString("SettingsFileFindError"), iLanguage.GetString("ErrorMessage"), MessageButton.OK, MessageImage.Error);
-                return;
+                return false;
             }
 
             // Only a file named exactly LOGGER is accepted, and the comparison is case-sensitive.
@@ -352,9 +358,10 @@ namespace Growthanalyzer.Desktop.ViewModels
                     }
                 }
 
-                // Deletion runs only after the import has read both files. The choice is also
-                // saved as LastTimeIsDeleteDatabase.
-                if (CheckboxImage == CHECKED_CHECKBOX)
+                // Deletion runs only after the import has read both files and written data, so
+                // files that gave no database are kept. The choice is also saved as
+                // LastTimeIsDeleteDatabase.
+                if (CheckboxImage == CHECKED_CHECKBOX && (fileService != null ? fileService.IsWriteData : databaseService != null && databaseService.IsWriteData))
                 {
                     SettingsFileService.ChangeDatabaseSetting(null, "LastTimeIsDeleteDatabase", "True");
                     File.Delete(exitFile);
@@ -377,7 +384,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                 }
                 else
                 {
-                    if(databaseService.IsWriteErrors)
+                    if(databaseService != null && databaseService.IsWriteErrors)
                     {
                         iMessage.ShowAsync(iLanguage.GetString("ProblemErrorFile"), iLanguage.GetString("ErrorMessage"), MessageButton.OK, MessageImage.Error);
                     }
@@ -398,7 +405,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                     }
                     else
                     {
-                        if(databaseService.IsWriteData)
+                        if(databaseService != null && databaseService.IsWriteData)
                         {
                             SettingsFileService.ChangeDatabaseSetting(null, "ActiveDatabase", Name);
                             Process.Start(Environment.ProcessPath);
@@ -409,10 +416,15 @@ namespace Growthanalyzer.Desktop.ViewModels
             }
             else
             {
-                // This re-entry shows the warning and the file dialog again. It repeats until a
-                // LOGGER file is chosen or the dialog is cancelled.
+                // This re-entry shows the warning and the file dialog again, without the wait
+                // indicator. It repeats until a LOGGER file is chosen or the dialog is cancelled,
+                // and finishes the flow itself.
+                iPleaseWait.Hide();
                 HandleCreateNewDatabase();
+                return false;
             }
+
+            return true;
         }
 
         /// <summary>
