@@ -187,10 +187,13 @@ namespace Growthanalyzer.Desktop.ViewModels
             {
                 // Along the time when the function is checking the files PleaseWaitService will show a please wait label
                 iPleaseWait.Show(iLanguage.GetString("PleaseWaitMessage"));
-                // Checking the correctness and importing the data
-                CheckTheCorrectFiles(asd.FileName);
-                // Hide is reached only after CheckTheCorrectFiles returns, including after any
-                // nested reselection.
+                // Checking the correctness and importing the data. A missing SETTINGS.csv or
+                // another file than LOGGER makes it hide the wait label and report or ask again
+                // in a nested call, which reports its own result, so nothing more happens here.
+                if (!CheckTheCorrectFiles(asd.FileName))
+                {
+                    return;
+                }
                 iPleaseWait.Hide();
 
                 // Get the database size
@@ -222,8 +225,8 @@ namespace Growthanalyzer.Desktop.ViewModels
         }
 
 
-        // This function is checking the correctness of the selected file
-        void CheckTheCorrectFiles(string realTimeFile)
+        // This function is checking the correctness of the selected file; false when it stopped or asked again
+        bool CheckTheCorrectFiles(string realTimeFile)
         {
             // Getting the file name
             string fileInfo = Path.GetFileNameWithoutExtension(realTimeFile);
@@ -234,8 +237,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             var dataFile = folderPath + @"\" + fileInfo + ".csv";
             // SETTINGS.csv is always taken from the chosen file's folder. Only a file whose name
             // without extension is exactly "LOGGER" (case-sensitive) is imported. Any other name
-            // reruns HandleChooseDatabaseForUpdate as a nested call, which measures the size again
-            // and reopens the dialog.
+            // reruns HandleChooseDatabaseForUpdate as a nested call, which measures the size again,
+            // reopens the dialog and reports its own result.
             var settingsFile = folderPath + @"\SETTINGS.csv";
             
             // If the user select the LOGGER.csv file the import will be happened
@@ -244,6 +247,14 @@ namespace Growthanalyzer.Desktop.ViewModels
                 // For updating the data for CSV
                 if(dataType == "CSV")
                 {
+                    // The CSV import reads SETTINGS.csv, so without it nothing is imported, as
+                    // for a new database.
+                    if (!File.Exists(settingsFile))
+                    {
+                        iPleaseWait.Hide();
+                        iMessage.ShowAsync(iLanguage.GetString("SettingsFileFindError"), iLanguage.GetString("ErrorMessage"), MessageButton.OK, MessageImage.Error);
+                        return false;
+                    }
                     // The CSV target gets both the settings file and the path exactly as chosen.
                     fileService = new FileService(settingsFile, realTimeFile);
                     fileService.ImportInfoInDatabase($@"C:\Growthanalyzer\Databases\{SelectDatabaseUpgradeFile}.CSV");
@@ -281,17 +292,19 @@ namespace Growthanalyzer.Desktop.ViewModels
                     SettingsFileService.ChangeDatabaseSetting(null, "LastTimeIsDeleteDatabase", "True");
                     File.Delete(dataFile);
                     File.Delete(settingsFile);
-                    return;
+                    return true;
                 }
                 
                 // This is written on every import without deletion, so the setting always reflects
                 // the latest import.
                 SettingsFileService.ChangeDatabaseSetting(null, "LastTimeIsDeleteDatabase", "False");
-                return;
+                return true;
             }
             
-            // Otherwise the user is asked again to select the correct file
+            // Otherwise the user is asked again to select the correct file, without the wait label
+            iPleaseWait.Hide();
             HandleChooseDatabaseForUpdate();
+            return false;
         }
 
         // For Initializing the ViewModel for first time
