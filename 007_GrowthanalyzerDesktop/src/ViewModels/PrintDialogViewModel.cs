@@ -50,6 +50,12 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// Управляет языком.
         /// </summary>
         private readonly ILanguageService iLanguage;
+
+        /// <summary>
+        /// The Windows default printer before the dialog opened; selecting a printer makes that one
+        /// the default, and printing and closing set this one back.
+        /// </summary>
+        private readonly string defaultPrinter;
         #endregion
 
         #region Winspool.drv
@@ -98,7 +104,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             this.AllPrinters = printer.GetAllInstalledPrinters();
 
             // выбираем принтер по умолчанию.
-            this.SelectPrinter = printer.GetDefaultPrinter();
+            this.defaultPrinter = printer.GetDefaultPrinter();
+            this.SelectPrinter = this.defaultPrinter;
 
             // все содержащиеся разрешения принтера.
             this.AllPrinterResolutions = printer.GetAllPrinterResolutions();
@@ -310,6 +317,8 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// </summary>
         protected override async Task CloseAsync()
         {
+            // возвращаем принтер по умолчанию.
+            SetDefaultPrinter(defaultPrinter);
             await base.CloseAsync();
         }
 
@@ -336,7 +345,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             // the page sideways: 827x1169 ends as about 197.9 by 140.
             CalculateTheFrameWidthAndHeight(width, height);
             // The diagram starts as 80 + days*36*40 + 90 wide and 670 high, so 7 days gives 10250
-            // by 670. The product is int arithmetic, so even 255 days (367200) cannot overflow.
+            // by 670, shown in its proportions as about 187 by 12. The product is int arithmetic,
+            // so even 255 days (367200) cannot overflow.
             CalculateTheDiagramWidthAndHeight(80 + days * 36 * 40 + 90, 670);
         }
 
@@ -373,7 +383,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                 width /= 1.1;
 
             // расчитать высоту.
-            height = width / ratio;
+            height = width * ratio;
 
             // установить рассчитанные значения.
             PaperSettings.DiagramPaperWidth = width;
@@ -388,10 +398,6 @@ namespace Growthanalyzer.Desktop.ViewModels
         {
             // последнее уведомление.
             iPleaseWait.Show(this.iLanguage.GetString("PleaseWaitMessage"));
-
-            // Read before printing. This name is passed back to SetDefaultPrinter once all tiles
-            // are sent.
-            string defaultPrinter = printer.Settings.PrinterName;
 
             int width = 0, height = 0;
 
