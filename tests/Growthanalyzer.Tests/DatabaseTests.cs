@@ -251,6 +251,23 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
+        public void RestoreOfABackupWithoutTheSettingsKeepsTheInstalledSettings()
+        {
+            var backup = Directory.CreateDirectory(Path.Combine(Folder, "backup")).FullName;
+            File.WriteAllText(Path.Combine(backup, "farm.CSV"), Day1);
+            var zip = Path.Combine(Folder, "growthanalyzer-database.zip");
+            System.IO.Compression.ZipFile.CreateFromDirectory(backup, zip);
+            Directory.CreateDirectory(Databases);
+            File.WriteAllText(Path.Combine(Databases, "farm.CSV"), Day2);
+            SettingsFileService.ChangeDatabaseSetting(null, "DaysLength", "9");
+
+            BackupService.RestoreDatabaseFile(zip);
+
+            Assert.Equal(Day1, File.ReadAllText(Path.Combine(Databases, "farm.CSV")));
+            Assert.Equal("9", SettingsFileService.ReadDatabaseSetting(null, "DaysLength"));
+        }
+
+        [Fact]
         public void DeleteRemovesOnlyTheSettingsRecordsOfTheDeletedDatabase()
         {
             NewCsv("farm", Day1, Night1, Day2);

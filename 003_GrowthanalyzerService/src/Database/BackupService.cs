@@ -102,10 +102,13 @@ namespace Growthanalyzer.Service.Database
             }
 
             var filePath = @"C:\Growthanalyzer\Resources\Settings.xml";
-            File.Delete(filePath);
-            // The restore expects Settings.xml inside the zip. If it is absent, this Move throws
-            // after the resource settings file has already been deleted.
-            File.Move(@"C:\Growthanalyzer\Databases\Settings.xml", filePath);
+            // The settings come from the zip's Settings.xml; a backup without it keeps the
+            // installed settings.
+            if (File.Exists(@"C:\Growthanalyzer\Databases\Settings.xml"))
+            {
+                File.Delete(filePath);
+                File.Move(@"C:\Growthanalyzer\Databases\Settings.xml", filePath);
+            }
         }
 
         private static void EnsureEntriesWithinFolder(ZipFile zip, string baseDirectory)
