@@ -147,6 +147,10 @@ namespace Growthanalyzer.Tests
             Assert.Equal(3, barn.FanDatas.Count);
             Assert.Equal(3, barn.ExitDatas.Count);
             Assert.Equal(Time(5, 2, 8), Setting("Databases", "Database", "LastMeasureTime", "barn"));
+
+            // The same service imports an earlier logger file: its own rows give the new first time.
+            barn.Import(Input("earlier", new[] { Row("2026-4-30 8:0", 20) }));
+            Assert.Equal(Time(4, 30, 8), Setting("Databases", "Database", "FirstMeasureTime", "barn"));
             barn.SQLite.Close();
         }
 

@@ -317,6 +317,10 @@ namespace Growthanalyzer.Service.Database
         /// <param name="realTimeData">The path of CSV file</param>
         public void Import(string realTimeData)
         {
+            // The sets hold this import's rows alone, not those of an earlier import or read.
+            FanDatas.Clear();
+            ExitDatas.Clear();
+            BasicDatas.Clear();
             ConvertMeasuresInData(realTimeData);
 
             // IsWriteData reports whether this import produced any accepted row. When none was
