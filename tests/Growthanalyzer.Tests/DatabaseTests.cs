@@ -326,17 +326,19 @@ namespace Growthanalyzer.Tests
             Assert.Equal(11, paginator.Prev().First().LightValue);
         }
 
-        [Fact]
-        public void ALoggerRowOutOfRangeIsLoggedAndStopsTheScan()
+        [Theory]
+        [InlineData("2026-5-1 9:0,7,90,55,30,40,60,20,1,1,0", "The measure of T1 sensor is: 90 and this is not possible.")]
+        [InlineData("2026-5-1 9:0,7,21.5,55", "In line 2 on logger file is have mistake with the columns.")]
+        public void ALoggerRowOutOfRangeOrCutShortIsLoggedAndStopsTheScan(string row, string message)
         {
-            var logger = Input("bad", new[] { Day1, Row("2026-5-1 9:0", 90), Day2 });
+            var logger = Input("bad", new[] { Day1, row, Day2 });
             var (files, barn) = NewFromBadInput(logger);
 
             Assert.True(files.IsWriteErrors);
             Assert.True(barn.IsWriteErrors);
             Assert.Single(File.ReadAllLines(Databases + "farm.CSV"));
             Assert.Single(barn.FanDatas);
-            Assert.All(File.ReadAllLines(Databases + "error.log"), l => Assert.Contains("The measure of T1 sensor is: 90 and this is not possible.", l));
+            Assert.All(File.ReadAllLines(Databases + "error.log"), l => Assert.Contains(message, l));
         }
 
         [Fact]

@@ -514,10 +514,16 @@ namespace Growthanalyzer.Service.Database
                         DateTime.Parse(dataLine.Key[0]);
                     }
                     catch (Exception) { logData = "In logger file on line " + lineFileForLogFile + " the date time format is not correct on column 1. "; }
-                    double tempreature1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
-                    double tempreature2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
-                    double humidity = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
-                    double light = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                    // A row cut short before its sensor columns is logged by its column mistake
+                    // alone.
+                    double tempreature1 = 0, tempreature2 = 0, humidity = 0, light = 0;
+                    if (dataLine.Key.Length > 5)
+                    {
+                        tempreature1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
+                        tempreature2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
+                        humidity = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
+                        light = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                    }
 
                     // The limits are inclusive. T1 must lie within -25..80, Rh within 0..100, T2
                     // within -25..100 and L1 within 0..100. For example, a T1 of 80.0 passes and

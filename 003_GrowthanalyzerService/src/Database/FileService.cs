@@ -246,8 +246,8 @@ namespace Growthanalyzer.Service.Database
                     var mistakeWithColumn = string.Empty;
                     var mistakeWithSensor = string.Empty;
 
-                    // Column counts are checked, but the columns are still indexed below, so a
-                    // short line can throw before its error is logged.
+                    // Column counts are checked; a line cut short before its sensor columns is
+                    // logged by its column mistake alone.
                     if (setting.Length != 25 || dataLine.Key.Length != 11)
                     {
                         if (setting.Length != 25)
@@ -270,10 +270,14 @@ namespace Growthanalyzer.Service.Database
                         errorMessage = "In logger file on line " + lineNumber + " the date time format is not correct on column 1. ";
                     }
 
-                    var t1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
-                    var t2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
-                    var rh = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
-                    var l1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                    double t1 = 0, t2 = 0, rh = 0, l1 = 0;
+                    if (dataLine.Key.Length > 5)
+                    {
+                        t1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
+                        t2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
+                        rh = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
+                        l1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                    }
 
                     // Plausible ranges: T1 from -25 to 80, T2 from -25 to 100, and Rh and L1 from
                     // 0 to 100.
