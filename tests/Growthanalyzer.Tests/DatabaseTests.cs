@@ -124,6 +124,13 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
+        public void ADayColumnOtherThanOneGivesTheCsvDatabaseTheNightSetPointsAsSqliteTakesThem()
+        {
+            var farm = NewCsv("farm", Day1, Row("2026-5-1 20:0", 18, day: "2"));
+            Assert.Equal("18,16,17.5,35,5,55,70,75,90,20,30,60,10,40,50,2,60,15,85,20,40,2026-5-1 20:0", File.ReadAllLines(farm)[1]);
+        }
+
+        [Fact]
         public void ImportAddsALaterLoggerFileWithoutRepeatingRows()
         {
             NewCsv("farm", Day1, Night1);

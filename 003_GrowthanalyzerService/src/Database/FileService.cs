@@ -361,8 +361,7 @@ namespace Growthanalyzer.Service.Database
                         fanDataString[14] = setting[24];
 
                         // Logger column 8 selects which settings set applies: "1" uses the first
-                        // thresholds, "0" the alternates. Any other value leaves the placeholders
-                        // and the empty fan bounds.
+                        // thresholds, any other value the alternates, as DatabaseService takes them.
                         if (dataLine.Key[8] == "1")
                         {
                             if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
@@ -384,7 +383,7 @@ namespace Growthanalyzer.Service.Database
                             fanDataString[6] = setting[20];
                             fanDataString[7] = (StringToDoubleConverter.ParseStringToDouble(setting[20]) + StringToDoubleConverter.ParseStringToDouble(setting[22])).ToString();
                         }
-                        else if (dataLine.Key[8] == "0")
+                        else
                         {
                             if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
                             {
