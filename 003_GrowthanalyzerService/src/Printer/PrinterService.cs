@@ -100,7 +100,8 @@ namespace Growthanalyzer.Service.Printer
         /// </summary>
         public void Print()
         {
-            // Every call adds one more handler, so after n calls each page is drawn n times.
+            // The handler is taken off first, so each call draws each page once.
+            this.Document.PrintPage -= this.Document_PrintPage;
             this.Document.PrintPage += this.Document_PrintPage;
             this.Document.Print();
         }
@@ -111,8 +112,8 @@ namespace Growthanalyzer.Service.Printer
         private void Document_PrintPage(object sender, PrintPageEventArgs e)
         {
             // ImagePath must point to an existing image, or FromFile throws. The image is drawn at
-            // its own size from the top-left corner.
-            var img = Image.FromFile(this.ImagePath);
+            // its own size from the top-left corner; it and its file are released after drawing.
+            using var img = Image.FromFile(this.ImagePath);
 
             Point p = new Point(0, 0);
 
