@@ -116,8 +116,17 @@ namespace Growthanalyzer.Service.Updater
 
             long diskSize = 0;
 
-            // Getting the size from the server
-            long size = long.Parse(SettingsFileService.ReadTheUpdateXmlFile("Size"));
+            // Getting the size from the server; an unreadable update file or size means no update,
+            // as in CheckTheVersion.
+            long size;
+            try
+            {
+                size = long.Parse(SettingsFileService.ReadTheUpdateXmlFile("Size"));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
 
             // Go thruug all disks and get the total size os that disk
             foreach (var drive in DriveInfo.GetDrives())
