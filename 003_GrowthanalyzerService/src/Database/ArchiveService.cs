@@ -37,15 +37,13 @@ namespace Growthanalyzer.Service.Database
             {
                 var dbFirstMeasureTime = DateTime.Parse(SettingsFileService.ReadDatabaseSetting("Databases", "Database", "FirstMeasureTime", database), culture);
                 // When the archive already exists, its first time is moved earlier if the database
-                // begins before it; otherwise only its last time is advanced.
+                // begins before it, and its last time is advanced.
                 if (DateTime.Parse(SettingsFileService.ReadDatabaseSetting("Archives", "Archive", "FirstMeasureTime", database), culture) > dbFirstMeasureTime)
                 {
                     SettingsFileService.ChangeDatabaseSetting("Archives", "Archive", "FirstMeasureTime", dbFirstMeasureTime.ToString(culture), database);
                 }
-                else
-                {
-                    SettingsFileService.ChangeDatabaseSetting("Archives", "Archive", "LastMeasureTime", endTime.ToString(culture), database);
-                }
+
+                SettingsFileService.ChangeDatabaseSetting("Archives", "Archive", "LastMeasureTime", endTime.ToString(culture), database);
             }
 
             // Column 21 holds the timestamp of a fan record; lines at or before endTime are moved
