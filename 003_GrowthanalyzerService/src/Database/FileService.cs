@@ -152,17 +152,21 @@ namespace Growthanalyzer.Service.Database
             if (this.fanDataMeasures.Count > 0)
             {
                 // The culture is switched so that ParseExact and ToString use en-US formats; it is
-                // restored afterwards, but not if parsing throws.
+                // restored afterwards, also if parsing throws.
                 var cap = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
-
-                string name = Path.GetFileNameWithoutExtension(fanDatabaseFile);
-                // The last appended fan line is taken as the newest measure; this assumes the
-                // logger export is in time order.
-                var lastDate = DateTime.ParseExact(this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[21], "yyyy-M-d H:m", null);
-                SettingsFileService.ChangeDatabaseSetting("Databases", "Database", "LastMeasureTime", lastDate.ToString(), name);
-
-                Thread.CurrentThread.CurrentCulture = cap;
+                try
+                {
+                    string name = Path.GetFileNameWithoutExtension(fanDatabaseFile);
+                    // The last appended fan line is taken as the newest measure; this assumes the
+                    // logger export is in time order.
+                    var lastDate = DateTime.ParseExact(this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[21], "yyyy-M-d H:m", null);
+                    SettingsFileService.ChangeDatabaseSetting("Databases", "Database", "LastMeasureTime", lastDate.ToString(), name);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = cap;
+                }
             }
         }
 
