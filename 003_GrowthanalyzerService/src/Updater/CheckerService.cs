@@ -93,8 +93,7 @@ namespace Growthanalyzer.Service.Updater
             var user = new WindowsPrincipal(WindowsIdentity.GetCurrent());
 
             // Check is user allowed
-            if (user.IsInRole(WindowsBuiltInRole.User)
-                || user.IsInRole(WindowsBuiltInRole.SystemOperator) || user.IsInRole(WindowsBuiltInRole.PowerUser)
+            if (user.IsInRole(WindowsBuiltInRole.SystemOperator) || user.IsInRole(WindowsBuiltInRole.PowerUser)
                 || user.IsInRole(WindowsBuiltInRole.Administrator) || user.IsInRole(WindowsBuiltInRole.AccountOperator)
                 || user.IsInRole(WindowsBuiltInRole.BackupOperator))
             {
