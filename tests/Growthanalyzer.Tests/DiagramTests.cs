@@ -207,5 +207,27 @@ namespace Growthanalyzer.Tests
             service.RemoveGridLines(false, true);
             Assert.Empty(service.CoordinateSystem.Grids);
         }
+
+        [Fact]
+        public void DatabaseFilesLoadWithAnEmptyFieldAndARepeatedMinute()
+        {
+            // Each field holds its column's number; the 3 o'clock rows have one empty field, the
+            // last rows repeat midnight with another field empty.
+            string Row(int columns, int hour, int empty) => string.Join(",", Enumerable.Range(0, columns - 1)
+                .Select(c => c == empty ? "" : c.ToString()).Append(Start.AddHours(hour).ToString("yyyy-M-d H:m")));
+            File.WriteAllLines("farm.CSV", new[] { Row(22, 0, -1), Row(22, 3, 1), Row(22, 0, 5) });
+            File.WriteAllLines("\\Exitfarm.CSV", new[] { Row(11, 0, -1), Row(11, 3, 3), Row(11, 0, 5) });
+            var repository = new DatabaseRepositoryService("farm.CSV");
+            repository.GetAllInformationFromFanDatabaseFile();
+            repository.GetAllInforamtionFromExitsDatabaseFile();
+
+            // An empty field reads as 0 in its own column; the first row of a minute is kept.
+            Assert.Equal(new[] { Start, Start.AddHours(3) }, repository.AllFanInformations.Keys);
+            Assert.Equal(Enumerable.Range(0, 21).Select(c => c == 1 ? 0d : c).Append(0), repository.AllFanInformations[Start.AddHours(3)]);
+            Assert.Equal(5, repository.AllFanInformations[Start][5]);
+            Assert.Equal(new[] { Start, Start.AddHours(3) }, repository.AllExitsInformations.Keys);
+            Assert.Equal(Enumerable.Range(0, 10).Select(c => c == 3 ? 0d : c).Append(0), repository.AllExitsInformations[Start.AddHours(3)]);
+            Assert.Equal(5, repository.AllExitsInformations[Start][5]);
+        }
     }
 }

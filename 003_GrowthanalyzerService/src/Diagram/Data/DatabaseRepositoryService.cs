@@ -46,9 +46,8 @@ namespace Growthanalyzer.Service.Diagram.Data
                     string readedLineFromDatabaseFile = sr.ReadLine();
                     double[] vals = new double[Enum.GetNames(typeof(ExitColumnEnum)).Length];
                     byte coorectionWrite = 0;
-                    // Empty fields are removed, so an empty value shifts every later column,
-                    // including the timestamp position.
-                    string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    // Empty fields are kept, so every value stays in its column, the timestamp too.
+                    string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' });
                     // Column 10 holds the timestamp in a format without padding, such as "2019-3-7
                     // 9:5". The timestamp is parsed with the current culture.
                     date = DateTime.ParseExact(valsInStringFormat[10], "yyyy-M-d H:m", null);
@@ -58,13 +57,14 @@ namespace Growthanalyzer.Service.Diagram.Data
                         if (j != 10)
                         {
                             // Throws if a row has more fields than the enum has members plus one.
-                            vals[(int)coorectionWrite] = StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
+                            // An empty field reads as 0.
+                            vals[(int)coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
                             coorectionWrite++;
                         }
                     }
 
-                    // Add throws on a repeated timestamp, which ends the load partway.
-                    this.AllExitsInformations.Add(date, vals);
+                    // A repeated timestamp keeps the first row of that minute, as the import does.
+                    this.AllExitsInformations.TryAdd(date, vals);
                 }
             }
         }
@@ -81,7 +81,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                     string readedLineFromDatabaseFile = sr.ReadLine();
                     double[] vals = new double[Enum.GetNames(typeof(FanColumnEnum)).Length];
                     byte coorectionWrite = 0;
-                    string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' });
                     // In fan rows the timestamp is column 21.
                     date = DateTime.ParseExact(valsInStringFormat[21], "yyyy-M-d H:m", null);
 
@@ -89,12 +89,12 @@ namespace Growthanalyzer.Service.Diagram.Data
                     {
                         if (j != 21)
                         {
-                            vals[(int)coorectionWrite] = StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
+                            vals[(int)coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
                             coorectionWrite++;
                         }
                     }
 
-                    this.AllFanInformations.Add(date, vals);
+                    this.AllFanInformations.TryAdd(date, vals);
                 }
             }
         }
