@@ -100,6 +100,8 @@ namespace Growthanalyzer.Tests
             foreach (var row in exitRows) repositoryService.ExitDatabaseInformation.Add(row.Key, row.Value);
             repositoryService.GetDataForFanDiagrams(1);
             repositoryService.GetDataForExitDiagrams(1);
+            // Choosing the start again gives the same points, not a second set beside them.
+            repositoryService.ChangeTheDateTimeValues(Start, 1);
 
             // Fan diagrams: each column in its diagram, at x = its minute + margin + 1 and
             // y = PixelCalculator's on the diagram's range, in its settings colour.

@@ -202,8 +202,10 @@ namespace Growthanalyzer.Service.Diagram.Data
                 this.Start = start;
             }
 
-            // New points are added to AllFanMeasures and AllExitsMeasures. Nothing in this class
-            // removes points, so calling this again adds to the points from earlier calls.
+            // The points of an earlier range are cleared first, as CoordinateSystemService does
+            // before it gets the points, so each call leaves only the points of its own range.
+            this.AllFanMeasures.Clear();
+            this.AllExitsMeasures.Clear();
             this.GetDataForFanDiagrams(days);
             this.GetDataForExitDiagrams(days);
         }
