@@ -176,6 +176,9 @@ namespace Growthanalyzer.Tests
                 Assert.InRange(ticks.Zip(ticks.Skip(1), (a, b) => (b - a).TotalMinutes).Max(), 150, 160.001);
             }
 
+            // Readings minutes apart make a range of 0 days: its two ends are the ticks.
+            Assert.Equal(new[] { Start, Start.AddMinutes(10) }, RangeTimeService.GenerateCalendarValuesForDiagram(Start, Start.AddMinutes(10), 0));
+
             var service = new FanDiagramService(Start);
             service.SetDefaultValuesForDiagram(1440 + 160, 660, 80);
             service.CoordinateSystem.FanType = FanDiagramEnum.AirTemperature;

@@ -116,10 +116,11 @@ namespace Growthanalyzer.Service.Diagram.Data
             }
             else
             {
-                // Datas is a HashSet, so first and last follow enumeration order rather than time
-                // order. An empty set makes FirstOrDefault return null and this line throws.
-                this.FirstMeasureTimeInData = this.Datas.FirstOrDefault().DateAndTime;
-                this.LastMeasureTimeInData = this.Datas.LastOrDefault().DateAndTime;
+                // Datas is a HashSet, whose enumeration order need not be time order, so the
+                // earliest and latest times are taken; an empty set gives DateTime.MinValue, as
+                // the dictionary does.
+                this.FirstMeasureTimeInData = this.Datas.Select(d => d.DateAndTime).DefaultIfEmpty().Min();
+                this.LastMeasureTimeInData = this.Datas.Select(d => d.DateAndTime).DefaultIfEmpty().Max();
             }
         }
 
@@ -143,8 +144,9 @@ namespace Growthanalyzer.Service.Diagram.Data
             double increment = (end - start).TotalMinutes / ticks;
 
             // The loop stops one increment short of end, so the closing value is always exactly
-            // end and is added once after the loop.
-            for (DateTime i = start; i <= end.AddMinutes(-increment); i = i.AddMinutes(increment))
+            // end and is added once after the loop. A range of one reading (start = end) has no
+            // increment and only the end value.
+            for (DateTime i = start; i < end && i <= end.AddMinutes(-increment); i = i.AddMinutes(increment))
             {
                 valuesOnXCoordinate.Add(i);
             }
@@ -168,9 +170,9 @@ namespace Growthanalyzer.Service.Diagram.Data
                 diff = days * 1440;
             }
 
-            // The cast truncates. A span under 150 minutes gives 0 ticks, which makes the
-            // increment infinite in the caller.
-            var ticks = (int)(diff / 150);
+            // The cast truncates; a span under 150 minutes (0 days) still gets one tick, so the
+            // increment is the whole span.
+            var ticks = Math.Max(1, (int)(diff / 150));
 
             return ticks;
         }
