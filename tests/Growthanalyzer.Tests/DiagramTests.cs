@@ -179,6 +179,16 @@ namespace Growthanalyzer.Tests
             // Readings minutes apart make a range of 0 days: its two ends are the ticks.
             Assert.Equal(new[] { Start, Start.AddMinutes(10) }, RangeTimeService.GenerateCalendarValuesForDiagram(Start, Start.AddMinutes(10), 0));
 
+            // The pixel service's Y rows run from the top (YMax) to the bottom edge (YMin), one
+            // row per value of the range.
+            foreach (var (height, margin) in new[] { (600d, 50d), (660d, 80d) })
+            {
+                var axis = new AxisPixels { Height = height, Margin = margin, YMin = 0, YMax = 40 };
+                axis.Generate();
+                Assert.Equal(41, axis.YPixelsValues.Count);
+                Assert.Equal(new[] { (margin, 40d), (height - margin, 0d) }, new[] { axis.YPixelsValues.First(), axis.YPixelsValues.Last() }.Select(p => (p.Key, p.Value)));
+            }
+
             var service = new FanDiagramService(Start);
             service.SetDefaultValuesForDiagram(1440 + 160, 660, 80);
             service.CoordinateSystem.FanType = FanDiagramEnum.AirTemperature;
@@ -233,6 +243,14 @@ namespace Growthanalyzer.Tests
             Assert.Equal(new[] { Start, Start.AddHours(3) }, repository.AllExitsInformations.Keys);
             Assert.Equal(Enumerable.Range(0, 10).Select(c => c == 3 ? 0d : c).Append(0), repository.AllExitsInformations[Start.AddHours(3)]);
             Assert.Equal(5, repository.AllExitsInformations[Start][5]);
+        }
+
+        // Opens the pixel services' protected Y rows to the test.
+        private class AxisPixels : FanDiagramPixelService
+        {
+            public AxisPixels() : base(DiagramTests.Start) { }
+
+            public void Generate() => GenerateYPixelsAndValues();
         }
     }
 }

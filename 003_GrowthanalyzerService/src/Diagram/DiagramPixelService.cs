@@ -63,18 +63,18 @@ namespace Growthanalyzer.Service.Diagram
 
         protected List<double> GenerateYAxisPixels()
         {
-            // Step is the drawable height divided by Height/40, so there are about Height/40
-            // gridlines whatever the size. Example: Height 600, Margin 50 gives (600-100)/15 =
-            // 33.33 px.
-            double step = Math.Round((this.Height - this.Margin * 2) / (this.Height / 40), 2);
+            // Step is the drawable height divided by 40, the steps of the range's values, so there
+            // is one pixel row per value whatever the size. Example: Height 600, Margin 50 gives
+            // (600-100)/40 = 12.5 px.
+            double step = Math.Round((this.Height - this.Margin * 2) / 40, 2);
             List<double> yPositions = new List<double>();
-            for (double i = this.Margin; i < this.Height - this.Margin; i += step)
+            for (double i = this.Margin; Math.Round(i, 0) < this.Height - this.Margin; i += step)
             {
                 yPositions.Add(Math.Round(i, 0));
             }
 
-            // The loop stops before Height - Margin, so the bottom edge is added on its own to
-            // close the axis; it can repeat a value already rounded onto that edge.
+            // The loop stops before a pixel that rounds onto Height - Margin, so the bottom edge
+            // is added once, on its own, to close the axis.
             yPositions.Add(this.Height - this.Margin);
 
             return yPositions;
