@@ -224,6 +224,24 @@ namespace Growthanalyzer.Tests
         }
 
         [Fact]
+        public void ReadingsNewestFirstOrAloneLieFromTheLeftEdge()
+        {
+            // Readings at 0, 12 and 24 o'clock listed newest first, spread over 2 days as readings
+            // in time order are; a reading alone sits at the left edge.
+            var hours = new[] { 24, 12, 0 };
+            var pixels = new FanDiagramPixelService(Start) { Margin = 80, YMin = 0, YMax = 40, Measures = hours.Select(h => new FanDiagram { Time = Start.AddHours(h), Value = 20 }).ToList() };
+            pixels.GenerateTheLine(FanColumnEnum.AirTemperatureValue, 2);
+            Assert.Equal(new[] { 2961d, 1521, 81 }, pixels.Line.Points.Select(p => p.X));
+            pixels.Measures = pixels.Measures.Take(1).ToList();
+            pixels.GenerateTheLine(FanColumnEnum.AirTemperatureValue, 2);
+            Assert.Equal(81, pixels.Line.Points.Single().X);
+
+            var exitPixels = new ExitDiagramPixelService(Start) { Margin = 80, Measures = hours.Select(h => new ExitDiagram { Time = Start.AddHours(h), Value = 20, Function = ExitFunctionEnum.AirHeat }).ToList() };
+            exitPixels.GenerateTheLine(ExitColumnEnum.ExitOneValue, 0, 40, 0, 100, 2);
+            Assert.Equal(new[] { 2961d, 1521, 81 }, exitPixels.Line.Points.Select(p => p.X));
+        }
+
+        [Fact]
         public void DatabaseFilesLoadWithAnEmptyFieldAndARepeatedMinute()
         {
             // Each field holds its column's number; the 3 o'clock rows have one empty field, the

@@ -253,10 +253,10 @@ namespace Growthanalyzer.Service.Diagram
             }
 
             this.divisor = 1;
-            double timeValue = (this.Measures.ElementAt(this.Measures.Count - 1).Time - this.Start).TotalMinutes;
-            // A span of zero makes the divisor infinite. Example: days 1 with 720 min of data
-            // gives a divisor of 2.
-            if (days * 1440 > timeValue)
+            // The span runs from Start to the later of the first and last time. A span of zero
+            // keeps the divisor 1. Example: days 1 with 720 min of data gives a divisor of 2.
+            double timeValue = Math.Abs((this.Measures.ElementAt(this.Measures.Count - 1).Time - this.Measures.ElementAt(0).Time).TotalMinutes);
+            if (days * 1440 > timeValue && timeValue > 0)
             {
                 this.divisor = days * 1440 / timeValue;
             }

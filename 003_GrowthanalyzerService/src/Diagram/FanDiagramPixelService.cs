@@ -81,12 +81,13 @@ namespace Growthanalyzer.Service.Diagram
 
             double factor = 1.00d;
 
-            double minutes = (this.Measures.ElementAt(Measures.Count - 1).Time - this.Start).TotalMinutes;
+            // The span runs from Start to the later of the first and last timestamps.
+            double minutes = Math.Abs((this.Measures.ElementAt(Measures.Count - 1).Time - this.Measures.ElementAt(0).Time).TotalMinutes);
 
             // Spreads a short series across the requested span. For example, 2 days is 2880
             // minutes, so 720 minutes of data gives a factor of 4. If all times are equal, minutes
-            // is 0 and the factor becomes infinity.
-            if ((days * 1440) > minutes)
+            // is 0 and the factor stays 1.
+            if ((days * 1440) > minutes && minutes > 0)
             {
                 factor = (days * 1440) / minutes;
             }
