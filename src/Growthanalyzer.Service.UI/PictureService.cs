@@ -45,7 +45,7 @@ namespace Growthanalyzer.Service.UI
                 calculatePicture -= 20;
                 // Example: a width of 1000 fits after shrinking to about 997; 997 - 20 = 977,
                 // which rounds down to 900 (5 steps of 180), minus 14 gives 886 pixels per piece.
-                calculatePicture = (int) ((double) calculatePicture/DIAGRAM_RANGE_BETWEEN_TWO_TIMES)*
+                calculatePicture = (int) (calculatePicture/DIAGRAM_RANGE_BETWEEN_TWO_TIMES)*
                                       DIAGRAM_RANGE_BETWEEN_TWO_TIMES - 14;
                 
                 // One piece per calculatePicture pixels of width. Rounding to 10 digits keeps a
