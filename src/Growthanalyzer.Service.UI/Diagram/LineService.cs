@@ -85,7 +85,7 @@ namespace Growthanalyzer.Service.UI.Diagram
             try
             {
                 // check if it is not already draw on the canvas.
-                var isDrawn = canvas.Children.OfType<Polyline>().Where(l => l.Stroke.ToString() == line.HexFormat).First();
+                canvas.Children.OfType<Polyline>().Where(l => l.Stroke.ToString() == line.HexFormat).First();
             }
             catch (Exception)
             {
@@ -93,7 +93,7 @@ namespace Growthanalyzer.Service.UI.Diagram
                 // curve.
                 if (line.Points.Count > 2)
                 {
-                    if (line.IsDotLine == true)
+                    if (line.IsDotLine)
                     {
                         polyLine.StrokeDashArray = new DoubleCollection { 4, 2 };
                     }
@@ -175,7 +175,6 @@ namespace Growthanalyzer.Service.UI.Diagram
                 lineName.Margin = new Thickness(position.X + 5, position.Y - 8, 0, 0);
                 lineName.FontSize = 8.9;
                 lineName.FontFamily = StringFontConverter.ConvertFromStringToFontFamily("Arial");
-                lineName.FontSize = 8.9;
                 lineName.FontWeight = StringFontConverter.ConvertFromStringToFontWeight("Bold");
             }
             catch (Exception)
