@@ -23,14 +23,14 @@ namespace Growthanalyzer.Service.UI.Diagram
             // the same size on top of it.
             foreach (Data.Models.Block block in diagram.Blocks)
             {
-                var firstBlock = new Rectangle();
-                firstBlock.Width = block.Width;
-                firstBlock.Height = block.Height;
-                firstBlock.Margin = new Thickness(block.Position.X, block.Position.Y, 0, 0);
-                firstBlock.Fill = StringBrushConverter.FromStringToBrushConvert(block.Background);
-                firstBlock.Stroke = StringBrushConverter.FromStringToBrushConvert(block.FrameBrush);
-                firstBlock.StrokeThickness = block.BorderWidth.Top;
-                canvas.Children.Add(firstBlock);
+                var blockRectangle = new Rectangle();
+                blockRectangle.Width = block.Width;
+                blockRectangle.Height = block.Height;
+                blockRectangle.Margin = new Thickness(block.Position.X, block.Position.Y, 0, 0);
+                blockRectangle.Fill = StringBrushConverter.FromStringToBrushConvert(block.Background);
+                blockRectangle.Stroke = StringBrushConverter.FromStringToBrushConvert(block.FrameBrush);
+                blockRectangle.StrokeThickness = block.BorderWidth.Top;
+                canvas.Children.Add(blockRectangle);
 
                 if (block.Title.Position != null)
                 {
@@ -129,13 +129,13 @@ namespace Growthanalyzer.Service.UI.Diagram
             // The plot area runs from y = 80 to 580, with the x axis starting at 81 and one pixel
             // per minute (1440 per day). This block fills from the alarm level down to the bottom.
             double userValuePixel = Helpers.PixelCalculator.CalculateYPixel( alarm, minimum, maximum);
-            var menRangeMinRectangle = new Rectangle();
-            menRangeMinRectangle.Stroke = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
-            menRangeMinRectangle.Fill = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
-            menRangeMinRectangle.Width = days * 1440 + 80 - 80;
-            menRangeMinRectangle.Height = 580 - userValuePixel;
-            menRangeMinRectangle.Margin = new Thickness(81, userValuePixel - 80 + 80, 0, 0);
-            canvas.Children.Add(menRangeMinRectangle);
+            var minAlarmRectangle = new Rectangle();
+            minAlarmRectangle.Stroke = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
+            minAlarmRectangle.Fill = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
+            minAlarmRectangle.Width = days * 1440;
+            minAlarmRectangle.Height = 580 - userValuePixel;
+            minAlarmRectangle.Margin = new Thickness(81, userValuePixel, 0, 0);
+            canvas.Children.Add(minAlarmRectangle);
         }
 
         /// <summary>
@@ -150,13 +150,13 @@ namespace Growthanalyzer.Service.UI.Diagram
         {
             // Fills from the top of the plot area (79) down to the alarm level.
             double userValuePixel = Helpers.PixelCalculator.CalculateYPixel(alarm, minimum, maximum);
-            var menRangeMaxRectangle = new Rectangle();
-            menRangeMaxRectangle.Stroke = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
-            menRangeMaxRectangle.Fill = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
-            menRangeMaxRectangle.Width = days * 1440 + 80 - 80;
-            menRangeMaxRectangle.Height = userValuePixel + 1 - 80;
-            menRangeMaxRectangle.Margin = new Thickness(81, 79, 0, 0);
-            canvas.Children.Add(menRangeMaxRectangle);
+            var maxAlarmRectangle = new Rectangle();
+            maxAlarmRectangle.Stroke = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
+            maxAlarmRectangle.Fill = StringBrushConverter.FromStringToBrushConvert("#aacdcdcd");
+            maxAlarmRectangle.Width = days * 1440;
+            maxAlarmRectangle.Height = userValuePixel + 1 - 80;
+            maxAlarmRectangle.Margin = new Thickness(81, 79, 0, 0);
+            canvas.Children.Add(maxAlarmRectangle);
         }
 
         /// <summary>
