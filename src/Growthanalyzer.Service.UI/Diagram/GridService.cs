@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using Growthanalyzer.Converters;
+using Growthanalyzer.DataType.Constants;
 
 namespace Growthanalyzer.Service.UI.Diagram
 {
@@ -20,7 +21,7 @@ namespace Growthanalyzer.Service.UI.Diagram
         {
             // Vertical grid lines are found by their fixed gray color and equal X values. They are
             // added only when none exist, so calling this twice does not draw duplicates.
-            var gridlines = canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == "#FFD7D7D7" && g.X1 == g.X2).ToList();
+            var gridlines = canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == ColorConstants.GRID_LINES && g.X1 == g.X2).ToList();
             if (gridlines == null || gridlines.Count == 0)
             {
                 // Each grid model needs at least two points; only the first two are used.
@@ -48,7 +49,7 @@ namespace Growthanalyzer.Service.UI.Diagram
         {
             // Horizontal grid lines: same color, equal Y values, and the same add-only-when-none
             // rule as AddXGrid.
-            var gridlines = canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == "#FFD7D7D7" && g.Y1 == g.Y2).ToList();
+            var gridlines = canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == ColorConstants.GRID_LINES && g.Y1 == g.Y2).ToList();
             if (gridlines == null || gridlines.Count == 0)
             {
                 foreach (Growthanalyzer.Data.Models.Line grd in coordinateSystem.Grids.Where(g => g.Points.ElementAt(0).Y == g.Points.ElementAt(1).Y).ToList())
@@ -76,7 +77,7 @@ namespace Growthanalyzer.Service.UI.Diagram
         {
             // ToList copies the matches first, because the children collection cannot change while
             // it is being enumerated.
-            foreach (var gridLine in canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == "#FFD7D7D7" && g.X1 == g.X2).ToList())
+            foreach (var gridLine in canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == ColorConstants.GRID_LINES && g.X1 == g.X2).ToList())
                 canvas.Children.Remove(gridLine);
         }
 
@@ -86,7 +87,7 @@ namespace Growthanalyzer.Service.UI.Diagram
         /// <param name="canvas">Canvas.</param>
         public static void RemoveYGrid(Canvas canvas)
         {
-            foreach (var gridLine in canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == "#FFD7D7D7" && g.Y1 == g.Y2).ToList())
+            foreach (var gridLine in canvas.Children.OfType<Line>().Where(g => g.Stroke.ToString() == ColorConstants.GRID_LINES && g.Y1 == g.Y2).ToList())
                 canvas.Children.Remove(gridLine);
         }
     }
