@@ -7,24 +7,24 @@ namespace Growthanalyzer.Helpers
     {
 		public static String SeparateTextInFewWords(String text)
 		{
-			String subProfile = "";
+			String separatedText = "";
 			// Splits before each capital except at the start, so "HeightForAge" becomes "Height",
 			// "For", "Age".
-			String[] prof = Regex.Split(text, "(?<!^)(?=[A-Z])");
-			for (int i = 0; i < prof.Length; i++)
+			String[] words = Regex.Split(text, "(?<!^)(?=[A-Z])");
+			for (int i = 0; i < words.Length; i++)
 			{
 				if (i == 0)
 				{
-					subProfile = prof[i].Trim();
+					separatedText = words[i].Trim();
 				}
 				else
 				{
 					// Later words are lowercased, giving "Height for age"; an empty input returns
 					// an empty string.
-					subProfile += " " + prof[i].Trim().ToLower();
+					separatedText += " " + words[i].Trim().ToLower();
 				}
 			}
-			return subProfile;
+			return separatedText;
 		}
 	}
 }
