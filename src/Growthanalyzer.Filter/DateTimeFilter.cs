@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Growthanalyzer.DataType.Enumerations;
 using Growthanalyzer.Data.Models;
 using Growthanalyzer.Service.Database;
 using Growthanalyzer.Service.Database.Interface;
@@ -49,16 +50,16 @@ namespace Growthanalyzer.Filter
                 Data.Models.Filter filter = new Data.Models.Filter()
                 {
                     Date = line.Key,
-                    AirTemperatureValue = line.Value[0],
-                    AirTemperatureMax = line.Value[3],
-                    AirTemperatureMin = line.Value[4],
-                    FluidTemperatureValue = line.Value[10],
-                    FluidTemperatureMax = line.Value[11],
-                    FluidTemperatureMin = line.Value[12],
-                    HumidityValue = line.Value[5],
-                    HumidityMax = line.Value[8],
-                    HumidityMin = line.Value[9],
-                    LightValue = line.Value[13]
+                    AirTemperatureValue = line.Value[(int)FanColumnEnum.AirTemperatureValue],
+                    AirTemperatureMax = line.Value[(int)FanColumnEnum.AirTemperatureMaxAlarm],
+                    AirTemperatureMin = line.Value[(int)FanColumnEnum.AirTemperatureMinAlarm],
+                    FluidTemperatureValue = line.Value[(int)FanColumnEnum.FluidTemperatureValue],
+                    FluidTemperatureMax = line.Value[(int)FanColumnEnum.FluidTemperatureMaxAlarm],
+                    FluidTemperatureMin = line.Value[(int)FanColumnEnum.FluidTemperatureMinAlarm],
+                    HumidityValue = line.Value[(int)FanColumnEnum.HumidityValue],
+                    HumidityMax = line.Value[(int)FanColumnEnum.HumidityMaxAlarm],
+                    HumidityMin = line.Value[(int)FanColumnEnum.HumidityMinAlarm],
+                    LightValue = line.Value[(int)FanColumnEnum.LightValue]
                 };
                 allFilters.Add(filter);
             }

@@ -34,19 +34,19 @@ namespace Growthanalyzer.Filter
 
             if (this.FilterType == ValueFilterEnum.AirTemperature)
             {
-                column = 0;
+                column = (byte)FanColumnEnum.AirTemperatureValue;
             }
             else if (this.FilterType == ValueFilterEnum.FluidTemperature)
             {
-                column = 10;
+                column = (byte)FanColumnEnum.FluidTemperatureValue;
             }
             else if (this.FilterType == ValueFilterEnum.Humidity)
             {
-                column = 5;
+                column = (byte)FanColumnEnum.HumidityValue;
             }
             else
             {
-                column = 13;
+                column = (byte)FanColumnEnum.LightValue;
             }
 
             // Both bounds are inclusive; if Minimum is greater than Maximum nothing matches, and a
@@ -61,10 +61,10 @@ namespace Growthanalyzer.Filter
                 Growthanalyzer.Data.Models.Filter filter = new Growthanalyzer.Data.Models.Filter()
                 {
                     Date = filtered.Key,
-                    AirTemperatureValue = filtered.Value[0],
-                    FluidTemperatureValue = filtered.Value[10],
-                    HumidityValue = filtered.Value[5],
-                    LightValue = filtered.Value[13]
+                    AirTemperatureValue = filtered.Value[(int)FanColumnEnum.AirTemperatureValue],
+                    FluidTemperatureValue = filtered.Value[(int)FanColumnEnum.FluidTemperatureValue],
+                    HumidityValue = filtered.Value[(int)FanColumnEnum.HumidityValue],
+                    LightValue = filtered.Value[(int)FanColumnEnum.LightValue]
                 };
                 allFilters.Add(filter);
             }
