@@ -38,11 +38,11 @@ namespace Growthanalyzer.Filter
         public HashSet<Data.Models.Filter> GetAllCSVData(SortedDictionary<DateTime, double[]> information)
         {
             // Both bounds are exclusive, so a reading stamped exactly at Start or End is left out.
-            var start_end = information
+            var readingsInSpan = information
                 .Where(t => t.Key > Start && t.Key < End)
                 .ToDictionary(d => d.Key, d => d.Value);
             HashSet<Data.Models.Filter> allFilters = new HashSet<Data.Models.Filter>();
-            foreach (var line in start_end)
+            foreach (var line in readingsInSpan)
             {
                 // Column layout of a row: 0 air, 3/4 air max/min, 5 humidity, 8/9 humidity
                 // max/min, 10-12 fluid value/max/min, 13 light; a row shorter than 14 values
