@@ -18,13 +18,13 @@ namespace Growthanalyzer.Updater.Service
         public System.Net.WebClient Client { get; private set; }
         public string ApplicationDownloadLink { get; set; }
 
-        public void DownloadNewVersion(string localDirectory)
+        public void DownloadNewVersion(string localFilePath)
         {
             var url = new Uri(ApplicationDownloadLink);
-            Client.DownloadFileAsync(url, localDirectory);
+            Client.DownloadFileAsync(url, localFilePath);
         }
 
-        public void MoveFileInAppDirectory(string localDirectory)
+        public void MoveFileInAppDirectory(string localFilePath)
         {
             var fileName = Path.GetFileName(ApplicationDownloadLink);
             var newFileName = applicationDirectory + "\\Update\\" + fileName;
@@ -33,7 +33,7 @@ namespace Growthanalyzer.Updater.Service
                 Directory.CreateDirectory(applicationDirectory + "\\Update");
 
             if (!File.Exists(newFileName))
-                File.Move(localDirectory, newFileName);
+                File.Move(localFilePath, newFileName);
         }
     }
 }

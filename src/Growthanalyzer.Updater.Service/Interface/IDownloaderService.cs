@@ -6,7 +6,7 @@ namespace Growthanalyzer.Updater.Service.Interface
     {
         WebClient Client { get; }
         string ApplicationDownloadLink { get; set; }
-        void DownloadNewVersion(string localDirectory);
-        void MoveFileInAppDirectory(string localDirectory);
+        void DownloadNewVersion(string localFilePath);
+        void MoveFileInAppDirectory(string localFilePath);
     }
 }
