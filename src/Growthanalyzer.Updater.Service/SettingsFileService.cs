@@ -12,23 +12,22 @@ namespace Growthanalyzer.Updater.Service
             var updateXmlFile = new XmlDocument();
             updateXmlFile.Load("http://localhost:8080/xampp/growthanalyzer/Update.xml");
 
-            var myNode = updateXmlFile.SelectSingleNode("Update/" + node).InnerText;
-            return myNode;
+            return updateXmlFile.SelectSingleNode("Update/" + node).InnerText;
         }
 
         public static string ReadDatabaseSetting(string parrentNode, string node)
         {
-            var updateXmlDatabaseSettingsFile = new XmlDocument();
-            updateXmlDatabaseSettingsFile.Load("C:\\Growthanalyzer\\Resources\\Settings.xml");
+            var settingsFile = new XmlDocument();
+            settingsFile.Load("C:\\Growthanalyzer\\Resources\\Settings.xml");
 
             XmlNode databaseNode;
             if (string.IsNullOrEmpty(parrentNode))
             {
-                databaseNode = updateXmlDatabaseSettingsFile.DocumentElement.SelectSingleNode("/Settings/" + node);
+                databaseNode = settingsFile.DocumentElement.SelectSingleNode("/Settings/" + node);
             }
             else
             {
-                databaseNode = updateXmlDatabaseSettingsFile.DocumentElement.SelectSingleNode("/Settings/" + parrentNode + "/" + node);
+                databaseNode = settingsFile.DocumentElement.SelectSingleNode("/Settings/" + parrentNode + "/" + node);
             }
 
             return databaseNode.InnerText;
