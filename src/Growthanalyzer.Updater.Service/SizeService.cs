@@ -20,7 +20,7 @@ namespace Growthanalyzer.Updater.Service
 
         public static string ConvertToReadableSize(long size)
         {
-            double convertedSize = (double)size;
+            double convertedSize = size;
             string fixedSize = size + " B";
             if (size >= 0x400 && size < 0x100000) //If file size is greater than 1KB but less than 1MB
             {
