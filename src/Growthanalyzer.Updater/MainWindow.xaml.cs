@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
 using System.Windows.Threading;
-using System.Threading;
 using System.Threading.Tasks;
 using Growthanalyzer.Updater.Service;
 using Growthanalyzer.Updater.Service.Interface;
