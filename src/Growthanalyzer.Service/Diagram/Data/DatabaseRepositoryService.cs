@@ -50,15 +50,15 @@ namespace Growthanalyzer.Service.Diagram.Data
                     string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' });
                     // Column 10 holds the timestamp in a format without padding, such as "2019-3-7
                     // 9:5". The timestamp is parsed with the current culture.
-                    date = DateTime.ParseExact(valsInStringFormat[10], "yyyy-M-d H:m", null);
+                    date = DateTime.ParseExact(valsInStringFormat[(int)ExitColumnEnum.DateAndTime], "yyyy-M-d H:m", null);
 
                     for (int j = 0; j < valsInStringFormat.Length; j++)
                     {
-                        if (j != 10)
+                        if (j != (int)ExitColumnEnum.DateAndTime)
                         {
                             // Throws if a row has more fields than the enum has members plus one.
                             // An empty field reads as 0.
-                            vals[(int)coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
+                            vals[coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
                             coorectionWrite++;
                         }
                     }
@@ -83,13 +83,13 @@ namespace Growthanalyzer.Service.Diagram.Data
                     byte coorectionWrite = 0;
                     string[] valsInStringFormat = readedLineFromDatabaseFile.Split(new char[] { ',' });
                     // In fan rows the timestamp is column 21.
-                    date = DateTime.ParseExact(valsInStringFormat[21], "yyyy-M-d H:m", null);
+                    date = DateTime.ParseExact(valsInStringFormat[(int)FanColumnEnum.DateAndTime], "yyyy-M-d H:m", null);
 
                     for (int j = 0; j < valsInStringFormat.Length; j++)
                     {
-                        if (j != 21)
+                        if (j != (int)FanColumnEnum.DateAndTime)
                         {
-                            vals[(int)coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
+                            vals[coorectionWrite] = valsInStringFormat[j] == "" ? 0 : StringToDoubleConverter.ParseStringToDouble(valsInStringFormat[j]);
                             coorectionWrite++;
                         }
                     }
