@@ -254,7 +254,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                                 // right-side points from column 5. The double is truncated to int
                                 // before the cast. A code with no matching member still casts and
                                 // is stored as that number.
-                                measurement.Function = (ExitFunctionEnum)(int)time.Value[0];
+                                measurement.Function = (ExitFunctionEnum)(int)time.Value[(int)ExitColumnEnum.ExitOneFunction];
                             }
 
                             // right measurement columns
@@ -263,7 +263,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                                 || (ExitColumnEnum)no == ExitColumnEnum.ExitTwoHysteresis)
                             {
                                 measurement.CoordinateSystem = ExitDiagramEnum.ExitTwo;
-                                measurement.Function = (ExitFunctionEnum)(int)time.Value[5];
+                                measurement.Function = (ExitFunctionEnum)(int)time.Value[(int)ExitColumnEnum.ExitTwoFunction];
                             }
 
                             // Columns outside both branches, for example any new enum member, are
@@ -543,7 +543,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                     // the same numeric scale as the other points. This point gets no
                     // CoordinateSystem, so it keeps that property's default value.
                     byte dayNight = (bool)fan.GetType().GetProperties().ElementAt(DayNightPositionOnFanTable).GetValue(fan) ? (byte)1 : (byte)0;
-                    fan16.Value = (double)dayNight;
+                    fan16.Value = dayNight;
                     this.AllFanMeasures.Add(fan16);
                 }
             }
