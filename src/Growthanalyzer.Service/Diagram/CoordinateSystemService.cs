@@ -285,7 +285,7 @@ namespace Growthanalyzer.Service.Diagram
                         if (list.Count != 0)
                         {
                             exitDiagramPixelService.Measures = list;
-                            // In the Flödestemp diagram, every column is scaled with the exit-one
+                            // In the ExitOne diagram, every column is scaled with the exit-one
                             // degree and percent limits.
                             exitDiagramPixelService.GenerateTheLine((ExitColumnEnum)exitValues, exitOneDegreeMin,
                                 exitOneDegreeMax, exitOnePercentMin, exitOnePercentMax, DaysLength);
@@ -299,7 +299,7 @@ namespace Growthanalyzer.Service.Diagram
                         if (list.Count != 0)
                         {
                             exitDiagramPixelService.Measures = list;
-                            // In the Utetemperatur diagram, every column is scaled with the
+                            // In the ExitTwo diagram, every column is scaled with the
                             // exit-two limits.
                             exitDiagramPixelService.GenerateTheLine((ExitColumnEnum)exitValues, exitTwoDegreeMin,
                                 exitTwoDegreeMax, exitTwoPercentMin, exitTwoPercentMax, DaysLength);
@@ -524,8 +524,8 @@ namespace Growthanalyzer.Service.Diagram
 
                 if ((FanDiagramEnum)diagramType == FanDiagramEnum.AirTemperature)
                 {
-                    // The angle diagrams are labelled in degrees. Fuqty and Varvtal are labelled
-                    // in percent.
+                    // The AirTemperature and FluidTemperature diagrams are labelled in degrees.
+                    // Humidity and Light are labelled in percent.
                     fanDiagramService.MakeYAxis("°");
                 }
                 else if ((FanDiagramEnum)diagramType == FanDiagramEnum.FluidTemperature)

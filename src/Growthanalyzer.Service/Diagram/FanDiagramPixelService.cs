@@ -36,7 +36,7 @@ namespace Growthanalyzer.Service.Diagram
 
             switch (columnType)
             {
-                // Target, uniform and limit columns are drawn dotted so they stand apart from the
+                // Target, hysteresis and limit columns are drawn dotted so they stand apart from the
                 // measured values.
                 case FanColumnEnum.AirTemperatureSetFan:
                 case FanColumnEnum.HumiditySetFan:

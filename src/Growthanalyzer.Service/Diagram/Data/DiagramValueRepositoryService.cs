@@ -228,7 +228,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                 {
                     foreach (var no in Enum.GetValues(typeof(ExitColumnEnum)))
                     {
-                        // These three columns are never turned into exit points.
+                        // These five columns are never turned into exit points.
                         if ((ExitColumnEnum)no != ExitColumnEnum.ExitOneFunction && (ExitColumnEnum)no != ExitColumnEnum.ExitTwoFunction
                             && (ExitColumnEnum)no != ExitColumnEnum.ExitOne && (ExitColumnEnum)no != ExitColumnEnum.ExitTwo
                             && (ExitColumnEnum)no != ExitColumnEnum.DateAndTime)
@@ -243,21 +243,21 @@ namespace Growthanalyzer.Service.Diagram.Data
                             // the row length throws.
                             measurement.Value = time.Value[(int)measurement.ColumnType];
 
-                            // left measurement columns
+                            // ExitOne measurement columns
                             if ((ExitColumnEnum)no == ExitColumnEnum.ExitOneValue
                                 || (ExitColumnEnum)no == ExitColumnEnum.ExitOneHysteresis
                                 || (ExitColumnEnum)no == ExitColumnEnum.ExitOneSet)
                             {
                                 measurement.CoordinateSystem = ExitDiagramEnum.ExitOne;
 
-                                // Left-side points take their function from column 0 and
-                                // right-side points from column 5. The double is truncated to int
+                                // ExitOne points take their function from column 0 and
+                                // ExitTwo points from column 5. The double is truncated to int
                                 // before the cast. A code with no matching member still casts and
                                 // is stored as that number.
                                 measurement.Function = (ExitFunctionEnum)(int)time.Value[(int)ExitColumnEnum.ExitOneFunction];
                             }
 
-                            // right measurement columns
+                            // ExitTwo measurement columns
                             else if ((ExitColumnEnum)no == ExitColumnEnum.ExitTwoValue
                                 || (ExitColumnEnum)no == ExitColumnEnum.ExitTwoSet
                                 || (ExitColumnEnum)no == ExitColumnEnum.ExitTwoHysteresis)
@@ -377,7 +377,7 @@ namespace Growthanalyzer.Service.Diagram.Data
                             // column each line shows.
                             measurement.Value = time.Value[(int)measurement.Type];
 
-                            // left measurement columns
+                            // AirTemperature measurement columns
                             if ((FanColumnEnum)no == FanColumnEnum.AirTemperatureValue
                                 || (FanColumnEnum)no == FanColumnEnum.AirTemperatureSetFan
                                 || (FanColumnEnum)no == FanColumnEnum.AirTemperatureHysteresis
@@ -387,20 +387,20 @@ namespace Growthanalyzer.Service.Diagram.Data
                                 measurement.CoordinateSystem = FanDiagramEnum.AirTemperature;
                             }
 
-                            // right measurement columns
+                            // Humidity measurement columns
                             else if ((FanColumnEnum)no == FanColumnEnum.HumidityValue || (FanColumnEnum)no == FanColumnEnum.HumiditySetFan || (FanColumnEnum)no == FanColumnEnum.HumidityHysteresis
                                 || (FanColumnEnum)no == FanColumnEnum.HumidityMaxAlarm || (FanColumnEnum)no == FanColumnEnum.HumidityMinAlarm)
                             {
                                 measurement.CoordinateSystem = FanDiagramEnum.Humidity;
                             }
 
-                            // right upper measurement columns
+                            // FluidTemperature measurement columns
                             else if ((FanColumnEnum)no == FanColumnEnum.FluidTemperatureValue || (FanColumnEnum)no == FanColumnEnum.FluidTemperatureMaxAlarm || (FanColumnEnum)no == FanColumnEnum.FluidTemperatureMinAlarm)
                             {
                                 measurement.CoordinateSystem = FanDiagramEnum.FluidTemperature;
                             }
 
-                            // right lower measurement columns
+                            // Light measurement columns
                             else if ((FanColumnEnum)no == FanColumnEnum.LightValue || (FanColumnEnum)no == FanColumnEnum.SwitchLevel)
                             {
                                 measurement.CoordinateSystem = FanDiagramEnum.Light;
