@@ -1,5 +1,6 @@
 using Catel.IoC;
 using Catel.Services;
+using Growthanalyzer.DataType.Constants;
 using Growthanalyzer.DataType.Enumerations;
 using System;
 using System.Collections.Generic;
@@ -80,7 +81,7 @@ namespace Growthanalyzer.Service.Diagram
             {
                 // Day and night blocks are told apart by the day background colour set in
                 // MakeDayNightBlocks; if that colour changes, both places must change together.
-                if (block.Background == "#FFE7E8E9")
+                if (block.Background == ColorConstants.DAY_DIAGRAM_BLOCK)
                 {
                     block.Title.Title = newDayBlockValue;
                 }
@@ -126,14 +127,14 @@ namespace Growthanalyzer.Service.Diagram
                 Block block = new Block();
                 if (item.Value == 1)
                 {
-                    block.Background = "#FFE7E8E9";
-                    block.Title.Template.Foreground = "#FF373736";
+                    block.Background = ColorConstants.DAY_DIAGRAM_BLOCK;
+                    block.Title.Template.Foreground = ColorConstants.DAY_DIAGRAM_LABEL;
                     block.Title.Title = dayValue;
                 }
                 else
                 {
-                    block.Background = "#FF615F61";
-                    block.Title.Template.Foreground = "#FFFEFDFA";
+                    block.Background = ColorConstants.NIGHT_DIAGRAM_BLOCK;
+                    block.Title.Template.Foreground = ColorConstants.NIGHT_DIAGRAM_LABEL;
                     block.Title.Title = nightValue;
                 }
 
