@@ -7,6 +7,7 @@ using Growthanalyzer.Data.Models;
 using Growthanalyzer.Service.Diagram.Data;
 using Growthanalyzer.Helpers;
 using Growthanalyzer.Converters;
+using Growthanalyzer.DataType.Constants;
 using Growthanalyzer.DataType.Enumerations;
 
 namespace Growthanalyzer.Service.Diagram
@@ -199,7 +200,7 @@ namespace Growthanalyzer.Service.Diagram
             for (int i = 1; i < this.XAxisesPixels.Count; i++)
             {
                 Line xLine = new Line();
-                xLine.HexFormat = "#FFD7D7D7";
+                xLine.HexFormat = ColorConstants.GRID_LINES;
                 xLine.IsDotLine = false;
                 xLine.Tickness = 2;
                 xLine.Points.Add(new Point(this.XAxisesPixels.ElementAtOrDefault(i).Value, this.CoordinateSystem.Height - this.CoordinateSystem.Margin - 1.0));
@@ -214,7 +215,7 @@ namespace Growthanalyzer.Service.Diagram
             for (int i = 1; i < this.yAxisesPixels.Count; i++)
             {
                 Line yLine = new Line();
-                yLine.HexFormat = "#FFD7D7D7";
+                yLine.HexFormat = ColorConstants.GRID_LINES;
                 yLine.IsDotLine = false;
                 yLine.Tickness = 2;
                 yLine.Points.Add(new Point(this.CoordinateSystem.Margin + 1.0, this.yAxisesPixels.ElementAtOrDefault(i).Value));
