@@ -185,7 +185,6 @@ namespace Growthanalyzer.Service.Diagram
                 yAxisesPixelsList.Add(PixelCalculator.CalculateYPixel(value,minValue,maxValue));
             }
 
-            int size = Math.Min(yAxisesPixelsList.Count, yAxisesValues.Count);
             // Adding a value that is already present throws, so the range generator must yield
             // distinct values.
             for (int i = 0; i < yAxisesValues.Count; i++)
