@@ -1,3 +1,4 @@
+using Growthanalyzer.DataType.Constants;
 using Growthanalyzer.DataType.Enumerations;
 using Growthanalyzer.Service.Diagram.Data;
 using Growthanalyzer.Service.Diagram.Data.Interface;
@@ -363,7 +364,7 @@ namespace Growthanalyzer.Service.Diagram
                 // A fresh pixel service and diagram service are made for each diagram type, so the
                 // lines and blocks of one type do not carry over into the next.
                 exitDiagramPixelService = new ExitDiagramPixelService(Time);
-                exitDiagramPixelService.Margin = 80;
+                exitDiagramPixelService.Margin = DiagramConstants.MARGIN_BETWEEN_FRAME_AND_DIAGRAM;
                 // The exit pixel service's height also sets the exit canvas height.
                 exitDiagramPixelService.Height = 660;
 
@@ -458,7 +459,7 @@ namespace Growthanalyzer.Service.Diagram
                 // A fresh service per type keeps each type's Y range and line state apart.
                 // Afterwards the fields refer to the last type built.
                 fanDiagramPixelService = new FanDiagramPixelService(Time);
-                fanDiagramPixelService.Margin = 80;
+                fanDiagramPixelService.Margin = DiagramConstants.MARGIN_BETWEEN_FRAME_AND_DIAGRAM;
                 fanDiagramPixelService.Height = 660;
 
                 fanDiagramPixelService.YMax = StringToDoubleConverter.ParseStringToDouble(
