@@ -558,7 +558,7 @@ namespace Growthanalyzer.Service.Diagram
                 {
                     // The value at column 15 is cast to byte, which truncates any fraction.
                     // Dictionary.Add throws if two rows share a timestamp.
-                    dayNightValues.Add(part.Key, (byte)part.Value[15]);
+                    dayNightValues.Add(part.Key, (byte)part.Value[(int)FanColumnEnum.DayNight]);
                 }
             }
             else if(dataType == "SQLite")
@@ -593,7 +593,7 @@ namespace Growthanalyzer.Service.Diagram
             {
                 foreach (var part in diagramValueRepositoryService.PartOfFanData)
                 {
-                    dayNightValues.Add(part.Key, (byte)part.Value[15]);
+                    dayNightValues.Add(part.Key, (byte)part.Value[(int)FanColumnEnum.DayNight]);
                 }
             }
             else if(dataType == "SQLite")
