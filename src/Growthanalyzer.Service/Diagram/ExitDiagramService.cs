@@ -44,7 +44,7 @@ ExitDiagramService(DateTime start)
         {
             if (this.yAxisesPixels.Count == 0)
             {
-                CalculaTeYAxis(degreeMin, degreeMax, percentMin, percentMax);
+                CalculateYAxis(degreeMin, degreeMax, percentMin, percentMax);
 
                 byte i = 0;
                 List<string> axisesTitles = new List<string>();
@@ -76,7 +76,7 @@ ExitDiagramService(DateTime start)
                 foreach (KeyValuePair<string, double> values in this.yAxisesPixels)
                 {
                     // Splitting a title back into its degree and percent parts relies on the
-                    // "degree/percent" format built in CalculaTeYAxis.
+                    // "degree/percent" format built in CalculateYAxis.
                     double degree = double.Parse(values.Key.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0]);
                     double percent = double.Parse(values.Key.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[1]);
                 }
@@ -94,12 +94,12 @@ ExitDiagramService(DateTime start)
 
             if (this.yAxisesPixels.Count == 0)
             {
-                CalculaTeYAxis(degreeMin, degreeMax, percentMin, percentMax);
+                CalculateYAxis(degreeMin, degreeMax, percentMin, percentMax);
             }
             else
             {
                 this.ClearTheOldPixelValues();
-                CalculaTeYAxis(degreeMin, degreeMax, percentMin, percentMax);
+                CalculateYAxis(degreeMin, degreeMax, percentMin, percentMax);
             }
 
             byte divisor = MakeCorrectDivisor((byte)this.yAxisesPixels.Count, 2);
@@ -135,7 +135,7 @@ ExitDiagramService(DateTime start)
         /// Pixels come only from the degree range. Percent values share the degree row at the same
         /// index.
         /// </summary>
-        private void CalculaTeYAxis(double degreeMin, double degreeMax, double percentMin, double percentMax)
+        private void CalculateYAxis(double degreeMin, double degreeMax, double percentMin, double percentMax)
         {
             List<double> pixelList = new List<double>();
 
