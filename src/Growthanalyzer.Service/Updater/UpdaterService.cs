@@ -25,8 +25,8 @@ namespace Growthanalyzer.Service.Updater
         {
             // All four checks always run, since there is no early return, so the network request
             // and remote reads happen even when an earlier check fails.
-            bool diskSpaceTest = this.checker.CheckTheUserRights();
-            bool userRightsTest = this.checker.CheckTheDiskSpace();
+            bool userRightsTest = this.checker.CheckTheUserRights();
+            bool diskSpaceTest = this.checker.CheckTheDiskSpace();
             bool versionTest = this.checker.CheckTheVersion();
             bool internetTest = this.checker.CheckForInternetConnection(url);
 
