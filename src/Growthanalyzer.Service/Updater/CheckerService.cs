@@ -15,13 +15,13 @@ namespace Growthanalyzer.Service.Updater
     /// </summary>
     public class CheckerService : ICheckerService
     {
-        readonly string applicationDirectory;
+        readonly string applicationPath;
 
         public CheckerService()
         {
             // This is the full path of the executing assembly file, used only to find its drive
             // root.
-            this.applicationDirectory = Assembly.GetExecutingAssembly().Location;
+            this.applicationPath = Assembly.GetExecutingAssembly().Location;
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Growthanalyzer.Service.Updater
         public bool CheckTheDiskSpace()
         {
             // Getting root directory
-            string root = Path.GetPathRoot(applicationDirectory);
+            string root = Path.GetPathRoot(applicationPath);
 
             long diskSize = 0;
 
