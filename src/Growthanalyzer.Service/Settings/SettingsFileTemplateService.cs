@@ -156,19 +156,19 @@ namespace Growthanalyzer.Service.Settings
         private static string SetApplicationLanguage()
         {
             // Get the userslanguage from users culture
-            string units = Thread.CurrentThread.CurrentCulture.EnglishName;
+            string languageName = Thread.CurrentThread.CurrentCulture.EnglishName;
             // Takes the first word of the English name, so "German (Germany)" becomes "German". A
             // name without a space makes IndexOf return -1, and Substring then throws.
-            units = units.Substring(0, units.IndexOf(" "));
+            languageName = languageName.Substring(0, languageName.IndexOf(" "));
 
             // Going for every single value in the enumerator
             foreach (PossibleLanguagesEnum language in Enum.GetValues(typeof(PossibleLanguagesEnum)))
             {
                 // Checking if the given language comes from dataType, is in that class
-                if (units == language.ToString())
+                if (languageName == language.ToString())
                 {
                     // Return that CurrentCulture
-                    return units;
+                    return languageName;
                 }
             }
 
