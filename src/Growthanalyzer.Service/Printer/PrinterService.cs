@@ -127,23 +127,23 @@ namespace Growthanalyzer.Service.Printer
 
         public string GetDefaultPrinterPaper()
         {
-            string tempString = string.Empty;
+            string paperName = string.Empty;
 
             foreach (PaperSize paperSize in this.Settings.PaperSizes)
             {
                 if (paperSize.Kind.ToString() == "A4")
                 {
-                    tempString = paperSize.Kind.ToString();
+                    paperName = paperSize.Kind.ToString();
                 }
             }
 
-            if (string.IsNullOrWhiteSpace(tempString))
+            if (string.IsNullOrWhiteSpace(paperName))
             {
                 // Used when A4 is absent. It throws when the printer reports no paper sizes.
-                tempString = this.Settings.PaperSizes[0].Kind.ToString();
+                paperName = this.Settings.PaperSizes[0].Kind.ToString();
             }
 
-            return tempString;
+            return paperName;
         }
 
         public string GetDefaultPrinterResolution()
