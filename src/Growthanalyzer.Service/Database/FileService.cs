@@ -89,11 +89,11 @@ namespace Growthanalyzer.Service.Database
                 var pathToExitInfo = @"C:\Growthanalyzer\Databases\Exit" + databaseName + ".CSV";
                 File.Create(pathToExitInfo).Close();
 
-                using (StreamWriter fanWriter = new StreamWriter(pathToExitInfo))
+                using (StreamWriter exitWriter = new StreamWriter(pathToExitInfo))
                 {
                     for (int i = 0; i < this.exitDataMeasures.Count; i++)
                     {
-                        fanWriter.WriteLine(this.exitDataMeasures[i]);
+                        exitWriter.WriteLine(this.exitDataMeasures[i]);
                     }
                 }
             }
@@ -141,11 +141,11 @@ namespace Growthanalyzer.Service.Database
                 }
             }
 
-            using (StreamWriter fanWriter = File.AppendText(exitDatabase))
+            using (StreamWriter exitWriter = File.AppendText(exitDatabase))
             {
                 for (int i = 0; i < this.exitDataMeasures.Count; i++)
                 {
-                    fanWriter.WriteLine(this.exitDataMeasures[i]);
+                    exitWriter.WriteLine(this.exitDataMeasures[i]);
                 }
             }
 
@@ -153,7 +153,7 @@ namespace Growthanalyzer.Service.Database
             {
                 // The culture is switched so that ParseExact and ToString use en-US formats; it is
                 // restored afterwards, also if parsing throws.
-                var cap = Thread.CurrentThread.CurrentCulture;
+                var oldCulture = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
                 try
                 {
@@ -165,7 +165,7 @@ namespace Growthanalyzer.Service.Database
                 }
                 finally
                 {
-                    Thread.CurrentThread.CurrentCulture = cap;
+                    Thread.CurrentThread.CurrentCulture = oldCulture;
                 }
             }
         }
@@ -206,7 +206,7 @@ namespace Growthanalyzer.Service.Database
             var firstMeasureTimeLine = this.fanDataMeasures[0].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var lastMeasureTimeLine = this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-            var cap = Thread.CurrentThread.CurrentCulture;
+            var oldCulture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
 
             // Column 21 holds the logger timestamp in the format written by the controller, for
@@ -221,7 +221,7 @@ namespace Growthanalyzer.Service.Database
                                     { "FirstMeasureTime", startMeasureTime.ToString() },
                                     { "LastMeasureTime", lastMeasureTime.ToString() }
                                 };
-            Thread.CurrentThread.CurrentCulture = cap;
+            Thread.CurrentThread.CurrentCulture = oldCulture;
             SettingsFileService.AddParrentAndChildsNodes("Database", "Databases", databaseInfoDictionary);
         }
 
@@ -234,7 +234,7 @@ namespace Growthanalyzer.Service.Database
             var lineNumber = 0;
             string lastTimeRead = string.Empty;
 
-            var cap = Thread.CurrentThread.CurrentCulture;
+            var oldCulture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
             foreach (var dataLine in loggerLines)
             {
@@ -444,7 +444,7 @@ namespace Growthanalyzer.Service.Database
             }
 
             // This restore is skipped when parsing throws, which leaves the thread in en-US.
-            Thread.CurrentThread.CurrentCulture = cap;
+            Thread.CurrentThread.CurrentCulture = oldCulture;
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace Growthanalyzer.Service.Database
 
         private Dictionary<DateTime, string[]> ReadOldDatabase(string database, DiagramTypeEnum diagramType)
         {
-            var fanFile = new Dictionary<DateTime, string[]>();
+            var databaseLines = new Dictionary<DateTime, string[]>();
             using (var fs = File.Open(database, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (var bs = new BufferedStream(fs))
@@ -495,18 +495,18 @@ namespace Growthanalyzer.Service.Database
                             {
                                 // Dictionary.Add throws if the old file holds two lines with the
                                 // same timestamp.
-                                fanFile.Add(DateTime.Parse(cell[21]), cell);
+                                databaseLines.Add(DateTime.Parse(cell[21]), cell);
                             }
                             else
                             {
-                                fanFile.Add(DateTime.Parse(cell[10]), cell);
+                                databaseLines.Add(DateTime.Parse(cell[10]), cell);
                             }
                         }
                     }
                 }
             }
 
-            return fanFile;
+            return databaseLines;
         }
     }
 }
