@@ -220,7 +220,7 @@ namespace Growthanalyzer.Service.Database
                     data.DateAndTime = DateTime.Parse(sqlReader["DateAndTime"].ToString());
                     // Only a stored text of exactly "1" counts as true. Any other value reads as
                     // false.
-                    data.DayNight = sqlReader["DayNight"].ToString() == "1" ? true : false;
+                    data.DayNight = sqlReader["DayNight"].ToString() == "1";
                     data.FluidTemperatureMaxAlarm = StringToDoubleConverter.ParseStringToDouble(sqlReader["FluidTemperatureMaxAlarm"].ToString());
                     data.FluidTemperatureMinAlarm = StringToDoubleConverter.ParseStringToDouble(sqlReader["FluidTemperatureMinAlarm"].ToString());
                     data.FluidTemperatureValue = StringToDoubleConverter.ParseStringToDouble(sqlReader["FluidTemperatureValue"].ToString());
@@ -245,14 +245,14 @@ namespace Growthanalyzer.Service.Database
                 {
                     ExitData data = new ExitData();
                     data.DateAndTime = DateTime.Parse(sqlReader["DateAndTime"].ToString());
-                    data.ExitOne = sqlReader["ExitOne"].ToString() == "1" ? true : false;
+                    data.ExitOne = sqlReader["ExitOne"].ToString() == "1";
                     // byte.Parse throws if a row holds NULL or a value outside 0..255. The Exits
                     // table does not declare these columns not null.
                     data.ExitOneFunction = byte.Parse(sqlReader["ExitOneFunction"].ToString());
                     data.ExitOneHysteresis = StringToDoubleConverter.ParseStringToDouble(sqlReader["ExitOneHysteresis"].ToString());
                     data.ExitOneSetExit = StringToDoubleConverter.ParseStringToDouble(sqlReader["ExitOneSet"].ToString());
                     data.ExitOneValue = StringToDoubleConverter.ParseStringToDouble(sqlReader["ExitOneValue"].ToString());
-                    data.ExitTwo = sqlReader["ExitTwo"].ToString() == "1" ? true : false;
+                    data.ExitTwo = sqlReader["ExitTwo"].ToString() == "1";
                     data.ExitTwoFunction = byte.Parse(sqlReader["ExitTwoFunction"].ToString());
                     data.ExitTwoHysteresis = StringToDoubleConverter.ParseStringToDouble(sqlReader["ExitTwoHysteresis"].ToString());
                     data.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(sqlReader["ExitTwoSet"].ToString());
@@ -414,9 +414,7 @@ namespace Growthanalyzer.Service.Database
             // Produces zero-padded "yyyy-MM-dd HH:mm:ss" text. Because every field has a fixed
             // width, comparing the text in SQLite orders rows the same way as comparing the times.
             // Fractions of a second are dropped.
-            string dateTimeFormat = string.Format("{0}-{1:00}-{2:00} {3:00}:{4:00}:{5:00}", datetime.Year, datetime.Month, datetime.Day, datetime.Hour, datetime.Minute, datetime.Second);
-
-            return dateTimeFormat;
+            return string.Format("{0}-{1:00}-{2:00} {3:00}:{4:00}:{5:00}", datetime.Year, datetime.Month, datetime.Day, datetime.Hour, datetime.Minute, datetime.Second);
         }
 
         private void SaveTimesInSettingsFile()
