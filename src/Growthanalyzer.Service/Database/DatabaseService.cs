@@ -431,12 +431,12 @@ namespace Growthanalyzer.Service.Database
             DateTime firstTime = BasicDatas.ElementAt(0).DateAndTime;
             DateTime lastTime = BasicDatas.ElementAt(BasicDatas.Count - 1).DateAndTime;
 
-            string test = SettingsFileService.ReadDatabaseSetting("Databases", "Database", "FirstMeasureTime", Database);
+            string storedFirstTime = SettingsFileService.ReadDatabaseSetting("Databases", "Database", "FirstMeasureTime", Database);
 
             // An empty FirstMeasureTime means the settings file has no entry for this database
             // yet, so a full node is added. StartMeasureTime is written only here and is never
             // changed afterwards.
-            if (string.IsNullOrWhiteSpace(test))
+            if (string.IsNullOrWhiteSpace(storedFirstTime))
             {
                 Dictionary<string, string> dict = new Dictionary<string, string>();
                 dict.Add("Name", Database);
@@ -451,7 +451,7 @@ namespace Growthanalyzer.Service.Database
             else
             {
                 // Parsed while en-US is still current, which matches how the values were written.
-                DateTime firstTimeXML = DateTime.Parse(test);
+                DateTime firstTimeXML = DateTime.Parse(storedFirstTime);
                 DateTime lastTimeXML = DateTime.Parse(SettingsFileService.ReadDatabaseSetting("Databases", "Database", "LastMeasureTime", Database));
 
                 // The stored span only ever widens. An earlier first time or a later last time
