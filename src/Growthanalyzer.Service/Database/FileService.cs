@@ -1,6 +1,7 @@
 namespace Growthanalyzer.Service.Database
 {
     using Growthanalyzer.Converters;
+    using Growthanalyzer.DataType.Constants;
     using Growthanalyzer.DataType.Enumerations;
     using Growthanalyzer.Service.Database.Interface;
     using Growthanalyzer.Service.Settings;
@@ -229,8 +230,8 @@ namespace Growthanalyzer.Service.Database
         {
             // Setting lines need 25 columns and are keyed by column 0; logger lines need 11
             // columns and are keyed by column 1. The two files are joined on that id.
-            var settingLines = ReadCsvFile(this.settingFile, 25, 0);
-            var loggerLines = ReadCsvFile(this.dataFile, 11, 1);
+            var settingLines = ReadCsvFile(this.settingFile, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, 0);
+            var loggerLines = ReadCsvFile(this.dataFile, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, 1);
             var lineNumber = 0;
             string lastTimeRead = string.Empty;
 
@@ -252,14 +253,14 @@ namespace Growthanalyzer.Service.Database
 
                     // Column counts are checked; a line cut short before its sensor columns is
                     // logged by its column mistake alone.
-                    if (setting.Length != 25 || dataLine.Key.Length != 11)
+                    if (setting.Length != FileConstants.COUNT_OF_SETTING_DATA_COLUMNS || dataLine.Key.Length != FileConstants.COUNT_OF_REAL_DATA_COLUMNS)
                     {
-                        if (setting.Length != 25)
+                        if (setting.Length != FileConstants.COUNT_OF_SETTING_DATA_COLUMNS)
                         {
                             mistakeWithColumn = "In line with parameter in first column: " + dataLine.Value.ToString() + " no settings file is have mistake with the columns";
                         }
 
-                        if (dataLine.Key.Length != 11)
+                        if (dataLine.Key.Length != FileConstants.COUNT_OF_REAL_DATA_COLUMNS)
                         {
                             mistakeWithSensor = "In line " + lineNumber + " on logger file is have mistake with the columns. ";
                         }
@@ -335,12 +336,12 @@ namespace Growthanalyzer.Service.Database
 
                         // 2000 is a placeholder for each exit value and threshold that is not
                         // filled in below, for example when an exit is disabled.
-                        exitDataString[2] = 2000.ToString();
-                        exitDataString[7] = 2000.ToString();
-                        exitDataString[3] = 2000.ToString();
-                        exitDataString[8] = 2000.ToString();
-                        exitDataString[1] = 2000.ToString();
-                        exitDataString[6] = 2000.ToString();
+                        exitDataString[2] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[7] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[3] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[8] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[1] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[6] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
 
                         exitDataString[4] = dataLine.Key[9];
                         exitDataString[9] = dataLine.Key[10];
