@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Growthanalyzer.Converters;
 using Growthanalyzer.Data.Models;
+using Growthanalyzer.DataType.Constants;
 using Growthanalyzer.Service.Database.Interface;
 using Growthanalyzer.Service.Settings;
 using System.Threading;
@@ -471,8 +472,8 @@ namespace Growthanalyzer.Service.Database
             // The settings file is expected to be named SETTINGS.CSV and to sit in the same folder
             // as the logger file.
             string settings = Path.GetDirectoryName(realTimeData) + "//SETTINGS.CSV";
-            Dictionary<string[], int> fileData = FileService.ReadCsvFile(realTimeData, 11, 1);
-            Dictionary<string[], int> settingsData = FileService.ReadCsvFile(settings, 25, 0);
+            Dictionary<string[], int> fileData = FileService.ReadCsvFile(realTimeData, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, 1);
+            Dictionary<string[], int> settingsData = FileService.ReadCsvFile(settings, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, 0);
             int lineFileForLogFile = 0;
             foreach (KeyValuePair<string[], int> dataLine in fileData)
             {
@@ -494,14 +495,14 @@ namespace Growthanalyzer.Service.Database
                     // Both the logger row and its matching settings row must have exactly their
                     // expected column counts (11 and 25). Each mismatch adds its own message, and
                     // all messages for the row go onto one error-log line.
-                    if (dataSettingLine.Length != 25 || dataLine.Key.Length != 11)
+                    if (dataSettingLine.Length != FileConstants.COUNT_OF_SETTING_DATA_COLUMNS || dataLine.Key.Length != FileConstants.COUNT_OF_REAL_DATA_COLUMNS)
                     {
-                        if (dataSettingLine.Length != 25)
+                        if (dataSettingLine.Length != FileConstants.COUNT_OF_SETTING_DATA_COLUMNS)
                         {
                             setting_columns = "In line with parameter in first column: " + dataLine.Value + " no settings file is have mistake with the columns";
                         }
 
-                        if (dataLine.Key.Length != 11)
+                        if (dataLine.Key.Length != FileConstants.COUNT_OF_REAL_DATA_COLUMNS)
                         {
                             logFile = "In line " + lineFileForLogFile + " on logger file is have mistake with the columns. ";
                         }
@@ -569,12 +570,12 @@ namespace Growthanalyzer.Service.Database
 
                         // 2000.0 stays in place for any exit whose function is disabled or timer,
                         // and for any value whose function does not match a sensor branch below.
-                        exit.ExitOneValue = 2000.0;
-                        exit.ExitOneSetExit = 2000.0;
-                        exit.ExitTwoSetExit = 2000.0;
-                        exit.ExitTwoValue = 2000.0;
-                        exit.ExitOneHysteresis = 2000.0;
-                        exit.ExitTwoHysteresis = 2000.0;
+                        exit.ExitOneValue = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
+                        exit.ExitOneSetExit = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
+                        exit.ExitTwoSetExit = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
+                        exit.ExitTwoValue = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
+                        exit.ExitOneHysteresis = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
+                        exit.ExitTwoHysteresis = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN;
 
                         // Logger columns 9 and 10 hold the relay states of the two exits. Only the
                         // text "1" means on.
