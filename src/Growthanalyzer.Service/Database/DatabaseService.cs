@@ -5,6 +5,7 @@ using System.Linq;
 using Growthanalyzer.Converters;
 using Growthanalyzer.Data.Models;
 using Growthanalyzer.DataType.Constants;
+using Growthanalyzer.DataType.Enumerations;
 using Growthanalyzer.Service.Database.Interface;
 using Growthanalyzer.Service.Settings;
 using System.Threading;
@@ -510,7 +511,7 @@ namespace Growthanalyzer.Service.Database
 
                     try
                     {
-                        DateTime.Parse(dataLine.Key[0]);
+                        DateTime.Parse(dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime]);
                     }
                     catch (Exception) { logData = "In logger file on line " + lineFileForLogFile + " the date time format is not correct on column 1. "; }
                     // A row cut short before its sensor columns is logged by its column mistake
@@ -518,10 +519,10 @@ namespace Growthanalyzer.Service.Database
                     double tempreature1 = 0, tempreature2 = 0, humidity = 0, light = 0;
                     if (dataLine.Key.Length > 5)
                     {
-                        tempreature1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
-                        tempreature2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
-                        humidity = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
-                        light = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                        tempreature1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.AirTemperatureValue]);
+                        tempreature2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.FluidTemperatureValue]);
+                        humidity = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.HumidityValue]);
+                        light = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.LightValue]);
                     }
 
                     // The limits are inclusive. T1 must lie within -25..80, Rh within 0..100, T2
@@ -561,12 +562,12 @@ namespace Growthanalyzer.Service.Database
                         FanBasicData basic = new FanBasicData();
                         // One timestamp is shared by the three records, because each table keys
                         // its rows on a unique DateAndTime.
-                        basic.DateAndTime = DateTime.Parse(dataLine.Key[0]);
+                        basic.DateAndTime = DateTime.Parse(dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime]);
                         data.DateAndTime = basic.DateAndTime;
                         exit.DateAndTime = basic.DateAndTime;
 
-                        exit.ExitOneFunction = Byte.Parse(dataSettingLine[1]);
-                        exit.ExitTwoFunction = Byte.Parse(dataSettingLine[2]);
+                        exit.ExitOneFunction = Byte.Parse(dataSettingLine[(int)SettingParameterColumnEnum.ExitOneFunction]);
+                        exit.ExitTwoFunction = Byte.Parse(dataSettingLine[(int)SettingParameterColumnEnum.ExitTwoFunction]);
 
                         // 2000.0 stays in place for any exit whose function is disabled or timer,
                         // and for any value whose function does not match a sensor branch below.
@@ -579,72 +580,72 @@ namespace Growthanalyzer.Service.Database
 
                         // Logger columns 9 and 10 hold the relay states of the two exits. Only the
                         // text "1" means on.
-                        exit.ExitOne = dataLine.Key[9] == "1"; // Check for relai j1
-                        exit.ExitTwo = dataLine.Key[10] == "1"; // Check for relai j6
+                        exit.ExitOne = dataLine.Key[(int)RealTimeDataColumnEnum.ExitOne] == "1"; // Check for relai j1
+                        exit.ExitTwo = dataLine.Key[(int)RealTimeDataColumnEnum.ExitTwo] == "1"; // Check for relai j6
 
-                        data.AirTemperatureMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[10]);
-                        data.AirTemperatureMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[9]);
+                        data.AirTemperatureMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.AirTemperatureMaxAlarm]);
+                        data.AirTemperatureMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.AirTemperatureMinAlarm]);
                         data.AirTemperatureValue = tempreature1;
-                        data.DayNight = dataLine.Key[8] == "1"; // Check for day - night            
+                        data.DayNight = dataLine.Key[(int)RealTimeDataColumnEnum.DayNight] == "1"; // Check for day - night            
                         data.FluidTemperatureValue = tempreature2;
-                        data.FluidTemperatureMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[14]);
-                        data.FluidTemperatureMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[13]);
+                        data.FluidTemperatureMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FluidTemperatureMaxAlarm]);
+                        data.FluidTemperatureMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FluidTemperatureMinAlarm]);
                         data.HumidityValue = humidity;
-                        data.HumidityMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[12]);
-                        data.HumidityMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[11]);
+                        data.HumidityMaxAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.HumidityMaxAlarm]);
+                        data.HumidityMinAlarm = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.HumidityMinAlarm]);
                         data.LightValue = light;
-                        data.SwitchLevel = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[24]);
+                        data.SwitchLevel = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.SwitchLevel]);
 
-                        basic.FanOneMaxSpeed = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[16]);
-                        basic.FanOneMinSpeed = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[15]);
+                        basic.FanOneMaxSpeed = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneMaxSpeed]);
+                        basic.FanOneMinSpeed = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneMinSpeed]);
                         // Fan power percentages come from the logger row (columns 6 and 7). The
                         // fan speed and pressure limits come from settings.
-                        basic.FanOnePercentage = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[6]); // Power fan 1 
-                        basic.FanTwoNegativePressure = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[23]);
-                        basic.FanTwoPercentage = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[7]); // Power fan2
+                        basic.FanOnePercentage = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.FanOnePercentage]); // Power fan 1 
+                        basic.FanTwoNegativePressure = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanTwoNegativePressure]);
+                        basic.FanTwoPercentage = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.FanTwoPercentage]); // Power fan2
 
                         // Control function disable verify settings value  ||  Control function heat verify settings value
-                        if (dataLine.Key[8] == "1")
+                        if (dataLine.Key[(int)RealTimeDataColumnEnum.DayNight] == "1")
                         {
                             // Set point and hysteresis are only read from settings for functions
                             // that act on a sensor. Disabled and timer exits keep their 2000.0
                             // markers.
                             if (exit.ExitOneFunction != EXIT_DISABLE && exit.ExitOneFunction != EXIT_TIMER)
                             {
-                                exit.ExitOneSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[3]);
+                                exit.ExitOneSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitOneDay]);
                                 // The stored hysteresis is the absolute switching point, not the
                                 // offset. With set 24.0 and an offset of 2.0 in column 5, the
                                 // value stored is 26.0.
-                                exit.ExitOneHysteresis = exit.ExitOneSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[5]);
+                                exit.ExitOneHysteresis = exit.ExitOneSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitOneHysteresis]);
                             }
                             if (exit.ExitTwoFunction != EXIT_DISABLE && exit.ExitTwoFunction != EXIT_TIMER)
                             {
-                                exit.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[6]);
-                                exit.ExitTwoHysteresis = exit.ExitTwoSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[8]);
+                                exit.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitTwoDay]);
+                                exit.ExitTwoHysteresis = exit.ExitTwoSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitTwoHysteresis]);
                             }
-                            data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[17]);
-                            data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[19]);
-                            data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[20]);
-                            data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[22]);
+                            data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneTemperatureDay]);
+                            data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneTemperatureHysteresis]);
+                            data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneHumidityDay]);
+                            data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneHumidityHysteresis]);
                         }
 
                         else
                         {
                             if (exit.ExitOneFunction != EXIT_DISABLE && exit.ExitOneFunction != EXIT_TIMER)
                             {
-                                exit.ExitOneSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[4]);
-                                exit.ExitOneHysteresis = exit.ExitOneSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[5]);
+                                exit.ExitOneSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitOneNight]);
+                                exit.ExitOneHysteresis = exit.ExitOneSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitOneHysteresis]);
                             }
                             if (exit.ExitTwoFunction != EXIT_DISABLE && exit.ExitTwoFunction != EXIT_TIMER)
                             {
-                                exit.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[7]);
-                                exit.ExitTwoHysteresis = exit.ExitTwoSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[8]);
+                                exit.ExitTwoSetExit = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitTwoNight]);
+                                exit.ExitTwoHysteresis = exit.ExitTwoSetExit + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.ExitTwoHysteresis]);
                             }
 
-                            data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[18]);
-                            data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[19]);
-                            data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[21]);
-                            data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[22]);
+                            data.AirTemperatureSetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneTemperatureNight]);
+                            data.AirTemperatureHysteresis = data.AirTemperatureSetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneTemperatureHysteresis]);
+                            data.HumiditySetFan = StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneHumidityNight]);
+                            data.HumidityHysteresis = data.HumiditySetFan + StringToDoubleConverter.ParseStringToDouble(dataSettingLine[(int)SettingParameterColumnEnum.FanOneHumidityHysteresis]);
                         }
 
                         // Refresh the current value in exit one 
