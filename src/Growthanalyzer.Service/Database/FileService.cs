@@ -161,7 +161,7 @@ namespace Growthanalyzer.Service.Database
                     string name = Path.GetFileNameWithoutExtension(fanDatabaseFile);
                     // The last appended fan line is taken as the newest measure; this assumes the
                     // logger export is in time order.
-                    var lastDate = DateTime.ParseExact(this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[21], "yyyy-M-d H:m", null);
+                    var lastDate = DateTime.ParseExact(this.fanDataMeasures[this.fanDataMeasures.Count - 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[(int)FanColumnEnum.DateAndTime], "yyyy-M-d H:m", null);
                     SettingsFileService.ChangeDatabaseSetting("Databases", "Database", "LastMeasureTime", lastDate.ToString(), name);
                 }
                 finally
@@ -185,11 +185,11 @@ namespace Growthanalyzer.Service.Database
                 {
                     // Fan lines have their timestamp in column 21 and exit lines in column 10,
                     // matching the arrays built in SeparateTheData.
-                    measureTime = DateTime.Parse(item[21]);
+                    measureTime = DateTime.Parse(item[(int)FanColumnEnum.DateAndTime]);
                 }
                 else
                 {
-                    measureTime = DateTime.Parse(item[10]);
+                    measureTime = DateTime.Parse(item[(int)ExitColumnEnum.DateAndTime]);
                 }
 
                 if (oldInfo.ContainsKey(measureTime))
@@ -212,8 +212,8 @@ namespace Growthanalyzer.Service.Database
 
             // Column 21 holds the logger timestamp in the format written by the controller, for
             // example "2020-3-5 7:4".
-            var startMeasureTime = DateTime.ParseExact(firstMeasureTimeLine[21], "yyyy-M-d H:m", null);
-            var lastMeasureTime = DateTime.ParseExact(lastMeasureTimeLine[21], "yyyy-M-d H:m", null);
+            var startMeasureTime = DateTime.ParseExact(firstMeasureTimeLine[(int)FanColumnEnum.DateAndTime], "yyyy-M-d H:m", null);
+            var lastMeasureTime = DateTime.ParseExact(lastMeasureTimeLine[(int)FanColumnEnum.DateAndTime], "yyyy-M-d H:m", null);
 
             var databaseInfoDictionary = new Dictionary<string, string>
                                 {
@@ -268,7 +268,7 @@ namespace Growthanalyzer.Service.Database
 
                     try
                     {
-                        DateTime.Parse(dataLine.Key[0]);
+                        DateTime.Parse(dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime]);
                     }
                     catch (Exception)
                     {
@@ -278,10 +278,10 @@ namespace Growthanalyzer.Service.Database
                     double t1 = 0, t2 = 0, rh = 0, l1 = 0;
                     if (dataLine.Key.Length > 5)
                     {
-                        t1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[2]);
-                        t2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[4]);
-                        rh = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[3]);
-                        l1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[5]);
+                        t1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.AirTemperatureValue]);
+                        t2 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.FluidTemperatureValue]);
+                        rh = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.HumidityValue]);
+                        l1 = StringToDoubleConverter.ParseStringToDouble(dataLine.Key[(int)RealTimeDataColumnEnum.LightValue]);
                     }
 
                     // Plausible ranges: T1 from -25 to 80, T2 from -25 to 100, and Rh and L1 from
@@ -325,115 +325,115 @@ namespace Growthanalyzer.Service.Database
                     }
 
                     // Consecutive lines with the same timestamp produce only one record.
-                    if (!(lastTimeRead == dataLine.Key[0]))
+                    if (!(lastTimeRead == dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime]))
                     {
-                        lastTimeRead = dataLine.Key[0];
+                        lastTimeRead = dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime];
                         var exitDataString = new string[11];
                         var fanDataString = new string[22];
-                        exitDataString[10] = dataLine.Key[0];
-                        exitDataString[0] = setting[1];
-                        exitDataString[5] = setting[2];
+                        exitDataString[(int)ExitColumnEnum.DateAndTime] = dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime];
+                        exitDataString[(int)ExitColumnEnum.ExitOneFunction] = setting[(int)SettingParameterColumnEnum.ExitOneFunction];
+                        exitDataString[(int)ExitColumnEnum.ExitTwoFunction] = setting[(int)SettingParameterColumnEnum.ExitTwoFunction];
 
                         // 2000 is a placeholder for each exit value and threshold that is not
                         // filled in below, for example when an exit is disabled.
-                        exitDataString[2] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
-                        exitDataString[7] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
-                        exitDataString[3] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
-                        exitDataString[8] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
-                        exitDataString[1] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
-                        exitDataString[6] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitOneSet] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitTwoSet] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitOneHysteresis] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitTwoHysteresis] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitOneValue] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
+                        exitDataString[(int)ExitColumnEnum.ExitTwoValue] = FileConstants.DEFAULT_VALUE_FOR_EMPTY_COLUMN.ToString();
 
-                        exitDataString[4] = dataLine.Key[9];
-                        exitDataString[9] = dataLine.Key[10];
+                        exitDataString[(int)ExitColumnEnum.ExitOne] = dataLine.Key[(int)RealTimeDataColumnEnum.ExitOne];
+                        exitDataString[(int)ExitColumnEnum.ExitTwo] = dataLine.Key[(int)RealTimeDataColumnEnum.ExitTwo];
 
-                        fanDataString[3] = setting[10];
-                        fanDataString[4] = setting[9];
-                        fanDataString[0] = dataLine.Key[2];
-                        fanDataString[21] = dataLine.Key[0];
-                        fanDataString[15] = dataLine.Key[8];
-                        fanDataString[18] = setting[16];
-                        fanDataString[17] = setting[15];
-                        fanDataString[16] = dataLine.Key[6];
-                        fanDataString[20] = setting[23];
-                        fanDataString[19] = dataLine.Key[7];
-                        fanDataString[11] = setting[14];
-                        fanDataString[12] = setting[13];
-                        fanDataString[10] = dataLine.Key[4];
-                        fanDataString[8] = setting[12];
-                        fanDataString[9] = setting[11];
-                        fanDataString[5] = dataLine.Key[3];
-                        fanDataString[13] = dataLine.Key[5];
-                        fanDataString[14] = setting[24];
+                        fanDataString[(int)FanColumnEnum.AirTemperatureMaxAlarm] = setting[(int)SettingParameterColumnEnum.AirTemperatureMaxAlarm];
+                        fanDataString[(int)FanColumnEnum.AirTemperatureMinAlarm] = setting[(int)SettingParameterColumnEnum.AirTemperatureMinAlarm];
+                        fanDataString[(int)FanColumnEnum.AirTemperatureValue] = dataLine.Key[(int)RealTimeDataColumnEnum.AirTemperatureValue];
+                        fanDataString[(int)FanColumnEnum.DateAndTime] = dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime];
+                        fanDataString[(int)FanColumnEnum.DayNight] = dataLine.Key[(int)RealTimeDataColumnEnum.DayNight];
+                        fanDataString[(int)FanColumnEnum.FanOneMaxSpeed] = setting[(int)SettingParameterColumnEnum.FanOneMaxSpeed];
+                        fanDataString[(int)FanColumnEnum.FanOneMinSpeed] = setting[(int)SettingParameterColumnEnum.FanOneMinSpeed];
+                        fanDataString[(int)FanColumnEnum.FanOnePercentage] = dataLine.Key[(int)RealTimeDataColumnEnum.FanOnePercentage];
+                        fanDataString[(int)FanColumnEnum.FanTwoNegativePressure] = setting[(int)SettingParameterColumnEnum.FanTwoNegativePressure];
+                        fanDataString[(int)FanColumnEnum.FanTwoPercentage] = dataLine.Key[(int)RealTimeDataColumnEnum.FanTwoPercentage];
+                        fanDataString[(int)FanColumnEnum.FluidTemperatureMaxAlarm] = setting[(int)SettingParameterColumnEnum.FluidTemperatureMaxAlarm];
+                        fanDataString[(int)FanColumnEnum.FluidTemperatureMinAlarm] = setting[(int)SettingParameterColumnEnum.FluidTemperatureMinAlarm];
+                        fanDataString[(int)FanColumnEnum.FluidTemperatureValue] = dataLine.Key[(int)RealTimeDataColumnEnum.FluidTemperatureValue];
+                        fanDataString[(int)FanColumnEnum.HumidityMaxAlarm] = setting[(int)SettingParameterColumnEnum.HumidityMaxAlarm];
+                        fanDataString[(int)FanColumnEnum.HumidityMinAlarm] = setting[(int)SettingParameterColumnEnum.HumidityMinAlarm];
+                        fanDataString[(int)FanColumnEnum.HumidityValue] = dataLine.Key[(int)RealTimeDataColumnEnum.HumidityValue];
+                        fanDataString[(int)FanColumnEnum.LightValue] = dataLine.Key[(int)RealTimeDataColumnEnum.LightValue];
+                        fanDataString[(int)FanColumnEnum.SwitchLevel] = setting[(int)SettingParameterColumnEnum.SwitchLevel];
 
                         // Logger column 8 selects which settings set applies: "1" uses the first
                         // thresholds, any other value the alternates, as DatabaseService takes them.
-                        if (dataLine.Key[8] == "1")
+                        if (dataLine.Key[(int)RealTimeDataColumnEnum.DayNight] == "1")
                         {
-                            if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
+                            if (exitDataString[(int)ExitColumnEnum.ExitOneFunction] != EXIT_DISABLE && exitDataString[(int)ExitColumnEnum.ExitOneFunction] != EXIT_TIMER)
                             {
-                                exitDataString[2] = setting[3];
+                                exitDataString[(int)ExitColumnEnum.ExitOneSet] = setting[(int)SettingParameterColumnEnum.ExitOneDay];
                                 // Each upper threshold is its base setting plus a shared offset.
                                 // Example: a base of 20 and offset 2 give 22.
-                                exitDataString[3] = (StringToDoubleConverter.ParseStringToDouble(setting[5]) + StringToDoubleConverter.ParseStringToDouble(setting[3])).ToString();
+                                exitDataString[(int)ExitColumnEnum.ExitOneHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitOneHysteresis]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitOneDay])).ToString();
                             }
 
-                            if (exitDataString[5] != EXIT_DISABLE && exitDataString[5] != EXIT_TIMER)
+                            if (exitDataString[(int)ExitColumnEnum.ExitTwoFunction] != EXIT_DISABLE && exitDataString[(int)ExitColumnEnum.ExitTwoFunction] != EXIT_TIMER)
                             {
-                                exitDataString[7] = setting[6];
-                                exitDataString[8] = (StringToDoubleConverter.ParseStringToDouble(setting[8]) + StringToDoubleConverter.ParseStringToDouble(setting[6])).ToString();
+                                exitDataString[(int)ExitColumnEnum.ExitTwoSet] = setting[(int)SettingParameterColumnEnum.ExitTwoDay];
+                                exitDataString[(int)ExitColumnEnum.ExitTwoHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitTwoHysteresis]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitTwoDay])).ToString();
                             }
 
-                            fanDataString[1] = setting[17];
-                            fanDataString[2] = (StringToDoubleConverter.ParseStringToDouble(setting[17]) + StringToDoubleConverter.ParseStringToDouble(setting[19])).ToString();
-                            fanDataString[6] = setting[20];
-                            fanDataString[7] = (StringToDoubleConverter.ParseStringToDouble(setting[20]) + StringToDoubleConverter.ParseStringToDouble(setting[22])).ToString();
+                            fanDataString[(int)FanColumnEnum.AirTemperatureSetFan] = setting[(int)SettingParameterColumnEnum.FanOneTemperatureDay];
+                            fanDataString[(int)FanColumnEnum.AirTemperatureHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneTemperatureDay]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneTemperatureHysteresis])).ToString();
+                            fanDataString[(int)FanColumnEnum.HumiditySetFan] = setting[(int)SettingParameterColumnEnum.FanOneHumidityDay];
+                            fanDataString[(int)FanColumnEnum.HumidityHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneHumidityDay]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneHumidityHysteresis])).ToString();
                         }
                         else
                         {
-                            if (exitDataString[0] != EXIT_DISABLE && exitDataString[0] != EXIT_TIMER)
+                            if (exitDataString[(int)ExitColumnEnum.ExitOneFunction] != EXIT_DISABLE && exitDataString[(int)ExitColumnEnum.ExitOneFunction] != EXIT_TIMER)
                             {
-                                exitDataString[2] = setting[4];
-                                exitDataString[3] = (StringToDoubleConverter.ParseStringToDouble(setting[5]) + StringToDoubleConverter.ParseStringToDouble(setting[4])).ToString();
+                                exitDataString[(int)ExitColumnEnum.ExitOneSet] = setting[(int)SettingParameterColumnEnum.ExitOneNight];
+                                exitDataString[(int)ExitColumnEnum.ExitOneHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitOneHysteresis]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitOneNight])).ToString();
                             }
 
-                            if (exitDataString[5] != EXIT_DISABLE && exitDataString[5] != EXIT_TIMER)
+                            if (exitDataString[(int)ExitColumnEnum.ExitTwoFunction] != EXIT_DISABLE && exitDataString[(int)ExitColumnEnum.ExitTwoFunction] != EXIT_TIMER)
                             {
-                                exitDataString[7] = setting[7];
-                                exitDataString[8] = (StringToDoubleConverter.ParseStringToDouble(setting[8]) + StringToDoubleConverter.ParseStringToDouble(setting[7])).ToString();
+                                exitDataString[(int)ExitColumnEnum.ExitTwoSet] = setting[(int)SettingParameterColumnEnum.ExitTwoNight];
+                                exitDataString[(int)ExitColumnEnum.ExitTwoHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitTwoHysteresis]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.ExitTwoNight])).ToString();
                             }
 
-                            fanDataString[1] = setting[18];
-                            fanDataString[2] = (StringToDoubleConverter.ParseStringToDouble(setting[18]) + StringToDoubleConverter.ParseStringToDouble(setting[19])).ToString();
-                            fanDataString[6] = setting[21];
-                            fanDataString[7] = (StringToDoubleConverter.ParseStringToDouble(setting[21]) + StringToDoubleConverter.ParseStringToDouble(setting[22])).ToString();
+                            fanDataString[(int)FanColumnEnum.AirTemperatureSetFan] = setting[(int)SettingParameterColumnEnum.FanOneTemperatureNight];
+                            fanDataString[(int)FanColumnEnum.AirTemperatureHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneTemperatureNight]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneTemperatureHysteresis])).ToString();
+                            fanDataString[(int)FanColumnEnum.HumiditySetFan] = setting[(int)SettingParameterColumnEnum.FanOneHumidityNight];
+                            fanDataString[(int)FanColumnEnum.HumidityHysteresis] = (StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneHumidityNight]) + StringToDoubleConverter.ParseStringToDouble(setting[(int)SettingParameterColumnEnum.FanOneHumidityHysteresis])).ToString();
                         }
 
                         // The exit's mode code decides which logger sensor column becomes the
                         // exit's measured value: T1 is column 2, Rh column 3, T2 column 4.
-                        if (exitDataString[0] == EXIT_SENSOR_ONE_COOL || exitDataString[0] == EXIT_SENSOR_ONE_HEAT)
+                        if (exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_ONE_COOL || exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_ONE_HEAT)
                         {
-                            exitDataString[1] = dataLine.Key[2];
+                            exitDataString[(int)ExitColumnEnum.ExitOneValue] = dataLine.Key[(int)RealTimeDataColumnEnum.AirTemperatureValue];
                         }
-                        else if (exitDataString[0] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[0] == EXIT_SENSOR_TWO_DEHUMIDIFY)
+                        else if (exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_TWO_DEHUMIDIFY)
                         {
-                            exitDataString[1] = dataLine.Key[3];
+                            exitDataString[(int)ExitColumnEnum.ExitOneValue] = dataLine.Key[(int)RealTimeDataColumnEnum.HumidityValue];
                         }
-                        else if (exitDataString[0] == EXIT_SENSOR_THREE_HEAT || exitDataString[0] == EXIT_SENSOR_THREE_COOL)
+                        else if (exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_THREE_HEAT || exitDataString[(int)ExitColumnEnum.ExitOneFunction] == EXIT_SENSOR_THREE_COOL)
                         {
-                            exitDataString[1] = dataLine.Key[4];
+                            exitDataString[(int)ExitColumnEnum.ExitOneValue] = dataLine.Key[(int)RealTimeDataColumnEnum.FluidTemperatureValue];
                         }
 
-                        if (exitDataString[5] == EXIT_SENSOR_ONE_COOL || exitDataString[5] == EXIT_SENSOR_ONE_HEAT)
+                        if (exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_ONE_COOL || exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_ONE_HEAT)
                         {
-                            exitDataString[6] = dataLine.Key[2];
+                            exitDataString[(int)ExitColumnEnum.ExitTwoValue] = dataLine.Key[(int)RealTimeDataColumnEnum.AirTemperatureValue];
                         }
-                        else if (exitDataString[5] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[5] == EXIT_SENSOR_TWO_DEHUMIDIFY)
+                        else if (exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_TWO_HUMIDIFY || exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_TWO_DEHUMIDIFY)
                         {
-                            exitDataString[6] = dataLine.Key[3];
+                            exitDataString[(int)ExitColumnEnum.ExitTwoValue] = dataLine.Key[(int)RealTimeDataColumnEnum.HumidityValue];
                         }
-                        else if (exitDataString[5] == EXIT_SENSOR_THREE_HEAT || exitDataString[5] == EXIT_SENSOR_THREE_COOL)
+                        else if (exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_THREE_HEAT || exitDataString[(int)ExitColumnEnum.ExitTwoFunction] == EXIT_SENSOR_THREE_COOL)
                         {
-                            exitDataString[6] = dataLine.Key[4];
+                            exitDataString[(int)ExitColumnEnum.ExitTwoValue] = dataLine.Key[(int)RealTimeDataColumnEnum.FluidTemperatureValue];
                         }
 
                         // Exit records have 11 columns with the time at index 10; fan records have
@@ -496,11 +496,11 @@ namespace Growthanalyzer.Service.Database
                             {
                                 // Dictionary.Add throws if the old file holds two lines with the
                                 // same timestamp.
-                                databaseLines.Add(DateTime.Parse(cell[21]), cell);
+                                databaseLines.Add(DateTime.Parse(cell[(int)FanColumnEnum.DateAndTime]), cell);
                             }
                             else
                             {
-                                databaseLines.Add(DateTime.Parse(cell[10]), cell);
+                                databaseLines.Add(DateTime.Parse(cell[(int)ExitColumnEnum.DateAndTime]), cell);
                             }
                         }
                     }
