@@ -68,7 +68,7 @@ namespace Growthanalyzer.Desktop.ViewModels
 
             ExitTwoValue = new Command(HandleExitTwoValueCommand);
             ExitTwoSet = new Command(HandleExitTwoSetCommand);
-            ExitTwoHysteresis = new Command(HandleExitTwoHysteresis);
+            ExitTwoHysteresis = new Command(HandleExitTwoHysteresisCommand);
 
             #endregion Initialize all commands
 
@@ -696,7 +696,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// <summary>
         /// обрабатывает нажатие на checkBox exit2 - hysteresis
         /// </summary>
-        private void HandleExitTwoHysteresis()
+        private void HandleExitTwoHysteresisCommand()
         {
             // Individual exit 2 lines can be toggled only while the whole exit 2 block is on. A
             // click while it is off changes nothing and raises no change flags.
