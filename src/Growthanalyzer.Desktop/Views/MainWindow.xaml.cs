@@ -2,6 +2,7 @@ using Catel.IoC;
 using Catel.Services;
 using Catel.Windows;
 using Growthanalyzer.Converters;
+using Growthanalyzer.DataType.Constants;
 using Growthanalyzer.Desktop.ViewModels;
 using Growthanalyzer.Service.Settings;
 using System;
@@ -79,9 +80,9 @@ namespace Growthanalyzer.Desktop.Views
             stopwatch.Stop();
             // For example, 1200 ms elapsed sleeps 1800 ms, and 3000 ms or more sleeps not at all,
             // so the argument is never negative.
-            if (stopwatch.ElapsedMilliseconds < 3000)
+            if (stopwatch.ElapsedMilliseconds < CommonConstants.SPLASH_SCREEN_TIME_SAW)
             {
-                Thread.Sleep(3000 - (int)stopwatch.ElapsedMilliseconds);
+                Thread.Sleep(CommonConstants.SPLASH_SCREEN_TIME_SAW - (int)stopwatch.ElapsedMilliseconds);
             }
 
             // Ticks every 100 ms for the window's lifetime; it is never stopped here.
