@@ -44,8 +44,8 @@ namespace Growthanalyzer.Desktop.ViewModels
             CurrentVersion = SettingsFileService.ReadDatabaseSetting(null, "Version");
             LatestVersion = SettingsFileService.ReadTheUpdateXmlFile("Version");
             Description = SettingsFileService.ReadTheUpdateXmlFile("Description");
-            // Holds the "Size" entry of the update file, despite the property name.
-            RecomendedSystems = SettingsFileService.ReadTheUpdateXmlFile("Size");
+            // Holds the "Size" entry of the update file.
+            UpdateSize = SettingsFileService.ReadTheUpdateXmlFile("Size");
             // Built after the version fields are set, so their order matters. For LatestVersion
             // "2.1" and CurrentVersion "2.0" this gives "Growthanalyzer 2.1 <IsAvailableYouHave>
             // 2.0. <DownloadNowNewVersion>".
@@ -60,10 +60,10 @@ namespace Growthanalyzer.Desktop.ViewModels
             set { SetValue(AvailableNewVersionProperty, value); }
         }
 
-        public string RecomendedSystems
+        public string UpdateSize
         {
-            get { return GetValue<string>(RecomendedSystemsProperty); }
-            set { SetValue(RecomendedSystemsProperty, value); }
+            get { return GetValue<string>(UpdateSizeProperty); }
+            set { SetValue(UpdateSizeProperty, value); }
         }
 
         public string LatestVersion
@@ -134,7 +134,7 @@ namespace Growthanalyzer.Desktop.ViewModels
 
         #region Register Property
         public static readonly PropertyData AvailableNewVersionProperty = RegisterProperty("AvailableNewVersion", typeof(string), null, null, true, true, true);
-        public static readonly PropertyData RecomendedSystemsProperty = RegisterProperty("RecomendedSystems", typeof(string), null, null, true, true, true);
+        public static readonly PropertyData UpdateSizeProperty = RegisterProperty("UpdateSize", typeof(string), null, null, true, true, true);
         public static readonly PropertyData LatestVersionProperty = RegisterProperty("LatestVersion", typeof(string), null, null, true, true, true);
         public static readonly PropertyData CurrentVersionProperty = RegisterProperty("CurrentVersion", typeof(string), null, null, true, true, true);
         public static readonly PropertyData DescriptionProperty = RegisterProperty("Description", typeof(string), null, null, true, true, true);
