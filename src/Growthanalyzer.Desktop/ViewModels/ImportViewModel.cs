@@ -157,12 +157,12 @@ namespace Growthanalyzer.Desktop.ViewModels
         void HandleChooseDatabaseForUpdate()
         {
             // The file service is resolved anew on every call, so the filter is set each time.
-            var asd = this.GetDependencyResolver().Resolve<IOpenFileService>();
+            var openFileService = this.GetDependencyResolver().Resolve<IOpenFileService>();
             // Only .csv files are offered, matching the LOGGER check below.
-            asd.Filter = "csv files(*.csv)|*.csv";
+            openFileService.Filter = "csv files(*.csv)|*.csv";
             // This stays 0 for any DatabaseType other than CSV or SQLite, and the size measured
             // after the import stays 0 as well.
-            long digit = 0;
+            long sizeBefore = 0;
 
             // Get the database size
             if (dataType == "CSV")
@@ -171,46 +171,46 @@ namespace Growthanalyzer.Desktop.ViewModels
                 // selected before this runs. With no selection, the path becomes
                 // "...\Databases\.CSV".
                 var info = new FileInfo($@"C:\Growthanalyzer\Databases\{SelectDatabaseUpgradeFile}.CSV");
-                digit = info.Length; 
+                sizeBefore = info.Length; 
             }
             else if (dataType == "SQLite")
             {
                 var info = new FileInfo($@"C:\Growthanalyzer\Databases\{SelectDatabaseUpgradeFile}.sqlite");
-                digit = info.Length; 
+                sizeBefore = info.Length; 
             }
             
             // Asking the user to select the correct data file
             iMessage.ShowAsync(iLanguage.GetString("ChooseCorrectDataWarningMessage"), iLanguage.GetString("WarningMessage"), MessageButton.OK, MessageImage.Information);
 
             // Everything will ok
-            if (asd.DetermineFile())
+            if (openFileService.DetermineFile())
             {
                 // Along the time when the function is checking the files PleaseWaitService will show a please wait label
                 iPleaseWait.Show(iLanguage.GetString("PleaseWaitMessage"));
                 // Checking the correctness and importing the data. A missing SETTINGS.csv or
                 // another file than LOGGER makes it hide the wait label and report or ask again
                 // in a nested call, which reports its own result, so nothing more happens here.
-                if (!CheckTheCorrectFiles(asd.FileName))
+                if (!CheckTheCorrectFiles(openFileService.FileName))
                 {
                     return;
                 }
                 iPleaseWait.Hide();
 
                 // Get the database size
-                long secondNumber = 0;
+                long sizeAfter = 0;
                 if (dataType == "CSV")
                 {
                     var info = new FileInfo($@"C:\Growthanalyzer\Databases\{SelectDatabaseUpgradeFile}.CSV");
-                    secondNumber = info.Length;
+                    sizeAfter = info.Length;
                 }
                 else if (dataType == "SQLite")
                 {
                     var info = new FileInfo($@"C:\Growthanalyzer\Databases\{SelectDatabaseUpgradeFile}.sqlite");
-                    secondNumber = info.Length;
+                    sizeAfter = info.Length;
                 }
 
                 // If after the import the database size is changed, than informmating the user that data is successfully imported
-                if (digit != secondNumber)
+                if (sizeBefore != sizeAfter)
                 {
                     // Import success is judged only by the database file's byte length. Any change
                     // in length counts as success. An equal length, including 0 against 0 when
@@ -229,12 +229,12 @@ namespace Growthanalyzer.Desktop.ViewModels
         bool CheckTheCorrectFiles(string realTimeFile)
         {
             // Getting the file name
-            string fileInfo = Path.GetFileNameWithoutExtension(realTimeFile);
+            string fileName = Path.GetFileNameWithoutExtension(realTimeFile);
             // Getting the upper folder
             string folderPath = Path.GetDirectoryName(realTimeFile);
 
             // Making the correct name of the files
-            var dataFile = folderPath + @"\" + fileInfo + ".csv";
+            var dataFile = folderPath + @"\" + fileName + ".csv";
             // SETTINGS.csv is always taken from the chosen file's folder. Only a file whose name
             // without extension is exactly "LOGGER" (case-sensitive) is imported. Any other name
             // reruns HandleChooseDatabaseForUpdate as a nested call, which measures the size again,
@@ -242,7 +242,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             var settingsFile = folderPath + @"\SETTINGS.csv";
             
             // If the user select the LOGGER.csv file the import will be happened
-            if (fileInfo == "LOGGER")
+            if (fileName == "LOGGER")
             {
                 // For updating the data for CSV
                 if(dataType == "CSV")
@@ -269,8 +269,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                         // Application.Current.Properties instead of calling Connect. The "as" cast
                         // gives null if that entry is missing or is not a SQLiteConnection.
                         databaseService = new DatabaseService(SelectDatabaseUpgradeFile);
-                        var databaseConnection = Application.Current.Properties["connection"] as SQLiteConnection;
-                        databaseService.SQLite = databaseConnection;
+                        databaseService.SQLite = Application.Current.Properties["connection"] as SQLiteConnection;
                         // SQLite imports from dataFile, which is rebuilt with a ".csv" extension.
                         // For example, "D:\x\LOGGER.CSV" becomes "D:\x\LOGGER.csv".
                         databaseService.Import(dataFile);
