@@ -261,24 +261,24 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// </summary>
         private void GenerateTitleForApplication()
         {
-            string s = SettingsFileService.ReadDatabaseSetting(null, "ActiveDatabase");
-            string p = "";
+            string activeDatabase = SettingsFileService.ReadDatabaseSetting(null, "ActiveDatabase");
+            string extension = "";
 
             // Any store type other than "CSV" or "SQLite" adds no extension to the title.
             if (SettingsFileService.ReadDatabaseSetting(null, "DatabaseType") == "CSV")
             {
-                p = ".CSV";
+                extension = ".CSV";
             }
             else if (SettingsFileService.ReadDatabaseSetting(null, "DatabaseType") == "SQLite")
             {
-                p = ".sqlite";
+                extension = ".sqlite";
             }
 
-            if (!string.IsNullOrWhiteSpace(s))
+            if (!string.IsNullOrWhiteSpace(activeDatabase))
             {
                 // Example: ActiveDatabase "Farm1", type "SQLite" and Name "Growthanalyzer v2.3"
                 // give "Farm1.sqlite - Growthanalyzer v2.3".
-                Database = s + p + " - " + SettingsFileService.ReadDatabaseSetting(null, "Name");
+                Database = activeDatabase + extension + " - " + SettingsFileService.ReadDatabaseSetting(null, "Name");
             }
             else
             {
