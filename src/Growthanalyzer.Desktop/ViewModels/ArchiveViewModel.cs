@@ -102,7 +102,7 @@ namespace Growthanalyzer.Desktop.ViewModels
         /// </summary>
         private void GetTheDateTimesFromDatabase()
         {
-            var date = Thread.CurrentThread.CurrentCulture;
+            var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
 
             this.firstTime = SettingsFileService.ReadDatabaseSetting("Databases",
@@ -119,7 +119,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             this.lastDateTime = DateTime.Parse(this.lastTime);
             this.firstDiagramDateTime = DateTime.Parse(this.firstDiagramTime);
 
-            Thread.CurrentThread.CurrentCulture = date;
+            Thread.CurrentThread.CurrentCulture = culture;
         }
         #endregion
 
