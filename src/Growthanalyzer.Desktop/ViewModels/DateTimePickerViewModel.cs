@@ -60,15 +60,15 @@ namespace Growthanalyzer.Desktop.ViewModels
             {
                 // With no dataset, a window of ±100 days around now is used, and IsCorrect stays
                 // false.
-                var GetDateTime = DateTime.Now;
+                var now = DateTime.Now;
 
                 #region Initialization
 
-                SelectDateTime = GetDateTime;
-                LastMeasureDate = GetDateTime.AddDays(100.0);
-                FirstMeasureDate = GetDateTime.AddDays(-100.0);
-                Minutes = Convert.ToByte(GetDateTime.Minute);
-                Hours = Convert.ToByte(GetDateTime.Hour);
+                SelectDateTime = now;
+                LastMeasureDate = now.AddDays(100.0);
+                FirstMeasureDate = now.AddDays(-100.0);
+                Minutes = Convert.ToByte(now.Minute);
+                Hours = Convert.ToByte(now.Hour);
 
                 #endregion
 
@@ -355,7 +355,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             // 10 June 08:00 with DaysLength 7 gives 3 June 08:00.
             if (getNewDate >= getLastDate)
             {
-                getNewDate = getLastDate.AddDays(Math.Abs(Convert.ToInt16(DaysLength)) * -1);
+                getNewDate = getLastDate.AddDays(Math.Abs(DaysLength) * -1);
             }
 
             // Checked second, so the first measurement wins when the range is shorter than
