@@ -420,7 +420,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                 }
 
             // разрешение.
-            string value = "", valueEx = "";
+            string resolutionX = "", resolutionY = "";
             foreach (System.Drawing.Printing.PrinterResolution resolution in printer.Settings.PrinterResolutions)
             { 
                             // The selected resolution has the form "XxY", e.g. "600x600" gives
@@ -428,10 +428,10 @@ namespace Growthanalyzer.Desktop.ViewModels
                             // throws. If no entry matches, printer.Resolution keeps its earlier
                             // value.
                             int index = PrinterResolution.IndexOf('x', 0);
-                            value = PrinterResolution.Substring(0, index);
-                            valueEx = PrinterResolution.Substring(index + 1);
+                            resolutionX = PrinterResolution.Substring(0, index);
+                            resolutionY = PrinterResolution.Substring(index + 1);
 
-                if (resolution.X.ToString() == value && resolution.Y.ToString() == valueEx)
+                if (resolution.X.ToString() == resolutionX && resolution.Y.ToString() == resolutionY)
                 {
                     printer.Resolution = resolution;
                     printer.Page.PrinterResolution = resolution;
