@@ -9,8 +9,8 @@ namespace Growthanalyzer.Desktop.ViewModels
         public MessageViewModel(string message)
         {
             this.Message = message;
-            this.Yes = new Catel.MVVM.Command(new System.Action(this.HandleYesCommand));
-            this.No = new Catel.MVVM.Command(new System.Action(this.HandleNoCommand));
+            this.Yes = new Command(this.HandleYesCommand);
+            this.No = new Command(this.HandleNoCommand);
         }
 
         #region Properties
