@@ -331,7 +331,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             }
 
             // Data for one page
-            Datas = new ObservableCollection<Filter>(filters.Take<Filter>((int)numberOfItemsPerPage));
+            Datas = new ObservableCollection<Filter>(filters.Take<Filter>(numberOfItemsPerPage));
 
             // Visual
             VisualItems = filters.Count + "  " + Page + "/" + (filters.Count / numberOfItemsPerPage);
