@@ -4,7 +4,6 @@ using Catel.Data;
 using System.Threading.Tasks;
 using Catel.Services;
 using Growthanalyzer.Service.Settings;
-using Catel.IoC;
 using System.IO;
 using Growthanalyzer.Service.Database;
 using System.Diagnostics;
@@ -136,8 +135,6 @@ namespace Growthanalyzer.Desktop.ViewModels
                 }
                 else
                 {
-                    var iLanguage = this.GetDependencyResolver().Resolve<ILanguageService>();
-
                     iPleaseWait.Show(iLanguage.GetString("PleaseWaitMessage"));
 
                     #region Back Up
