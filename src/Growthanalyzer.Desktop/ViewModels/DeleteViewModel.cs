@@ -74,9 +74,7 @@ namespace Growthanalyzer.Desktop.ViewModels
                                                                                    "Database",
                                                                                    "Value");
 
-                var getDatabasesAsObservable = new ObservableCollection<string>(getDatabases);
-
-                return getDatabasesAsObservable;
+                return new ObservableCollection<string>(getDatabases);
             }
 
             set
