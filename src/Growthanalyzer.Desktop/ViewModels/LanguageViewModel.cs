@@ -1,4 +1,3 @@
-using Catel;
 using Catel.Data;
 using Catel.MVVM;
 using Catel.Services;
