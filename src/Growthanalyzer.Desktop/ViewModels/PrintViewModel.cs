@@ -197,7 +197,7 @@ namespace Growthanalyzer.Desktop.ViewModels
             this.count--;
             // Decrementing a byte at 0 wraps to 255. That value is caught here and sent to the
             // last image.
-            if (count < 0 || count == 255) count = (byte)(imagePaths.Count - 1);
+            if (count < 0 || count == byte.MaxValue) count = (byte)(imagePaths.Count - 1);
 
             this.SetDiagramType();
 
