@@ -473,8 +473,8 @@ namespace Growthanalyzer.Service.Database
             // The settings file is expected to be named SETTINGS.CSV and to sit in the same folder
             // as the logger file.
             string settings = Path.GetDirectoryName(realTimeData) + "//SETTINGS.CSV";
-            Dictionary<string[], int> fileData = FileService.ReadCsvFile(realTimeData, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, 1);
-            Dictionary<string[], int> settingsData = FileService.ReadCsvFile(settings, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, 0);
+            Dictionary<string[], int> fileData = FileService.ReadCsvFile(realTimeData, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, (int)RealTimeDataColumnEnum.ParameterId);
+            Dictionary<string[], int> settingsData = FileService.ReadCsvFile(settings, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, (int)SettingParameterColumnEnum.ParameterId);
             int lineFileForLogFile = 0;
             foreach (KeyValuePair<string[], int> dataLine in fileData)
             {

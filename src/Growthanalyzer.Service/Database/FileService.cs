@@ -230,8 +230,8 @@ namespace Growthanalyzer.Service.Database
         {
             // Setting lines need 25 columns and are keyed by column 0; logger lines need 11
             // columns and are keyed by column 1. The two files are joined on that id.
-            var settingLines = ReadCsvFile(this.settingFile, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, 0);
-            var loggerLines = ReadCsvFile(this.dataFile, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, 1);
+            var settingLines = ReadCsvFile(this.settingFile, FileConstants.COUNT_OF_SETTING_DATA_COLUMNS, (int)SettingParameterColumnEnum.ParameterId);
+            var loggerLines = ReadCsvFile(this.dataFile, FileConstants.COUNT_OF_REAL_DATA_COLUMNS, (int)RealTimeDataColumnEnum.ParameterId);
             var lineNumber = 0;
             string lastTimeRead = string.Empty;
 
@@ -328,8 +328,8 @@ namespace Growthanalyzer.Service.Database
                     if (!(lastTimeRead == dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime]))
                     {
                         lastTimeRead = dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime];
-                        var exitDataString = new string[11];
-                        var fanDataString = new string[22];
+                        var exitDataString = new string[FileConstants.COUNT_OF_EXIT_DATABASE_COLUMNS];
+                        var fanDataString = new string[FileConstants.COUNT_OF_FAN_DATABASE_COLUMNS];
                         exitDataString[(int)ExitColumnEnum.DateAndTime] = dataLine.Key[(int)RealTimeDataColumnEnum.DateAndTime];
                         exitDataString[(int)ExitColumnEnum.ExitOneFunction] = setting[(int)SettingParameterColumnEnum.ExitOneFunction];
                         exitDataString[(int)ExitColumnEnum.ExitTwoFunction] = setting[(int)SettingParameterColumnEnum.ExitTwoFunction];
