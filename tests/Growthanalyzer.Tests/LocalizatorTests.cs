@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Growthanalyzer.Tests
 {
-    // The translations are read from the Growthanalyzer assembly (007) and its culture folders,
-    // which the build copies beside the tests.
+    // The translations are read from the Growthanalyzer assembly (Growthanalyzer.Desktop) and its
+    // culture folders, which the build copies beside the tests.
     public class LocalizatorTests : WorkingDirectory
     {
         // As the program's start registers it.

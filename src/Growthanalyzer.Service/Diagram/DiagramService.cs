@@ -80,7 +80,7 @@ namespace Growthanalyzer.Service.Diagram
             foreach (var block in this.CoordinateSystem.Blocks.Where(b => !string.IsNullOrWhiteSpace(b.Title.Title)))
             {
                 // Day and night blocks are told apart by the day background colour set in
-                // MakeDayNightBlocks; if that colour changes, both places must change together.
+                // MakeDayNightBlocks.
                 if (block.Background == ColorConstants.DAY_DIAGRAM_BLOCK)
                 {
                     block.Title.Title = newDayBlockValue;
